@@ -1,0 +1,20 @@
+using System;
+
+namespace Constructor.GeneralUtilities
+{
+    public static class StringUtil
+    {
+        public static string StripAt(string str, string stripAt)
+        {
+            // Returns the text before the first stripAt, or the whole string if it is absent. For
+            // example, "a.b.c" with "." gives "a".
+            return str?.Split(new[] {stripAt}, StringSplitOptions.None)[0];
+        }
+
+        public static string ToAlphanumeric(string str)
+        {
+            // Keeps letters and digits only, and passes null through.
+            return str == null ? null : new string(Array.FindAll(str.ToCharArray(), char.IsLetterOrDigit));
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Constructor.NodeBases;
+using System.Collections.ObjectModel;
+
+namespace Constructor.Interfaces
+{
+	/// <summary>
+	/// Shared members of a project and its nodes: a read-only view of children and autosave
+	/// flagging.
+	/// </summary>
+	public interface IProjectOrProjectNode
+	{
+		ReadOnlyObservableCollection<ProjectNode> ChildNodes { get; }
+
+		T StandardAddChild<T>(T node, bool flagForAutosave) where T : ProjectNode;
+		void FlagForAutosave();
+	}
+}

@@ -1,0 +1,70 @@
+using Constructor.Utilities;
+using Constructor.Attributes;
+using Constructor.Components;
+using Constructor.Elements;
+using Constructor.HelpPages;
+using Constructor.Elements.Enums;
+using Constructor.PropertyNodes.Plugs;
+using Constructor.PropertyNodes.Plugs.References;
+using Constructor.PropertyNodes.Plugs.Schemas;
+using Constructor.Scripts;
+using Constructor.Tuning;
+using Constructor.Interfaces;
+using Constructor.Registry;
+using Constructor.Serializer;
+using Constructor.File.Group;
+using StandardContent;
+using StandardContent.Shared;
+
+namespace StandardContent.Actions.Loot.Statistics
+{
+	/// <summary>
+	/// Loot action that sets one statistic to its maximum; LootCooldown adds this action to start
+	/// its cooldown.
+	/// </summary>
+	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	public class MaxStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
+	{
+		///<inheritdoc/>
+		public override bool AllowMultiple { get; } = true;
+		///<inheritdoc/>
+		public override string GroupLabel { get; } = "Statistic Actions";
+		///<inheritdoc/>
+		public override string Label { get; } = "Set Statistic to Max";
+
+
+		///<inheritdoc/>
+		public override BuildScript? GetBuildScript(Component component, object? parameter = null)
+		{
+			// The shared build script generates the statistic element and handles test conditions.
+			return new SetStatisticBuildScript();
+		}
+
+		///<inheritdoc/>
+		public ExportScript GetExportScript(Component component, object? parameter = null)
+		{
+			// Only the variant name differs from the min action.
+			return new SetStatisticExportScript
+			{
+				Variant = "statistic_set_max"
+			};
+		}
+
+		///<inheritdoc/>
+		protected override void OnSetup(PropSchema schema)
+		{
+			schema.Add(ParticipantUtil.CreateParticipantSchemaItem());
+			// LootCooldown copies its commodity into this "Statistic" property, so renaming the
+			// key breaks the cooldown.
+			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
+			{
+				Label = "Statistic",
+				DefaultType = RefTypes.Element,
+				PresetDirGroup = PresetDirectoryGroups.Statistics
+			});
+			schema.Add(LootUtil.CreateChanceSchemaItem());
+			schema.Add(LootUtil.CreateTestConditionsSchemaItem<TestConditions.TestConditionSetReference>());
+			schema.Add(LootUtil.CreateIgnoreGlobalTestSchemaItem());
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using Constructor.PropertyNodes.Plugs.Schemas;
+using Constructor.PropertyNodes.Plugs.References;
+using Constructor.PropertyNodes.Plugs;
+using Constructor.Attributes;
+using Constructor.HelpPages;
+using Constructor.Scripts;
+using Constructor.Tuning;
+using Constructor.Utilities;
+using Constructor.Registry;
+using Constructor.Interfaces;
+
+namespace StandardContent.Situations.Goals.Types;
+
+
+/// <summary>
+/// Completes when at least SimCount Sims share the chosen mood at the same time.
+/// </summary>
+[AcceptedByElement(typeof(SituationGoal))]
+public class MultipleSimsInEmotionGoal : SituationGoalType, IExportableTuningCompo {
+  public override string Label { get; } = "Multiple Sims in Emotion Goal";
+  public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The goal will complete if multiple Sims are in the same emotion at the same time.");
+  public override string TunableClass { get; } = "SituationGoalMultipleSimsInMood";
+  public override string TunableModule { get; } = "situations.situation_goal_multi_sim";
+
+  public void OnExport(ExportScriptParams args, object? parameter) {
+    // Unlike the single-Sim goals, the test is a plain tuple and not a variant choice.
+    T::TunableTuple tuple = args.Tun.Get<T::TunableTuple>("_goal_test");
+    tuple.Set<T::TunableBasic>("mood", PropGetter.GetObject(args.Compo, "Emotion"));
+    tuple.Set<T::TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
+
+    // Written only when enabled, so the default stays in place otherwise.
+    if (PropGetter.GetValueAsBool(args.Compo, "AcceptSimsOutsideSituation")) {
+      args.Tun.Set<T::TunableBasic>("_select_sims_outside_of_situation", "True");
+    }
+  }
+
+  protected override void OnSetup(PropSchema schema) {
+    schema.Add(new RefSchemaItemCreator("Emotion") { DefaultType = RefTypes.Key, PresetDirs = { "Mood" } });
+    // Defaults to 2, because one Sim alone is hardly a group.
+    schema.Add("SimCount", new IntegarPlug { Label = "Sim Count", Minimum = 1, DefaultValue = 2 });
+    schema.Add("AcceptSimsOutsideSituation", new BooleanPlug("Allow Sims Outside Situation", false));
+    // Defined in the schema, but OnExport writes nothing for it.
+    schema.Add("GiveGoalEvenIfItWouldAutoPass", new BooleanPlug { Label = "Give the goal even if it would auto pass (recommended if this is the only goal in a goal set, and otherwise would leave no goal to complete)" });
+  }
+}
