@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public class ReflectionHelper
     {

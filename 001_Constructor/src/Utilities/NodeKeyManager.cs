@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public static class NodeKeyManager
     {

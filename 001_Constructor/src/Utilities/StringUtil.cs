@@ -1,17 +1,17 @@
 using System;
 
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public static class StringUtil
     {
-        public static string StripAt(string str, string stripAt)
+        public static string StripAt(this string str, string stripAt)
         {
             // Returns the text before the first stripAt, or the whole string if it is absent. For
             // example, "a.b.c" with "." gives "a".
             return str?.Split(new[] {stripAt}, StringSplitOptions.None)[0];
         }
 
-        public static string ToAlphanumeric(string str)
+        public static string ToAlphanumeric(this string str)
         {
             // Keeps letters and digits only, and passes null through.
             return str == null ? null : new string(Array.FindAll(str.ToCharArray(), char.IsLetterOrDigit));

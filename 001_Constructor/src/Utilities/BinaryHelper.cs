@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Constructor.MiscInterfaces;
+using Constructor.Interfaces;
 
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public static class BinaryHelper
     {
         public static Dictionary<Type, uint> Keys { get; } = new Dictionary<Type, uint>();
+
+        /// <summary>
+        /// Keys of the types' former full names, for reading files saved before a type was moved.
+        /// </summary>
+        public static Dictionary<uint, Type> LegacyKeys { get; } = new Dictionary<uint, Type>();
 
         public static void DeserializeFile(ISerializable obj, string path, object parameter = null)
         {

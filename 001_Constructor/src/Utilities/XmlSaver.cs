@@ -1,7 +1,7 @@
 using System.IO;
 using System.Xml.Serialization;
 
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public static class XmlSaver
     {

@@ -1,4 +1,4 @@
-namespace Constructor.GeneralUtilities
+namespace Constructor.Utilities
 {
     public class TGI
     {
