@@ -3,11 +3,11 @@ using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.Scripts;
 using Constructor.Tuning;
-namespace StandardContent.MixerInteractions;
+namespace StandardContent.Interactions.Mixer;
 /// <summary>
 /// Mixer interaction element. All of its tuning comes from its attached components.
 /// </summary>
-public class MixerInteraction : TuningPlug, IBuildableElement
+public class MixerInteraction : TuningPlug
 {
     public override string GroupLabel { get; } = "Subordinate Types";
     public override string Label { get; } = "Mixer Interaction";
@@ -22,12 +22,12 @@ public class MixerInteraction : TuningPlug, IBuildableElement
     {
     }
 
-    void IBuildableElement.Build(Element element)
+    protected override void OnBuild(Element element)
     {
         // Root components are built before export so that any referenced elements already exist.
         RootComponentBuilder.Invoke(element);
     }
-    protected override void Export(Element element, Tuning.Tuning tuning)
+    protected override void Export(Element element, TuningHeader tuning)
     {
         ExportManager.ExportComponents(element, tuning);
     }

@@ -5,12 +5,12 @@ using Constructor.Scripts;
 using Constructor.Tuning;
 using System.Collections.Generic;
 
-namespace StandardContent.RoleStates
+namespace StandardContent.Situations.RoleStates
 {
 	/// <summary>
 	/// Role state element; exports as tuning class RoleState in module role.role_state.
 	/// </summary>
-	public class RoleState : TuningPlug, IBuildableElement
+	public class RoleState : TuningPlug
 	{
 		public override HelpInfo HelpInfo { get; } = HelpInfo.CreateWithPageOnly("Situations");
 		public override string GroupLabel { get; } = "Subordinate Types";
@@ -23,14 +23,14 @@ namespace StandardContent.RoleStates
 		{
 		}
 
-		void IBuildableElement.Build(Element element)
+		protected override void OnBuild(Element element)
 		{
 			RootComponentBuilder.Invoke(element);
 		}
 
 
 		// Export
-		protected override void Export(Element element, Constructor.Tuning.Tuning tuning)
+		protected override void Export(Element element, TuningHeader tuning)
 		{
 			// Components export first so TuneDefaults can see which tunables they already set.
 			ExportManager.ExportComponents(element, tuning);
@@ -47,7 +47,7 @@ namespace StandardContent.RoleStates
 			};
 		}
 
-		private void TuneDefaults(Constructor.Tuning.Tuning tuning)
+		private void TuneDefaults(TuningHeader tuning)
 		{
 			// Fills the off-lot autonomy buff only when no component supplied one, so a user value
 			// is never overwritten.

@@ -1,32 +1,36 @@
 using Constructor.Attributes;
 using Constructor.PropertyNodes.Plugs;
+using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Components;
+using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.Scripts;
+using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;
 using Constructor.Components.Templates;
 using Constructor.HelpPages;
+using Constructor.Utilities;
 using StandardContent.TestConditions;
 using StandardContent.Traits;
 
-namespace StandardContent.Loot.Traits
+namespace StandardContent.Actions.Loot.Traits
 {
     /// <summary>
     /// Loot action that makes Sims learn traits; AllowMultiple is not overridden, unlike the other
     /// actions here.
     /// </summary>
     [AcceptedByElement(typeof(Loot))]
-    public class KnowTraitAction : StandardCompoPlug, IExportableTuningCompo, IBuildableCompo
+    public class KnowTraitAction : StandardCompoPlug, ILegacyExportableTuningCompo
     {
         override public string GroupLabel => "Trait Actions";
         override public string Label => "Know Other Sims' Trait";
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The actor Sim will learn the target's trait and/or vice-versa.");
 
-        public BuildScript GetBuildScript(Component component, object parameter)
+        public override BuildScript GetBuildScript(Component component, object parameter = null)
         {
-            return new StandardExportScripts.RelayBuildScript(script =>
+            return new RelayBuildScript(script =>
             {
                 // Each child in the "Traits" collection is a Value component, so this builds every
                 // listed trait reference.
@@ -39,13 +43,13 @@ namespace StandardContent.Loot.Traits
             return new NewExportScript();
         }
 
-        protected override void SetupSchema(PropSchema schema)
+        protected override void OnSetup(PropSchema schema)
         {
             // The key "Traits" must stay the same; export and build look the collection up by this
             // exact string.
-            schema.Add(new ListItemCreator("Traits", typeof(Value), typeof(Trait))); // Maintain private key name for legacy content
-            schema.Add("ActorToTarget", BooleanPlug.CreateSimple("Actor can learn TargetSim's trait", true));
-            schema.Add("TargetToActor", BooleanPlug.CreateSimple("TargetSim can learn Actor's trait", true));
+            schema.Add("Traits", ListPlug.Create(typeof(Value), typeof(Trait))); // Maintain private key name for legacy content
+            schema.Add("ActorToTarget", new BooleanPlug("Actor can learn TargetSim's trait", true));
+            schema.Add("TargetToActor", new BooleanPlug("TargetSim can learn Actor's trait", true));
 
             schema.Add(LootUtil.CreateChanceSchemaItem());
             schema.Add(LootUtil.CreateTestConditionsSchemaItem<TestConditionSetReference>());
@@ -60,11 +64,11 @@ namespace StandardContent.Loot.Traits
                 // actions are exported, and with both off none is.
                 TunableList listTunable = LootUtil.GetListTunable(this);
 
-                if (PropertyValueMethods.GetBoolValue(Compo, "ActorToTarget"))
+                if (Compo.GetValueAsBool("ActorToTarget"))
                 {
                     AddAction(listTunable);
                 }
-                if (PropertyValueMethods.GetBoolValue(Compo, "TargetToActor"))
+                if (Compo.GetValueAsBool("TargetToActor"))
                 {
                     AddAction(listTunable, true);
                 }
@@ -111,17 +115,17 @@ namespace StandardContent.Loot.Traits
         /// <summary>
         /// One list entry in the "Traits" collection, holding a single trait reference.
         /// </summary>
-        public class Value : ListValueComponentPlug, IExportableTuningCompo, IBuildableCompo
+        public class Value : ListValueComponentPlug, ILegacyExportableTuningCompo
         {
 
-            protected override void SetupSchema(PropSchema schema)
+            protected override void OnSetup(PropSchema schema)
             {
-                schema.Add(new RefSchemaItemCreator("Value", typeof(Trait)) { DefaultType = RefTypes.GameReference });
+                schema.Add(new RefSchemaItemCreator("Value", typeof(Trait)) { DefaultType = RefTypes.Input });
             }
 
-            public BuildScript GetBuildScript(Component component, object parameter)
+            public override BuildScript GetBuildScript(Component component, object parameter = null)
             {
-                return new StandardExportScripts.RelayBuildScript(script =>
+                return new RelayBuildScript(script =>
                 {
                     ElementMethods.GenerateElement(component, "Value");
                 });
@@ -131,11 +135,11 @@ namespace StandardContent.Loot.Traits
             {
                 // parameter must be the TunableTuple passed from AddAction; any other object makes
                 // this cast throw.
-                return new StandardExportScripts.RelayExportScript(script =>
+                return new RelayExportScript(script =>
                 {
                     ((TunableTuple)parameter).SetVariant<TunableTuple>("traits", "specified")
                         .Get<TunableList>("potential_traits")
-                        .AddRange<TunableBasic>(RefExportUtil.GetExportStrings(PropertyMethods.GetObjectProp(component, "Value", true)));
+                        .AddRange<TunableBasic>(RefPlug.GetExportStrings(component.GetObject("Value", true)));
                 });
             }
         }
