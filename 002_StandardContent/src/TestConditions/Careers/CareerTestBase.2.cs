@@ -9,7 +9,7 @@ namespace StandardContent.TestConditions.Careers;
 /// This is the shared base for career tests. Every subclass gets a participant and an Inverted
 /// flag.
 /// </summary>
-public abstract class CareerTestBase : StandardCompoPlug
+public abstract partial class CareerTestBase : StandardCompoPlug
 {
 	public override bool AllowMultiple => true;
 
@@ -27,6 +27,4 @@ public abstract class CareerTestBase : StandardCompoPlug
 		// schema.
 		SetupCareerSchema(schema);
 	}
-
-	protected abstract void SetupCareerSchema(PropSchema schema);
 }

@@ -7,17 +7,8 @@ namespace StandardContent.TestConditions.Careers;
 /// Shared export for the tests in the career_test group: it handles negation and subjects, and each
 /// subclass picks the test_type variant and fills it.
 /// </summary>
-public abstract class CareerTestExportScriptBase : TestConditionExportScript
+public abstract partial class CareerTestExportScriptBase : TestConditionExportScript
 {
-    protected abstract TunableTuple GetCareerTestTunable(TunableTuple testTunable);
-
-    protected abstract void RunCareer(TunableTuple careerTestTunable);
-
-    protected override TunableTuple GetTestTunable()
-    {
-        return Tuning.AddVariant<TunableTuple>("career_test");
-    }
-
     protected override void Run(TunableTuple testTunable)
     {
         // negate is written only when the option is checked, so an unchecked test leaves the game
