@@ -35,8 +35,8 @@ public class TwoWayBuffConflicts : GlobalModifierComponent
     {
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Value", typeof(Buffs.Buff)) { Mode = RefSchemaItemCreator.TypeMode.Autonomous, DefaultType = RefTypes.ExistingNonNull } );
-            schema.Add(new RefSchemaItemCreator("RemovalLoot", typeof(Loot)) { Mode = RefSchemaItemCreator.TypeMode.Lone, Label = "Removal Loot" } );
+            schema.Add(new RefSchemaItemCreator("Value", typeof(Buffs.Buff)) { Mode = RefSchemaItemCreator.TypeMode.Automatic, DefaultType = RefTypes.Existing } );
+            schema.Add(new RefSchemaItemCreator("RemovalLoot", typeof(Loot)) { Mode = RefSchemaItemCreator.TypeMode.Automatic, Label = "Removal Loot" } );
         }
     }
 

@@ -55,7 +55,7 @@ namespace StandardContent.LotTraits
 			{
 				Label = "UI Info Element",
 				IsHidden = true,
-				Mode = RefSchemaItemCreator.TypeMode.GenOnly
+				Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly
 			});
 		}
 	}
@@ -104,7 +104,7 @@ namespace StandardContent.LotTraits
 			{
 				Label = "Lot Trait",
 				IsHidden = true,
-				DefaultType = RefTypes.ReverseRef
+				DefaultType = RefTypes.Existing
 			});
 		}
 

@@ -14,7 +14,7 @@ namespace StandardContent.PieMenuCategories
     /// <summary>
     /// Gives a pie menu category a parent category, written both to tuning and to SimData.
     /// </summary>
-    [AcceptedBy(typeof(PieMenuCategory))]
+    [AcceptedByElement(typeof(PieMenuCategory))]
     public class PieMenuCategoryParent
         : StandardCompoPlug
         , ILegacyExportableTuningCompo
@@ -45,7 +45,7 @@ namespace StandardContent.PieMenuCategories
             // DefaultInput.
             schema.Add(new RefSchemaItemCreator("Value", typeof(PieMenuCategory))
             {
-                DefaultType = RefTypes.Tuning_Snippet,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "129388 <<< Actions",
                 ShouldAutoBuild = true
             });

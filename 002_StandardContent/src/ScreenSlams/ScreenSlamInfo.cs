@@ -43,18 +43,18 @@ public class ScreenSlamInfo : StandardCompoPlug, ILegacyExportableTuningCompo {
 
   protected class NewExportScript : ExportScript {
     protected override void Run() {
-      T::TunableTuple tuple = this.Tuning.Get<T::TunableTuple>("value");
+      TunableTuple tuple = this.Tuning.Get<TunableTuple>("value");
 
-      tuple.SetVariant<T::TunableBasic>("text", PropGetter.GetObject(this.Compo!, "Text"), "enabled");
-      tuple.SetVariant<T::TunableBasic>("title", PropGetter.GetObject(this.Compo!, "Title"), "enabled");
-      tuple.SetVariant<T::TunableBasic>("icon", PropGetter.GetObject(this.Compo!, "Icon"), "enabled");
-      tuple.SetVariant<T::TunableTuple>("audio_sting", "enabled").Set<T::TunableBasic>("audio", PropGetter.GetObject(this.Compo!, "Audio"));
+      tuple.SetVariant<TunableBasic>("text", PropGetter.GetObject(this.Compo!, "Text"), "enabled");
+      tuple.SetVariant<TunableBasic>("title", PropGetter.GetObject(this.Compo!, "Title"), "enabled");
+      tuple.SetVariant<TunableBasic>("icon", PropGetter.GetObject(this.Compo!, "Icon"), "enabled");
+      tuple.SetVariant<TunableTuple>("audio_sting", "enabled").Set<TunableBasic>("audio", PropGetter.GetObject(this.Compo!, "Audio"));
       // Size always exports under the size_based display variant.
-      tuple.SetVariant<T::TunableTuple>("display_type", "size_based").Set<T::TunableEnum>("screen_slam_size", this.GetSizeValue());
+      tuple.SetVariant<TunableTuple>("display_type", "size_based").Set<TunableEnum>("screen_slam_size", this.GetSizeValue());
       
       // Only the false case is written, so a true value leaves the tuning default in place.
       if (!PropGetter.GetValueAsBool(this.Compo!, "ActiveSimOnly")) {
-        tuple.Set<T::TunableBasic>("active_sim_only", "False");
+        tuple.Set<TunableBasic>("active_sim_only", "False");
       }
     }
 

@@ -71,7 +71,7 @@ namespace StandardContent.Shared
             // Reference
             schema.Add(new RefSchemaItemCreator("WhimSet", typeof(WhimSetObjectiveless))
             {
-                Mode = RefSchemaItemCreator.TypeMode.NotRequired,
+                Mode = RefSchemaItemCreator.TypeMode.Automatic,
                 Label = "Whim Set"
             });
         }

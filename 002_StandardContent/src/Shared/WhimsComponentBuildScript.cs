@@ -94,9 +94,9 @@ namespace StandardContent.Shared
 			schema.Add("WhimReason", new TextPlug("Whim Reason") { DefaultValue = "(From Modded Content)" });
 			// NewOverExisting: a new whim set is the default, and picking an existing one is also
 			// possible.
-			schema.Add(new RefSchemaItemCreator("WhimSet", typeof(WhimSet)) { Mode = RefSchemaItemCreator.TypeMode.NewOverExisting, Label = "Whim Set" });
+			schema.Add(new RefSchemaItemCreator("WhimSet", typeof(WhimSet)) { Mode = RefSchemaItemCreator.TypeMode.Automatic, Label = "Whim Set" });
 			// The objective is hidden from the user and filled in through AddObjective.
-			schema.Add(new RefSchemaItemCreator("Objective", typeof(Objective)) { Mode = RefSchemaItemCreator.TypeMode.NewOverExisting, Label = "Objective", IsHidden = true });
+			schema.Add(new RefSchemaItemCreator("Objective", typeof(Objective)) { Mode = RefSchemaItemCreator.TypeMode.Automatic, Label = "Objective", IsHidden = true });
 		}
 		public override string Label { get; } = "Whims";
 	}

@@ -43,7 +43,7 @@ namespace StandardContent.TestConditions
 		/// </summary>
 		public class TestConditionValue : TestConditionSetReference
 		{
-			public override RefTypes DefaultType { get; } = RefTypes.Local;
+			public override RefTypes DefaultType { get; } = RefTypes.New;
 
 			public override bool IsMergedToExisting { get; } = true;
 		}

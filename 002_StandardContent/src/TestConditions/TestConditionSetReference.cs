@@ -69,7 +69,7 @@ namespace StandardContent.TestConditions
 			};
 		}
 
-		public virtual RefTypes DefaultType { get; } = RefTypes.Global;
+		public virtual RefTypes DefaultType { get; } = RefTypes.None;
 
 		public override string Label { get; } = "Test Condition Set";
 

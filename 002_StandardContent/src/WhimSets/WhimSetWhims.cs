@@ -69,7 +69,7 @@ namespace StandardContent.WhimSets
                 schema.Add(new RefSchemaItemCreator("Value")
                     {
                         PresetDirs = { "SituationGoal" },
-                        DefaultType = RefTypes.GUID,
+                        DefaultType = RefTypes.Input,
                         ShouldAutoBuild = true
                     }
                 );

@@ -36,7 +36,7 @@ namespace StandardContent.Actions.Loot {
         }
 
         protected override void OnSetup(PropSchema schema) {
-            schema.Add(new RefSchemaItemCreator("Loot") { PresetDir = "Loot", Label = "Merge To", DefaultType = RefTypes.TuningResource });
+            schema.Add(new RefSchemaItemCreator("Loot") { PresetDir = "Loot", Label = "Merge To", DefaultType = RefTypes.Input });
         }
     }
 

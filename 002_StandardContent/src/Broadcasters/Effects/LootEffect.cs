@@ -20,8 +20,7 @@ namespace StandardContent.Broadcasters.Effects
     /// Registered for Broadcaster elements in two product types, so the effect is offered under
     /// either one.
     /// </summary>
-    [AcceptedByElement(typeof(Broadcaster), ProductType.Business)]
-    [AcceptedByElement(typeof(Broadcaster), ProductType.EP07)]
+    [AcceptedByElement(typeof(Broadcaster), 0)]
     public class LootEffect : StandardCompoPlug, ILegacyExportableTuningCompo
     {
         public ExportScript GetExportScript(Component component, object parameter = null)

@@ -68,7 +68,7 @@ namespace StandardContent.Buffs.Actions
 			// generates.
 			schema.Add(new RefSchemaItemCreator("LearnAncestorTraitLoot", typeof(Loot))
 			{
-				Mode = RefSchemaItemCreator.TypeMode.Read,
+				Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
 				Label = "Learn Ancestor Trait Loot",
 				IsHidden = true
 			});
@@ -158,8 +158,8 @@ namespace StandardContent.Buffs.Actions
 				schema.Add(new RefSchemaItemCreator("GlobalTestConditionSet", typeof(TestConditionSet))
 				{
 					Label = "Global Test Condition Set",
-					CheckVisibility = property => ((ObjectProp)property).IsRefType(RefTypes.Override),
-					Mode = RefSchemaItemCreator.TypeMode.Read
+					CheckVisibility = property => ((ObjectProp)property).IsRefType(RefTypes.New),
+					Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly
 				});
 			}
 

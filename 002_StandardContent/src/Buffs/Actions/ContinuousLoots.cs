@@ -151,15 +151,15 @@ namespace StandardContent.Buffs.Actions
             schema.Add(new RefSchemaItemCreator("Commodity", typeof(Commodity))
             {
                 Label = "Commodity",
-                DefaultType = RefTypes.NewElement,
-                Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                DefaultType = RefTypes.New,
+                Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                 IsHidden = true
             });
             schema.Add(new RefSchemaItemCreator("ResetLoot", typeof(Loot))
             {
                 Label = "Reset Loot",
-                DefaultType = RefTypes.NewElement,
-                Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                DefaultType = RefTypes.New,
+                Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                 IsHidden = true
             });
         }
@@ -257,7 +257,7 @@ namespace StandardContent.Buffs.Actions
                     Component loots = CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(PropGetter.GetObject(Compo, "Loot")), false,
                         CompoPlugReg.Get<MaxStatisticAction>());
                     PropGetter.GetObject(Compo, "BuffOwningCommodity").CloneProp(loots, "Statistic");
-                    Compo.GetProp("TestConditionSets").CloneProp(loots, "TestConditionSets");
+                    Compo.GetAnyProp("TestConditionSets").CloneProp(loots, "TestConditionSets");
                 }
 
                 private void SetupOwningCommodity(ObjectProp property, Element element)
@@ -298,13 +298,13 @@ namespace StandardContent.Buffs.Actions
                 schema.Add(TestConditionListUtil.CreateSchemaItem<TestConditionSetReference>("TestConditionSets", "At least one test condition set must pass to take effect. Only one set is required to pass, but all conditions within that set must pass."));
                 schema.Add(new RefSchemaItemCreator("Loot", typeof(Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true
                 });
                 schema.Add(new RefSchemaItemCreator("BuffOwningCommodity", typeof(Commodity))
                 {
                     Label = "Buff-Owning Commodity",
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true
                 });
             }
@@ -359,7 +359,7 @@ namespace StandardContent.Buffs.Actions
                     // arrives.
                     element.GetUnownedCompo(CompoPlugReg.Get<RelootOnAdd>());
                     Component lootOnAdd = element.GetUnownedCompo(CompoPlugReg.Get<LootOnAddition>());
-                    Compo.GetProp("AddBuffLoot").CloneProp(lootOnAdd.GetCollection("Values").GetOwnedCompo(PropGetter.GetObject(Compo, "ActivatorBuff"), CompoPlugReg.Get<LootOnAddition.Value>(), false), "Value");
+                    Compo.GetAnyProp("AddBuffLoot").CloneProp(lootOnAdd.GetCollection("Values").GetOwnedCompo(PropGetter.GetObject(Compo, "ActivatorBuff"), CompoPlugReg.Get<LootOnAddition.Value>(), false), "Value");
                     // The activator buff lasts for Cooldown. The activator loot re-adds the
                     // activator, so the chosen buff is not given again while the activator is
                     // active.
@@ -371,14 +371,14 @@ namespace StandardContent.Buffs.Actions
                     // The activator buff is added only when a condition set passes, and this loot
                     // runs on every commodity tick.
                     Component loots = CompoCreatorUtil.GetOwnedCompo(element, PropGetter.GetObject(Compo, "ActivatorLoot"), CompoPlugReg.Get<AddBuffAction>(), false);
-                    Compo.GetProp("ActivatorBuff").CloneProp(loots, "Buff");
-                    Compo.GetProp("TestConditionSets").CloneProp(loots, "TestConditionSets");
+                    Compo.GetAnyProp("ActivatorBuff").CloneProp(loots, "Buff");
+                    Compo.GetAnyProp("TestConditionSets").CloneProp(loots, "TestConditionSets");
                 }
 
                 private void SetupAddBuffLoot(ObjectProp property, Element element)
                 {
                     Component loots = CompoCreatorUtil.GetOwnedCompo(element, PropGetter.GetObject(Compo, "AddBuffLoot"), CompoPlugReg.Get<AddBuffAction>(), false);
-                    Compo.GetProp("Value").CloneProp(loots, "Buff");
+                    Compo.GetAnyProp("Value").CloneProp(loots, "Buff");
                 }
             }
 
@@ -403,19 +403,19 @@ namespace StandardContent.Buffs.Actions
                 });
                 schema.Add(new RefSchemaItemCreator("ActivatorLoot", typeof(Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true
                 });
                 schema.Add(new RefSchemaItemCreator("ActivatorBuff", typeof(Buff))
                 {
                     Label = "Activator Buff",
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true
                 });
                 schema.Add(new RefSchemaItemCreator("AddBuffLoot", typeof(Loot))
                 {
                     Label = "Loot to Add Buff",
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true
                 });
             }
@@ -502,14 +502,14 @@ namespace StandardContent.Buffs.Actions
                 private void SetupResetLoot(ObjectProp property, Element element)
                 {
                     Component loot = CompoCreatorUtil.GetOwnedCompo(element, PropGetter.GetObject(Compo, "ResetLoot"), CompoPlugReg.Get<MaxStatisticAction>(), false);
-                    Compo.GetProp("BuffOwningCommodity").CloneProp(loot, "Statistic");
-                    Compo.GetProp("TestConditionSets").CloneProp(loot, "TestConditionSets");
+                    Compo.GetAnyProp("BuffOwningCommodity").CloneProp(loot, "Statistic");
+                    Compo.GetAnyProp("TestConditionSets").CloneProp(loot, "TestConditionSets");
                 }
                 
                 private void SetupResetLootWithoutTest(ObjectProp property, Element element)
                 {
                     Component loot = CompoCreatorUtil.GetOwnedCompo(element, PropGetter.GetObject(Compo, "ResetLootWithoutTest"), CompoPlugReg.Get<MaxStatisticAction>(), false);
-                    Compo.GetProp("BuffOwningCommodity").CloneProp(loot, "Statistic");
+                    Compo.GetAnyProp("BuffOwningCommodity").CloneProp(loot, "Statistic");
                 }
             }
 
@@ -529,19 +529,19 @@ namespace StandardContent.Buffs.Actions
                 });
                 schema.Add(new RefSchemaItemCreator("BuffOwningCommodity", typeof(Commodity))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true,
                     Label = "Buff-Owning Commodity"
                 });
                 schema.Add(new RefSchemaItemCreator("ResetLoot", typeof(Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true,
                     Label = "Reset Loot"
                 });
                 schema.Add(new RefSchemaItemCreator("ResetLootWithoutTest", typeof(Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.AlwaysCreateNew,
+                    Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
                     IsHidden = true,
                     Label = "Reset Loot (without test conditions)"
                 });

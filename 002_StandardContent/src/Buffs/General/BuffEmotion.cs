@@ -62,7 +62,7 @@ namespace StandardContent.Buffs.General
 					Label = "Emotion",
 					PresetDirs = { "Mood" },
 					DefaultInput = "14640 <<< Happy",
-					DefaultType = RefTypes.Index
+					DefaultType = RefTypes.Input
 				});
 			schema.Add(
 				"Weight",

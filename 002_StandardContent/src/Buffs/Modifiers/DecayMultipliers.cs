@@ -84,7 +84,7 @@ namespace StandardContent.Buffs.Modifiers
 				// Defaults to an external reference picked from the "Need" presets.
 				schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodity))
 				{
-					DefaultType = RefTypes.External,
+					DefaultType = RefTypes.Input,
 					PresetDirs =
 					{
 						"Need"

@@ -111,7 +111,7 @@ namespace StandardContent.Buffs.Modifiers
 			{
 				schema.Add(new RefSchemaItemCreator("Statistic")
 				{
-					DefaultType = RefTypes.Primary,
+					DefaultType = RefTypes.Input,
 					PresetDirs = { "Skill" }
 				});
 

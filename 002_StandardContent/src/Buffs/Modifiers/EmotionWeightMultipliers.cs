@@ -164,7 +164,7 @@ namespace StandardContent.Buffs.Modifiers
 			{
 				schema.Add(new RefSchemaItemCreator("Emotion")
 				{
-					DefaultType = RefTypes.Primary,
+					DefaultType = RefTypes.Input,
 					PresetDir = "Mood",
 					DefaultInput = "14640 <<< Mood_Happy"
 				});

@@ -104,7 +104,7 @@ namespace StandardContent.Buffs.Modifiers
 			{
 				schema.Add( new RefSchemaItemCreator( "Statistic", typeof( Commodity ) )
 				{
-					DefaultType = RefTypes.Preset,
+					DefaultType = RefTypes.Input,
 
 					PresetDirs =
 					{

@@ -48,7 +48,7 @@ namespace StandardContent.Careers.Interactions
 			}), null);
 			schema.Add(new RefSchemaItemCreator("AdventureMomentsSet", typeof(StandardContent.Interactions.AdventureMoments.AdventureMomentSet))
 			{
-				Mode = RefSchemaItemCreator.TypeMode.Tyke,
+				Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly,
 				IsHidden = true
 			});
 		}

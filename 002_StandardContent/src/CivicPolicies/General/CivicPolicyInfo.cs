@@ -73,14 +73,14 @@ namespace StandardContent.CivicPolicies.General
             schema.Add(new RefSchemaItemCreator("ResidentLootEffects", typeof(CivicPolicyResidentLootElement))
             {
                 Label = "Resident Loot Effects",
-                Mode = RefSchemaItemCreator.TypeMode.List,
+                Mode = RefSchemaItemCreator.TypeMode.Automatic,
                 ShouldAutoBuild = true
             });
             // This reference does not auto-build; the statistic is created in OnBuild instead.
             schema.Add(new RefSchemaItemCreator("Statistic", typeof(Statistic))
             {
                 Label = "Vote Statistic",
-                Mode = RefSchemaItemCreator.TypeMode.List
+                Mode = RefSchemaItemCreator.TypeMode.Automatic
             });
         }
     }

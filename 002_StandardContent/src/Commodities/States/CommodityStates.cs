@@ -124,7 +124,7 @@
                     IncludeOptions = Shared.Utilities.BuffRefHandlerFlags.IncludeReason | Shared.Utilities.BuffRefHandlerFlags.IncludeEmotion,
                     PropId = "Buff",
                     PropLabel = "Buff",
-                    DefaultRefType = RefTypes.Basic
+                    DefaultRefType = RefTypes.New
                 };
 
                 #endregion

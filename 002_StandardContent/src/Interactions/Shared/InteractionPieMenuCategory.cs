@@ -42,7 +42,7 @@ namespace StandardContent.Interactions.Shared
             schema.Add(new RefSchemaItemCreator("Value", typeof(PieMenuCategory))
             {
                 Label = "Value",
-                DefaultType = RefTypes.Element,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "129388 <<< Actions",
                 ShouldAutoBuild = true
             });

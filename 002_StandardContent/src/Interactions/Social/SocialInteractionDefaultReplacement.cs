@@ -8,7 +8,7 @@ namespace StandardContent.Interactions.Social
     /// Offered first among the components of a Super Interaction and takes its defaults from the
     /// SocialInteraction preset folder.
     /// </summary>
-    [AcceptedByElement(typeof(SuperInteraction), POS.First)]
+    [AcceptedByElement(typeof(SuperInteraction), 1)]
     public class SocialInteractionDefaultReplacement : DefaultReplacementCompoPlugBase
     {
         public override string PresetDirectory { get; } = "SocialInteraction";

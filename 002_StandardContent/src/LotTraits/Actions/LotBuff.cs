@@ -30,15 +30,15 @@ namespace StandardContent.LotTraits.Actions
             schema.Add(BuffReferenceHandler.OnSetupSchema());
             // The add and remove loots are hidden references that this compo builds itself, so
             // they cannot be edited here.
-            schema.Add(new RefSchemaItemCreator("AddLoot", typeof(StandardContent.Actions.Loot.Loot)) { Label = "Add Loot", DefaultType = RefTypes.Reference, Mode = RefSchemaItemCreator.TypeMode.Silent, IsHidden = true });
-            schema.Add(new RefSchemaItemCreator("RemoveLoot", typeof(StandardContent.Actions.Loot.Loot)) { Label = "Remove Loot", DefaultType = RefTypes.Reference, Mode = RefSchemaItemCreator.TypeMode.Silent, IsHidden = true });
+            schema.Add(new RefSchemaItemCreator("AddLoot", typeof(StandardContent.Actions.Loot.Loot)) { Label = "Add Loot", DefaultType = RefTypes.New, Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly, IsHidden = true });
+            schema.Add(new RefSchemaItemCreator("RemoveLoot", typeof(StandardContent.Actions.Loot.Loot)) { Label = "Remove Loot", DefaultType = RefTypes.New, Mode = RefSchemaItemCreator.TypeMode.NewElementsOnly, IsHidden = true });
         }
 
         public static BuffRefHandler BuffReferenceHandler { get; 
         } = new BuffRefHandler
         {
             IncludeOptions = BuffRefHandlerFlags.IncludeReason | BuffRefHandlerFlags.IncludeEmotion,
-            DefaultRefType = RefTypes.Reference,
+            DefaultRefType = RefTypes.New,
             PropId = "Buff",
             PropLabel = "Buff"
         };

@@ -33,7 +33,7 @@ namespace StandardContent.Shared.ListValues
 		{
 			schema.Add(new RefSchemaItemCreator("Value")
 			{
-				DefaultType = RefTypes.Internal,
+				DefaultType = RefTypes.Input,
 				PresetDirs = { "Interaction" },
 				ShouldAutoBuild = true,
 				OptionKeyToPlugDictionary = ElementPlugGroups.InteractionDictionary

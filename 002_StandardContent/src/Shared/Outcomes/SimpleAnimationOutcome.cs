@@ -63,7 +63,7 @@ namespace StandardContent.Shared.Outcomes
             schema.Add(new RefSchemaItemCreator("Animation", typeof(Animation))
             {
                 ShouldAutoBuild = true,
-                DefaultType = RefTypes.Internal
+                DefaultType = RefTypes.New
             });
             schema.Add(new RefSchemaItemCreator("BalloonCategory", typeof(BalloonCategory))
             {

@@ -163,7 +163,7 @@ namespace StandardContent.Shared.Utilities
                     {
                         CheckVisibility = CommonRefVisActions.MustBeNew,
                         DefaultInput = this.DefaultEmotion ?? "14640 <<< Happy",
-                        DefaultType = RefTypes.Global,
+                        DefaultType = RefTypes.Input,
                         Label = "Emotion",
                         PresetDirs = { "Mood" }
                     }.Create()
@@ -233,7 +233,7 @@ namespace StandardContent.Shared.Utilities
                     {
                         CheckVisibility = BuffRefHandler.IsCommodityController,
                         Label = "Base Buff",
-                        Mode = RefSchemaItemCreator.TypeMode.Custom
+                        Mode = RefSchemaItemCreator.TypeMode.Automatic
                     }.Create()
                 );
 

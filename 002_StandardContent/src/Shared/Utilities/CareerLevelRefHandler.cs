@@ -153,7 +153,7 @@ namespace StandardContent.Shared.Utilities
 		/// <summary>
 		/// Lets only CareerLevel elements be chosen or created through this reference.
 		/// </summary>
-		protected override RefSchemaItemCreator.TypeMode ItemMode { get; } = RefSchemaItemCreator.TypeMode.MatchOption;
+		protected override RefSchemaItemCreator.TypeMode ItemMode { get; } = RefSchemaItemCreator.TypeMode.Automatic;
 		protected override Type PlugOption { get; } = typeof(StandardContent.Careers.Levels.CareerLevel);
 		void TuneDayAndTime(ObjectProp property, Element element)
 		{

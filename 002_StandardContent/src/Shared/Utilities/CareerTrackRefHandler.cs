@@ -20,7 +20,7 @@ namespace StandardContent.Shared.Utilities
     {
         protected override Type PlugOption { get; } = typeof (CareerTrack);
         
-        protected override RefSchemaItemCreator.TypeMode ItemMode { get; } = RefSchemaItemCreator.TypeMode.NotRequired;
+        protected override RefSchemaItemCreator.TypeMode ItemMode { get; } = RefSchemaItemCreator.TypeMode.Automatic;
 
         /// <summary>
         /// This property is not read anywhere in this class.

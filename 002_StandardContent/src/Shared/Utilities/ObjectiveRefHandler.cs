@@ -31,10 +31,10 @@ namespace StandardContent.Shared.Utilities {
 
         protected override PropSchemaItemCollection OnSchema() {
             var col = new PropSchemaItemCollection();
-            col.Add("DisplayText", new TextPlug("Display Text") {CheckVisibility = CommonRefVisActions.MustBeNew});
+            col.AddChild("DisplayText", new TextPlug("Display Text") {CheckVisibility = CommonRefVisActions.MustBeNew});
             if (ShowAspirationPoints) {
                 // Steps by 50 and never goes below 0.
-                col.Add("AspirationPoints", new IntegarPlug() {Label = "Aspiration Points", DefaultValue = 0, Minimum = 0, CheckVisibility = CommonRefVisActions.MustBeNew, Increment = 50});
+                col.AddChild("AspirationPoints", new IntegarPlug() {Label = "Aspiration Points", DefaultValue = 0, Minimum = 0, CheckVisibility = CommonRefVisActions.MustBeNew, Increment = 50});
             }
             return col;
         }

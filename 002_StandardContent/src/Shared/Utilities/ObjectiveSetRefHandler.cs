@@ -42,7 +42,7 @@ namespace StandardContent.Shared.Utilities {
         protected override PropSchemaItemCollection OnSchema() {
             var col = new PropSchemaItemCollection();
             if (ShowName) {
-                col.Add("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
             }
 
             if (ShowSingleObjective) {

@@ -42,7 +42,7 @@ namespace StandardContent.Shared.Utilities
         {
             PropId = "Trait",
             PropLabel = "Reward Trait",
-            DefaultRefType = RefTypes.Copy,
+            DefaultRefType = RefTypes.New,
             IncludeOrigin = true
         };
 

@@ -37,19 +37,19 @@ namespace StandardContent.Shared.Utilities {
         protected override PropSchemaItemCollection OnSchema() {
             PropSchemaItemCollection col = new PropSchemaItemCollection();
             if (ShowInfo) {
-                col.Add("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
-                col.Add("Tooltip", new TextPlug("Tooltip") {CheckVisibility = CommonRefVisActions.MustBeNew});
-                col.Add("Icon", new ImagePlug {Label = "Icon", CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Tooltip", new TextPlug("Tooltip") {CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Icon", new ImagePlug {Label = "Icon", CheckVisibility = CommonRefVisActions.MustBeNew});
             }
 
             if (ShowScore) {
                 // Entering -1 leaves the score component untouched, so the goal keeps its
                 // automatic score.
-                col.Add("Score", new IntegarPlug() {Label = "Score (-1 = Auto)", DefaultValue = DefaultScore, CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Score", new IntegarPlug() {Label = "Score (-1 = Auto)", DefaultValue = DefaultScore, CheckVisibility = CommonRefVisActions.MustBeNew});
             }
             if (ShowScoredIterations) {
                 // Kept to 1..6 because the score split below only has entries for those counts.
-                col.Add("Iterations", new IntegarPlug() {Label = "Iterations", DefaultValue = 1, Minimum = 1, Maximum = 6, CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Iterations", new IntegarPlug() {Label = "Iterations", DefaultValue = 1, Minimum = 1, Maximum = 6, CheckVisibility = CommonRefVisActions.MustBeNew});
             }
             return col;
         }

@@ -71,7 +71,7 @@ namespace StandardContent.Shared.Utilities
 
             // The default filter input is a reference string given as it is.
             if (ShowFilter)
-                schema.Add(new RefSchemaItemCreator("SimFilter", typeof(SimFilter)) { Label = "Sim Filter", CheckVisibility = CommonRefVisActions.MustBeNew, DefaultInput = "30732 <<< filter_ages_ctyae", DefaultType = RefTypes.Object, HelpInfo = Constructor.HelpPages.HelpInfo.CreateSimple("The filter all Sims in the job must meet.") }.Create());
+                schema.Add(new RefSchemaItemCreator("SimFilter", typeof(SimFilter)) { Label = "Sim Filter", CheckVisibility = CommonRefVisActions.MustBeNew, DefaultInput = "30732 <<< filter_ages_ctyae", DefaultType = RefTypes.Input, HelpInfo = Constructor.HelpPages.HelpInfo.CreateSimple("The filter all Sims in the job must meet.") }.Create());
 
             if (ShowReplace)
             {
@@ -84,7 +84,7 @@ namespace StandardContent.Shared.Utilities
                 schema.AddChild("IsCareerEvent", new BooleanPlug("Is Career Situation Job", false) { CheckVisibility = CommonRefVisActions.MustBeNew });
                 // Career is added inside the career group but is not gated by IsCareerEvent in the
                 // schema; the build step reads it only when that flag is set.
-                schema.Add(new RefSchemaItemCreator("Career", typeof(Career)) { Mode = RefSchemaItemCreator.TypeMode.OptionFilter, Notice = "This will be used for coworker tooltips.", DefaultType = RefTypes.Object }.Create());
+                schema.Add(new RefSchemaItemCreator("Career", typeof(Career)) { Mode = RefSchemaItemCreator.TypeMode.NoNewElements, Notice = "This will be used for coworker tooltips.", DefaultType = RefTypes.Input }.Create());
             }
 
             return schema;

@@ -42,7 +42,7 @@ namespace StandardContent.Shared.Utilities
 				new RefSchemaItemCreator("BalloonCategory", typeof(BalloonCategory)){
 				    Label = "Balloon Category",
 				    CheckVisibility = CommonRefVisActions.MustBeNew,
-				    DefaultType = RefTypes.Generator
+				    DefaultType = RefTypes.New
 				}.Create(),
 
 				new PropSchemaItem("Animation", OptionPlug.CreateFromEnum("Animation", typeof(Animations), 0u)),

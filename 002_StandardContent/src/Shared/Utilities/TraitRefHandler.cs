@@ -33,13 +33,13 @@ namespace StandardContent.Shared.Utilities {
         protected override PropSchemaItemCollection OnSchema() {
             PropSchemaItemCollection col = new PropSchemaItemCollection();
             if (IncludeInfo) {
-                col.Add("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
-                col.Add("Description", new TextPlug("Description") {CheckVisibility = CommonRefVisActions.MustBeNew, IsMultiLine = true});
-                col.Add("Icon", new ImagePlug {Label = "Icon", CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Name", new TextPlug("Name") {CheckVisibility = CommonRefVisActions.MustBeNew});
+                col.AddChild("Description", new TextPlug("Description") {CheckVisibility = CommonRefVisActions.MustBeNew, IsMultiLine = true});
+                col.AddChild("Icon", new ImagePlug {Label = "Icon", CheckVisibility = CommonRefVisActions.MustBeNew});
             }
 
             if (IncludeOrigin) {
-                col.Add("Origin", new TextPlug("Origin Description") {CheckVisibility = CommonRefVisActions.MustBeNew, HelpInfo = HelpInfo.CreateSimple("The text displayed under the trait name indicating where it came from, for example \"(From Reward Objective)\"")});
+                col.AddChild("Origin", new TextPlug("Origin Description") {CheckVisibility = CommonRefVisActions.MustBeNew, HelpInfo = HelpInfo.CreateSimple("The text displayed under the trait name indicating where it came from, for example \"(From Reward Objective)\"")});
             }
             
             return col;

@@ -36,7 +36,7 @@ public class SituationGoal : TuningPlug {
     // Runs after the components export, so an audio sting set by a component is kept and this
     // default is only a fallback.
     if (!tuning.IsTunableSet("audio_sting_on_complete")) {
-      tuning.Set<T::TunableBasic>("audio_sting_on_complete", "39b2aa4a:00000000:ed52c39bcc2a7111");
+      tuning.Set<TunableBasic>("audio_sting_on_complete", "39b2aa4a:00000000:ed52c39bcc2a7111");
     }
   }
 

@@ -61,7 +61,7 @@ public class BuffTest : StandardCompoPlug, ILegacyExportableTuningCompo
 			// the export.
 			schema.Add(new RefSchemaItemCreator("Value", typeof(Buff))
 			{
-				DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.PresetsAndScripts,
+				DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.Input,
 				ShouldAutoBuild = true
 			});
 		}
@@ -84,7 +84,7 @@ public class BuffTest : StandardCompoPlug, ILegacyExportableTuningCompo
 		{
 			schema.Add(new RefSchemaItemCreator("Value", typeof(Buff))
 			{
-				DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.PresetsAndScripts,
+				DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.Input,
 				ShouldAutoBuild = true
 			});
 		}

@@ -32,8 +32,8 @@ namespace StandardContent.TestConditions.Careers
             schema.Add(new RefSchemaItemCreator("SpecificCareer", typeof(Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Instance,
-                Mode = RefSchemaItemCreator.TypeMode.SingleModulAutoType
+                DefaultType = RefTypes.Input,
+                Mode = RefSchemaItemCreator.TypeMode.Automatic
             });
         }
 

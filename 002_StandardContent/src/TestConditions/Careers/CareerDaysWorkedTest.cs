@@ -32,7 +32,7 @@ namespace StandardContent.TestConditions.Careers
             {
                 Label = "Career",
                 PresetDirs = { "Career" },
-                DefaultType = RefTypes.Instance
+                DefaultType = RefTypes.Input
             });
             // Defaults to unchecked, which is the only state the export writes out.
             schema.Add("ActiveOnly", new BooleanPlug("Active (Get to Work) Only", false));

@@ -34,8 +34,8 @@ namespace StandardContent.TestConditions.Careers
             schema.Add(new RefSchemaItemCreator("SpecificCareer", typeof(Career))
             {
                 Label = "Specific Career (optional)",
-                DefaultType = RefTypes.Instance,
-                Mode = RefSchemaItemCreator.TypeMode.SingleModulAutoType
+                DefaultType = RefTypes.Input,
+                Mode = RefSchemaItemCreator.TypeMode.Automatic
             });
             schema.Add("LowerBound", new IntegarPlug() { Label = "Lower Bound", Minimum = 0, DefaultValue = 0 });
             // -1 is a sentinel meaning no upper bound is written. Minimum -1 keeps other negatives

@@ -113,7 +113,7 @@ public class CareerHighestLevelTest : CareerTestBase, ILegacyExportableTuningCom
             schema.Add(new RefSchemaItemCreator("Value")
             {
                 PresetDirs = { "Career" },
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 ShouldAutoBuild = true
             });
         }
@@ -138,7 +138,7 @@ public class CareerHighestLevelTest : CareerTestBase, ILegacyExportableTuningCom
             schema.Add(new RefSchemaItemCreator("Value")
             {
                 PresetDirs = { "Career" },
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 ShouldAutoBuild = true
             });
         }

@@ -43,7 +43,7 @@ public class CareerLevelTest : CareerTestBase, ILegacyExportableTuningCompo
             {
                 Label = "Career Level",
                 PresetDirs = { "CareerLevel" },
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
             });
     }
 

@@ -39,7 +39,7 @@ public class CareerPTOTest : CareerTestBase, ILegacyExportableTuningCompo
         {
             Label = "Career",
             PresetDirs = { "Career" },
-            DefaultType = RefTypes.Instance,
+            DefaultType = RefTypes.Input,
         });
 
         schema.Add(Shared.ThresholdUtil.CreateComparisonItem("DaysAvailableComparison", 1U, "Days Available Comparison"));

@@ -34,7 +34,7 @@ public class CareerTimeUntilWorkTest : CareerTestBase, ILegacyExportableTuningCo
         {
             Label = "Career",
             PresetDirs = { "Career" },
-            DefaultType = RefTypes.Instance,
+            DefaultType = RefTypes.Input,
         });
 
         // A lower bound of -1, the default, sits below any real hour count of 0 to 23.

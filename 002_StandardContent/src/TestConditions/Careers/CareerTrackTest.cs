@@ -33,7 +33,7 @@ public class CareerTrackTest : CareerTestBase, ILegacyExportableTuningCompo
         {
             Label = "Career Track",
             PresetDirs = { "CareerTrack" },
-            DefaultType = RefTypes.Instance,
+            DefaultType = RefTypes.Input,
         });
     }
 

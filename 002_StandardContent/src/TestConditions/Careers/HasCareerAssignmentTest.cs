@@ -52,7 +52,7 @@ public class HasCareerAssignmentTest : StandardCompoPlug, ILegacyExportableTunin
         {
             Label = "Specific Assignment (if empty, the test will simply check if the Sim has any assignment at all)",
             PresetDirs = { "CareerAssignment" },
-            DefaultType = RefTypes.Instance,
+            DefaultType = RefTypes.Input,
         });
     }
 

@@ -31,7 +31,7 @@ public class IsRetiredTest : CareerTestBase, ILegacyExportableTuningCompo
 		{
 			Label = "Specific Career (Optional)",
 			PresetDirs = { "Career" },
-			DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.PresetsAndScripts
+			DefaultType = Constructor.PropertyNodes.Plugs.References.RefTypes.Input
 		});
 	}
 

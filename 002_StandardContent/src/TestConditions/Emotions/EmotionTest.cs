@@ -38,7 +38,7 @@ namespace StandardContent.TestConditions.Emotions
                 new RefSchemaItemCreator( "Emotion" )
                 {
                     Label = "Emotion" ,
-                    DefaultType = RefTypes.EA ,
+                    DefaultType = RefTypes.Input ,
                     PresetDirs = { "Mood" }
                 }
             );

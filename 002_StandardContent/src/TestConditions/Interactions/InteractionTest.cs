@@ -101,7 +101,7 @@ namespace StandardContent.TestConditions.Interactions
             {
                 schema.Add ( new RefSchemaItemCreator ( "Value" )
                 {
-                    DefaultType = RefTypes.EA,
+                    DefaultType = RefTypes.Input,
                     PresetDirs = { "Interaction" },
                     ShouldAutoBuild=true
                 }

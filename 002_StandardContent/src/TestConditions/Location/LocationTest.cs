@@ -65,7 +65,7 @@ namespace StandardContent.TestConditions.Location
                 {
                     Label = "Venue Type" ,
                     PresetDirs = { "Venue" } ,
-                    DefaultType = RefTypes.EA
+                    DefaultType = RefTypes.Input
                 }
             );
 

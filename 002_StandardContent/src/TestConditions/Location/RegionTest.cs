@@ -107,7 +107,7 @@ namespace StandardContent.TestConditions.Location
                 schema.Add(
                     new RefSchemaItemCreator( "Value" )
                     {
-                        DefaultType = RefTypes.EA ,
+                        DefaultType = RefTypes.Input ,
                         PresetDirs = { "Region" } ,
                     }
                 );
@@ -140,7 +140,7 @@ namespace StandardContent.TestConditions.Location
                 schema.Add(
                     new RefSchemaItemCreator( "Value" , typeof ( Buff ) )
                     {
-                        DefaultType = RefTypes.EA ,
+                        DefaultType = RefTypes.Input ,
                         PresetDirs = { "Region" }
                     }
                 );

@@ -90,7 +90,7 @@ namespace StandardContent.TestConditions.Misc
             {
                 PresetDirs = { "DramaNode" },
                 Label = "Specific Drama Node (Optional)",
-                DefaultType = RefTypes.Table_By_Name
+                DefaultType = RefTypes.Input
             });
 
             schema.Add("JustBeforeFestival", new BooleanPlug("Pass Just Before Festival", false), null);

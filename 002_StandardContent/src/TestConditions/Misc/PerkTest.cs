@@ -63,7 +63,7 @@ namespace StandardContent.TestConditions.Misc
             schema.Add(new RefSchemaItemCreator("Perk")
             {
                 PresetDirs = { "BucksPerk" },
-                DefaultType = RefTypes.Table_By_Name
+                DefaultType = RefTypes.Input
             });
 
             schema.Add("HasPerk", new BooleanPlug("Has Perk?", true) { HelpInfo = HelpInfo.CreateSimple("If unchecked, the test will pass if the Sim does NOT have the perk.") }, null);

@@ -52,7 +52,7 @@ namespace StandardContent.TestConditions.Relationships
 
             schema.Add(new RefSchemaItemCreator("Track")
             {
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 PresetDirs = { "RelationshipTrack" },
                 Label = "Track (optional, bit tests will still apply if empty)"
             });
@@ -187,7 +187,7 @@ namespace StandardContent.TestConditions.Relationships
             protected override void OnSetup(PropSchema schema)
             => schema.Add(new RefSchemaItemCreator("Value")
             {
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 PresetDirs = { "RelBit" }
             });
         }

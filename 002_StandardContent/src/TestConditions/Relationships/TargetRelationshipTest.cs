@@ -47,7 +47,7 @@ namespace StandardContent.TestConditions.Relationships
 
             schema.Add(new RefSchemaItemCreator("Track")
             {
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 PresetDirs = { "RelationshipTrack" },
                 Label = "Track (optional, bit tests will still apply if empty)"
             });
@@ -155,7 +155,7 @@ namespace StandardContent.TestConditions.Relationships
             protected override void OnSetup(PropSchema schema)
             => schema.Add(new RefSchemaItemCreator("Value")
             {
-                DefaultType = RefTypes.Instance,
+                DefaultType = RefTypes.Input,
                 PresetDirs = { "RelBit" }
             });
         }

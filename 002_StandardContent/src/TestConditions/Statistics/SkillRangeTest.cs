@@ -32,7 +32,7 @@ namespace StandardContent.TestConditions.Statistics {
 
             schema.Add(new RefSchemaItemCreator("Skill") {
                 PresetDirs = { "Skill" },
-                DefaultType = RefTypes.Tuning,
+                DefaultType = RefTypes.Input,
             });
 
             // Each bound only enforces its own minimum of 1; the defaults give a range of 1 to 10.

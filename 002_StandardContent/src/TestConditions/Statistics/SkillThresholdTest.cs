@@ -72,7 +72,7 @@ namespace StandardContent.TestConditions.Statistics
             schema.Add((new RefSchemaItemCreator("Skill")
             {
                 PresetDirs = { "Skill" },
-                DefaultType = RefTypes.ExistingOnly,
+                DefaultType = RefTypes.Input,
             }));
             // The skill value starts at 1 and is bounded by the arguments after the default; the
             // order of these arguments must match ThresholdUtil's signature.

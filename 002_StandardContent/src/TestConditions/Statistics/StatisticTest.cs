@@ -71,7 +71,7 @@ namespace StandardContent.TestConditions.Statistics
             schema.Add("MustHaveStatistic", new BooleanPlug("Must Have Statistic", false)); // optional
             schema.Add((new RefSchemaItemCreator("Statistic", typeof(Commodity))
             {
-                DefaultType = RefTypes.ExistingOnly,
+                DefaultType = RefTypes.Existing,
             })); // stat
             // Default value is 0; the last argument Int32.MinValue lets negative statistic values
             // be entered.

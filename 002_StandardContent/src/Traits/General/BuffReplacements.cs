@@ -90,7 +90,7 @@ public class BuffReplacements : StandardCompoPlug, IExportableTuningCompo
     /// </summary>
     public static BuffRefHandler RefHandler { get; } = new()
     {
-        DefaultRefType = RefTypes.ForceBuild,
+        DefaultRefType = RefTypes.New,
         IncludeOptions = BuffRefHandlerFlags.IncludeDuration | BuffRefHandlerFlags.IncludeEmotion |
                          BuffRefHandlerFlags.IncludeEmotionCategory,
         PropId = "Replacement",
@@ -114,7 +114,7 @@ public class BuffReplacements : StandardCompoPlug, IExportableTuningCompo
             {
                 Label = "Original",
                 ShouldAutoBuild = true,
-                DefaultType = RefTypes.Reference
+                DefaultType = RefTypes.Input
             });
             schema.Add(RefHandler.OnSetupSchema());
 

@@ -28,11 +28,11 @@ namespace StandardContent.Traits.SpecialCases
 			{
 				switch ( uintValue )
 				{
-					case (uint)VoiceEffectPriority.ghost:
+					case (uint)VoiceEffectPriority.Ghost:
 						return "GHOST";
-					case (uint)VoiceEffectPriority.farReaper:
+					case (uint)VoiceEffectPriority.GrimReaper:
 						return "GRIM REAPER";
-					case (uint)VoiceEffectPriority.occult:
+					case (uint)VoiceEffectPriority.Occult:
 						return "OCCULT";
 				}
 			}
@@ -52,13 +52,13 @@ namespace StandardContent.Traits.SpecialCases
 			{
 				switch ( uintValue )
 				{
-					case (uint)VoiceEffectType.alien:
+					case (uint)VoiceEffectType.Alien:
 						return "alien";
-					case (uint)VoiceEffectType.ghostvox:
+					case (uint)VoiceEffectType.Ghost:
 						return "ghostvox";
-					case (uint)VoiceEffectType.reaper:
+					case (uint)VoiceEffectType.GrimReaper:
 						return "reaper";
-					case (uint)VoiceEffectType.flowerbunny:
+					case (uint)VoiceEffectType.FlowerBunny:
 						return "flowerbunny";
 				}
 			}

@@ -62,25 +62,25 @@ namespace StandardContent.Traits.Subtraits
             // GetParentCompo hops, so it has to stay on this compo and keep this id.
             schema.Add(new RefSchemaItemCreator("ControllerBuff", typeof (Buff))
             {
-                Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                 IsHidden = true,
                 Label = "Controller Buff",
             });
             schema.Add(new RefSchemaItemCreator("RemoverBuff", typeof (Buff))
             {
-                Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                 IsHidden = true,
                 Label = "Remover Buff",
             });
             schema.Add(new RefSchemaItemCreator("RemoveLoot", typeof (StandardContent.Actions.Loot.Loot))
             {
-                Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                 IsHidden = true,
                 Label = "Remove Loot",
             });
             schema.Add(new RefSchemaItemCreator("RemoveTestConditionSet", typeof (TestConditionSet))
             {
-                Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                 Label = "Remove Test Condition Set",
                 IsHidden = true,
             });
@@ -241,7 +241,7 @@ namespace StandardContent.Traits.Subtraits
                 schema.Add(new RefSchemaItemCreator("BuffToReplace", typeof (Buff))
                 {
                     Label = "Buff to Replace",
-                    DefaultType = RefTypes.ExistingOnly,
+                    DefaultType = RefTypes.Existing,
                     CheckVisibility = property => (uint) PropGetter.GetValueAsObject(property.GetParentCompo(), "AddType") == (uint) AddTypes.BuffReplacement
                 });
                 // The add conditions only apply to buffs that are actually granted, that is
@@ -267,7 +267,7 @@ namespace StandardContent.Traits.Subtraits
                 schema.Add("Buffs", ListPlug.Create(typeof (BuffSelectorValue), typeof (Buff)));
                 schema.Add(new RefSchemaItemCreator("AdditionalNoneTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Additional test condition set to select None",
                 });
                 // Hidden and off by default. When it is on, Value hides its add and remove options
@@ -335,7 +335,7 @@ namespace StandardContent.Traits.Subtraits
                 // Hidden reference to the trait element that gets generated for this buff.
                 schema.Add(new RefSchemaItemCreator("Trait", typeof(Trait))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Trait",
                     IsHidden = true,
                 });
@@ -356,11 +356,11 @@ namespace StandardContent.Traits.Subtraits
                         return addType == (uint) BuffSelector.AddTypes.AlwaysActiveBuff || addType == (uint) BuffSelector.AddTypes.TimedBuff;
                     },
                     IsHidden = true,
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                 });
                 schema.Add(new RefSchemaItemCreator("AdditionalAddTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Additional test condition set to select this buff",
                 });
                 // Hidden and defaults to true, so a generated sub-trait is a HiddenTrait unless
@@ -602,48 +602,48 @@ namespace StandardContent.Traits.Subtraits
                 });
                 schema.Add(new RefSchemaItemCreator("AdditionalNoneTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Additional test condition set to select None",
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOffLoot", typeof (StandardContent.Actions.Loot.Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Turn Off Loot",
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOffInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Turn Off Interaction",
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOffInteractionWhileAlreadyOff", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Turn Off Interaction While Already Off",
                 });
                 schema.Add(new RefSchemaItemCreator("CheatTurnOffInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Cheat Turn Off Interaction",
                 });
                 schema.Add(new RefSchemaItemCreator("CheatTurnOffInteractionWhileAlreadyOff", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Cheat Turn Off Interaction While Already Off",
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOffTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Turn Off - Test Condition Set",
                     IsHidden = true
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOffWhileAlreadyOffTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Turn Off While Already Off - Test Condition Set",
                     IsHidden = true
                 });
@@ -655,7 +655,7 @@ namespace StandardContent.Traits.Subtraits
                 });
                 schema.Add(new RefSchemaItemCreator("TurnOnInteraction", typeof (TraitPickerInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Turn On Interaction",
                 });
@@ -704,7 +704,7 @@ namespace StandardContent.Traits.Subtraits
                 // Its id is "Value", and the build generates the trait element through this id.
                 schema.Add(new RefSchemaItemCreator("Value", typeof (Trait))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Trait",
                 });
                 schema.Add("InvertIcons", new BooleanPlug("Invert On/Off Icons", false));
@@ -727,83 +727,83 @@ namespace StandardContent.Traits.Subtraits
                     });
                 schema.Add(new RefSchemaItemCreator("AdditionalAddTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Additional test condition set for non-cheat adding",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("AddTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Add Test Condition Set",
                     IsHidden = true,
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("CheatAddTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Cheat Add Test Condition Set",
                     IsHidden = true,
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("AddLoot", typeof (StandardContent.Actions.Loot.Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Add Loot",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("AddInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Add Interaction",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("CheatAddInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Cheat Add Interaction",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("RemoveTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Remove Test Condition Set",
                     IsHidden = true,
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("CheatRemoveTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Cheat Remove Test Condition Set",
                     IsHidden = true,
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("RemoveLoot", typeof (StandardContent.Actions.Loot.Loot))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Remove Loot",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("RemoveInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Remove Interaction",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("CheatRemoveInteraction", typeof (ImmediateInteraction))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     IsHidden = true,
                     Label = "Cheat Remove Interaction",
                     CheckVisibility = NotUsingSelector
                 });
                 schema.Add(new RefSchemaItemCreator("HasTestConditionSet", typeof (TestConditionSet))
                 {
-                    Mode = RefSchemaItemCreator.TypeMode.ExistingOnly,
+                    Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly,
                     Label = "Has Subtrait (for Manual Reference)",
                     IsHidden = true,
                 });

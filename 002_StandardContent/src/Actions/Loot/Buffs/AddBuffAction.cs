@@ -29,7 +29,7 @@ namespace StandardContent.Actions.Loot.Buffs
         public static BuffRefHandler RefHandler { get; } = new BuffRefHandler
         {
             IncludeOptions = BuffRefHandlerFlags.IncludeDuration | BuffRefHandlerFlags.IncludeReason | BuffRefHandlerFlags.IncludeEmotion | BuffRefHandlerFlags.IncludeEmotionCategory,
-            DefaultRefType = RefTypes.StandardPicker,
+            DefaultRefType = RefTypes.New,
             PropId = "Buff",
             PropLabel = "Buff"
         };

@@ -58,7 +58,7 @@ namespace StandardContent.Actions.Loot.Buffs
                 schema.Add(new RefSchemaItemCreator("Value", typeof(global::StandardContent.Buffs.Buff))
                 {
                     Label = "Value",
-                    DefaultType = RefTypes.Specific,
+                    DefaultType = RefTypes.Input,
                     ShouldAutoBuild = true
                 });
             }

@@ -50,7 +50,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // Minimum 1 keeps a demote from being zero levels; the export relies on 1 being the
             // default.
@@ -113,7 +113,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // Minimum 1 matches the export, which skips the field when the value is the default of
             // 1.
@@ -172,7 +172,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // No minimum is set, so negative amounts are accepted as well as positive ones.
             schema.Add("Amount", new DoublePlug { DefaultValue = 0, Label = "Amount" });
@@ -226,7 +226,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // Off by default; the export writes clear_history only when this is checked.
             schema.Add("ClearHistory", new BooleanPlug("Clear History", false));
@@ -281,7 +281,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // 0 is the "Auto" value, and the export then leaves level_to_join unset.
             schema.Add("Level", new IntegarPlug { Minimum = 0, DefaultValue = 0, Label = "Level (0 = Auto)" });
@@ -346,7 +346,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             schema.Add(LootUtil.CreateChanceSchemaItem());
             schema.Add(LootUtil.CreateTestConditionsSchemaItem<TestConditionSetReference>());
@@ -416,7 +416,7 @@ namespace StandardContent.Actions.Loot.Career
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
-                DefaultType = RefTypes.Ref
+                DefaultType = RefTypes.Input
             });
             // Default is preselected and is exported as NO_TIME_OFF.
             schema.Add("Reason", OptionPlug.CreateFromEnum("Reason", typeof(Reasons), (uint)Reasons.Default));

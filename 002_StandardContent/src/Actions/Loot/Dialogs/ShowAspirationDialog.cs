@@ -78,7 +78,7 @@ namespace StandardContent.Actions.Loot.Dialogs
             {
                 schema.Add(new RefSchemaItemCreator("Value", typeof(global::StandardContent.Aspirations.ObjectiveSets.CareerObjectiveSetElement))
                 {
-                    DefaultType = RefTypes.Specific
+                    DefaultType = RefTypes.New
                 });
             }
         }

@@ -21,7 +21,7 @@ namespace StandardContent.Actions.Loot.Global
 	/// Loot component holding a test condition set that applies to every action in the loot;
 	/// several may be added.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class GlobalLootTestConditions : StandardCompoPlug
 	{
 		///<inheritdoc/>

@@ -30,7 +30,7 @@ namespace StandardContent.Actions.Loot.Global
 	/// Self-generating component: on build it creates a commodity, a test set checking it, and a
 	/// max-statistic action in the owning loot.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.SelfGenerator)]
+	[AcceptedByElement(typeof(Loot), 1)]
 	public class LootCooldown : SelfGeneratorCompoBase
 	{
 		///<inheritdoc/>
@@ -59,7 +59,7 @@ namespace StandardContent.Actions.Loot.Global
 			schema.Add(new RefSchemaItemCreator("TestCondition", typeof(TestConditionSet))
 			{
 				Label = "Test Condition",
-				Mode = RefSchemaItemCreator.TypeMode.Specific
+				Mode = RefSchemaItemCreator.TypeMode.Automatic
 			});
 		}
 

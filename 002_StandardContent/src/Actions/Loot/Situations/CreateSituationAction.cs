@@ -20,7 +20,7 @@ namespace StandardContent.Actions.Loot.Situations
 	/// Loot action that exports a create_situation entry. AllowMultiple lets one loot hold several
 	/// of these actions.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class CreateSituationAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo
@@ -63,13 +63,13 @@ namespace StandardContent.Actions.Loot.Situations
 
 			schema.Add(new RefSchemaItemCreator("ActorJob", typeof(SituationJob))
 			{
-				DefaultType = RefTypes.NotVanilla,
+				DefaultType = RefTypes.None,
 				Label = "Actor Job (Empty = Default)",
 				CheckVisibility = prop => prop.GetParentCompo().GetValueAsBool("InviteActor")
 			});
 			schema.Add(new RefSchemaItemCreator("TargetSimJob", typeof(SituationJob))
 			{
-				DefaultType = RefTypes.NotVanilla,
+				DefaultType = RefTypes.None,
 				Label = "Target Sim Job (Empty = Default)",
 				CheckVisibility = prop => prop.GetParentCompo().GetValueAsBool("InviteTargetSim")
 			});

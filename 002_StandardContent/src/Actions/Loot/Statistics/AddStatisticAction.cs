@@ -18,7 +18,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action whose build and export both go to the shared statistic scripts. Only the variant
 	/// name, statistic_add, sets it apart.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class AddStatisticAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo
@@ -51,7 +51,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Vanilla,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics,
 			});
 

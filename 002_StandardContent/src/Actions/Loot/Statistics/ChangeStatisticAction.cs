@@ -21,7 +21,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// <summary>
 	/// Loot action that adds to or subtracts from one statistic by a relative amount.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class ChangeStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>
@@ -55,7 +55,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Element,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics
 			});
 			// The amount may be negative to lower the statistic; with the default of 0 the action

@@ -22,7 +22,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action that changes every statistic in one category by a fixed amount; more than one
 	/// may sit on the same loot.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class ChangeStatisticCategoryAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>

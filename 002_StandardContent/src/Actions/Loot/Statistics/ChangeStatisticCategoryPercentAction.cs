@@ -19,7 +19,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action that exports statistic_change_by_category and changes every statistic in one
 	/// category by a percentage.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class ChangeStatisticCategoryPercentAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo

@@ -22,7 +22,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action that sets one statistic to its maximum; LootCooldown adds this action to start
 	/// its cooldown.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class MaxStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>
@@ -59,7 +59,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Element,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics
 			});
 			schema.Add(LootUtil.CreateChanceSchemaItem());

@@ -21,7 +21,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// <summary>
 	/// Loot action that sets one statistic to its minimum; it takes no number.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class MinStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>
@@ -59,7 +59,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Element,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics
 			});
 			schema.Add(LootUtil.CreateChanceSchemaItem());

@@ -21,7 +21,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// <summary>
 	/// Loot action that removes a single statistic from the chosen participant.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class RemoveStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>
@@ -60,7 +60,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Element,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics
 			});
 			schema.Add(LootUtil.CreateChanceSchemaItem());

@@ -22,7 +22,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action that removes every buff or statistic in one category; it needs no amount, so the
 	/// plain category export script is enough.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class RemoveStatisticCategoryAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>

@@ -22,7 +22,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// Loot action that sets a statistic to an exact value, replacing its current value rather than
 	/// adding to it.
 	/// </summary>
-	[AcceptedByElement(typeof(Loot), CompoKind.Standard)]
+	[AcceptedByElement(typeof(Loot), 0)]
 	public class SetStatisticAction : StandardCompoPlug, ILegacyExportableTuningCompo
 	{
 		///<inheritdoc/>
@@ -56,7 +56,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodities.Commodity))
 			{
 				Label = "Statistic",
-				DefaultType = RefTypes.Element,
+				DefaultType = RefTypes.Input,
 				PresetDirGroup = PresetDirectoryGroups.Statistics
 			});
 			// No default or label is set, so the field shows its schema key and the plug's own

@@ -21,7 +21,7 @@ namespace StandardContent.Actions.Loot.Statistics
 	/// directory, not by type. Unlike the other pickers here, it defaults to non-vanilla
 	/// references.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class SkillAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo
@@ -44,7 +44,7 @@ namespace StandardContent.Actions.Loot.Statistics
 			schema.Add(new RefSchemaItemCreator("Skill")
 			{
 				Label = "Skill",
-				DefaultType = RefTypes.NotVanilla,
+				DefaultType = RefTypes.Input,
 				PresetDirs = { "Skill" }
 			});
 

@@ -16,7 +16,7 @@ namespace StandardContent.Actions.Loot.Traits
 	/// Loot action that exports a trait_add entry. The trait picker comes from RefHandler instead
 	/// of its own schema item.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class AddTraitAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo

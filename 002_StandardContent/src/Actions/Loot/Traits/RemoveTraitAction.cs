@@ -17,7 +17,7 @@ namespace StandardContent.Actions.Loot.Traits
 	/// Loot action that exports a trait_remove entry. It declares its own Value picker with
 	/// ShouldAutoBuild, so the build script only handles test conditions.
 	/// </summary>
-	[AcceptedByElement(typeof(Constructor.Elements.Tuning.LootElements.Loot))]
+	[AcceptedByElement(typeof(Loot))]
 	public class RemoveTraitAction :
 		StandardCompoPlug,
 		ILegacyExportableTuningCompo

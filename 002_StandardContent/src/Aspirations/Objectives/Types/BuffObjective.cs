@@ -43,7 +43,7 @@ namespace StandardContent.Aspirations.Objectives.Types
 			{
 				schema.Add(new RefSchemaItemCreator("Value", typeof(Buff))
 				{
-					DefaultType = RefTypes.AutoFull,
+					DefaultType = RefTypes.New,
 					ShouldAutoBuild = true
 				});
 			}

@@ -48,7 +48,7 @@ namespace StandardContent.Aspirations.Objectives.Types
 			{
 				Label = "Career Level",
 				PresetDirs = { "CareerLevel" },
-				DefaultType = RefTypes.AutoFull
+				DefaultType = RefTypes.Input
 			});
 		}
 	}

@@ -76,7 +76,7 @@ namespace StandardContent.Aspirations.Objectives.Types
 			{
 				Label = "Specific Career (optional)",
 				PresetDirs = { "Career" },
-				DefaultType = RefTypes.AutoFull
+				DefaultType = RefTypes.Input
 			});
 			schema.Add("LowerBound", new IntegarPlug
 			{

@@ -50,8 +50,8 @@ namespace StandardContent.Aspirations.Objectives.Types
 			{
 				Label = "Career Track",
 				PresetDirs = { "CareerTrack" },
-				DefaultType = RefTypes.AutoFull,
-				Mode = RefSchemaItemCreator.TypeMode.Custom
+				DefaultType = RefTypes.Input,
+				Mode = RefSchemaItemCreator.TypeMode.Automatic
 			});
 		}
 	}

@@ -31,12 +31,12 @@ namespace StandardContent.Aspirations.Objectives.Types
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Skill") { Label = "Skill", DefaultType = RefTypes.TuningId, PresetDirs = { "Skill" } });
+            schema.Add(new RefSchemaItemCreator("Skill") { Label = "Skill", DefaultType = RefTypes.Input, PresetDirs = { "Skill" } });
             // Minimum 1 keeps iterations_required_to_pass from being zero or negative in the
             // export.
             schema.Add("Iterations", new IntegarPlug { Label = "Iterations", DefaultValue = 1, Minimum = 1 });
             schema.Add(ThresholdUtil.CreateComparisonItem("QualityComparison", 1, "Quality Comparison"));
-            schema.Add(new RefSchemaItemCreator("Quality") { DefaultType = RefTypes.TuningId, PresetDirs = { "CommodityBasedObjectStateValue" }, Label = "Quality Resource" });
+            schema.Add(new RefSchemaItemCreator("Quality") { DefaultType = RefTypes.Input, PresetDirs = { "CommodityBasedObjectStateValue" }, Label = "Quality Resource" });
         }
 
         protected class BaseExportScript : ObjectiveTypeExportScript

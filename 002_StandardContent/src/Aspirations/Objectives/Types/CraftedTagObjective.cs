@@ -39,7 +39,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             schema.Add("ObjectTags", ListPlug.Create(typeof(TagValue), new ListPlugBuildOptions { BatchAddPresetDirectories = new List<String> { "ObjectTag" }, Label = "Object Tags" }));
             schema.Add("Iterations", new IntegarPlug { Label = "Iterations", DefaultValue = 1, Minimum = 1 });
             schema.Add(ThresholdUtil.CreateComparisonItem("QualityComparison", 1, "Quality Comparison"));
-            schema.Add(new RefSchemaItemCreator("Quality") { DefaultType = RefTypes.TuningId, PresetDirs = { "CommodityBasedObjectStateValue" }, Label = "Quality Resource" });
+            schema.Add(new RefSchemaItemCreator("Quality") { DefaultType = RefTypes.Input, PresetDirs = { "CommodityBasedObjectStateValue" }, Label = "Quality Resource" });
         }
 
         protected class NewExportScript : ObjectiveTypeExportScript

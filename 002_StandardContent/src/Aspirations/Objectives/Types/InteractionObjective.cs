@@ -159,7 +159,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             protected override void OnSetup(PropSchema schema)
             {
                 schema.Add(new RefSchemaItemCreator("Value")
-                    { DefaultType=RefTypes.Content, PresetDirs={"Interaction"}, ShouldAutoBuild=true });
+                    { DefaultType=RefTypes.Input, PresetDirs={"Interaction"}, ShouldAutoBuild=true });
             }
         }
 

@@ -76,7 +76,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             {
                 schema.Add(new RefSchemaItemCreator("Value")
                 {
-                    DefaultType = RefTypes.Tuning,
+                    DefaultType = RefTypes.Input,
                     PresetDirs = { "RelBit" }
                 });
             }

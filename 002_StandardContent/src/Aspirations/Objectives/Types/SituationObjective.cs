@@ -73,7 +73,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             {
                 schema.Add(new RefSchemaItemCreator("Value", typeof(Situation))
                 {
-                    DefaultType = RefTypes.Tuning
+                    DefaultType = RefTypes.Input
                 });
             }
         }

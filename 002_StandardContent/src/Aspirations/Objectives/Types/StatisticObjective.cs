@@ -32,7 +32,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             schema.Add(new RefSchemaItemCreator("Statistic", typeof(StandardContent.Commodities.Commodity))
             {
                 PresetDirGroup = PresetDirectoryGroups.Statistics,
-                DefaultType = RefTypes.Tuning,
+                DefaultType = RefTypes.Input,
                 ShouldAutoBuild = true
             });
             schema.Add(ThresholdUtil.CreateComparisonItem("ValueComparison", 1, "Value (Comparison)"));

@@ -68,7 +68,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             {
                 schema.Add(new RefSchemaItemCreator("Value", typeof(Trait))
                 {
-                    DefaultType = RefTypes.IL,
+                    DefaultType = RefTypes.New,
                     ShouldAutoBuild = true
                 });
             }
@@ -92,7 +92,7 @@ namespace StandardContent.Aspirations.Objectives.Types
             {
                 schema.Add(new RefSchemaItemCreator("Value", typeof(Trait))
                 {
-                    DefaultType = RefTypes.IL,
+                    DefaultType = RefTypes.New,
                     ShouldAutoBuild = true
                 });
             }

@@ -217,8 +217,8 @@ namespace StandardContent.Aspirations.Tracks.General
       // At most four entries, so exported keys run from LEVEL_1 to LEVEL_4.
       schema.Add("Values", ListPlug.Create(typeof(Value), new ListPlugBuildOptions { Limit = 4 }));
 
-      schema.Add(new RefSchemaItemCreator("ScreenSlam", typeof(ScreenSlam)) {Mode = RefSchemaItemCreator.TypeMode.Reference, Label = "Screen Slam"});
-      schema.Add(new RefSchemaItemCreator("FinalScreenSlam", typeof(ScreenSlam)) {Mode = RefSchemaItemCreator.TypeMode.Reference, Label = "Final Screen Slam"});
+      schema.Add(new RefSchemaItemCreator("ScreenSlam", typeof(ScreenSlam)) {Mode = RefSchemaItemCreator.TypeMode.Automatic, Label = "Screen Slam"});
+      schema.Add(new RefSchemaItemCreator("FinalScreenSlam", typeof(ScreenSlam)) {Mode = RefSchemaItemCreator.TypeMode.Automatic, Label = "Final Screen Slam"});
 
       //child configuration
       schema.Add("IsChildAspiration", new BooleanPlug {Label = "Add \"Is Child Aspiration\" component to generated elements" });

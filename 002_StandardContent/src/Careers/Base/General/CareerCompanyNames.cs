@@ -8,7 +8,7 @@ using Constructor.Elements.Responses;
 using Constructor.Interactions.Preset;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
-using Constructor.PropertyNodes.Lists;
+using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;

@@ -64,7 +64,7 @@ namespace StandardContent.Careers.Base.General {
 			}
 
 			bool IsNewEvent(Property prop) {
-				return prop.GetParentCompo().GetObject("Value", true).IsRefType(RefTypes.Local);
+				return prop.GetParentCompo().GetObject("Value", true).IsRefType(RefTypes.New);
 			}
 		}
 	}

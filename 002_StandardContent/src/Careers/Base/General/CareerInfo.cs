@@ -70,13 +70,13 @@ namespace StandardContent.Careers.Base.General
             schema.Add(new RefSchemaItemCreator("CareerTrack", typeof(CareerTrack))
             {
                 Label = "Start Track",
-                Mode = RefSchemaItemCreator.TypeMode.ShowTypesOnly,
+                Mode = RefSchemaItemCreator.TypeMode.NoInput,
                 Notice = "The levels of the career are defined via the start track."
             });
             schema.Add(new RefSchemaItemCreator("CareerInteraction", typeof(CareerInteraction))
             {
                 Label = "Career Interaction",
-                Mode = RefSchemaItemCreator.TypeMode.ShowTypesOnly,
+                Mode = RefSchemaItemCreator.TypeMode.NoInput,
                 HelpInfo = HelpInfo.CreateSimple("This is the interaction Sims perform when going to work. All the core parts are set up automatically, but you can add chance cards to it.")
             });
         }

@@ -6,7 +6,7 @@ using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
-using Constructor.PropertyNodes.Lists;
+using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
@@ -40,7 +40,7 @@ namespace StandardContent.Careers.Base.SpecialCases
         {
             PropId = "ViewInteraction",
             PropLabel = "Interaction to View",
-            DefaultRefType = RefTypes.Reference,
+            DefaultRefType = RefTypes.New,
             InteractionPlug = typeof(ImmediateInteraction),
         };
         public static ObjectiveSetRefHandler RefHandler { get; } = new ObjectiveSetRefHandler()
@@ -112,8 +112,8 @@ namespace StandardContent.Careers.Base.SpecialCases
             schema.Add(new RefSchemaItemCreator("ViewLoot", typeof(StandardContent.Actions.Loot.Loot))
             {
                 Label = "Loot to View",
-                DefaultType = RefTypes.Reference,
-                Mode = RefSchemaItemCreator.TypeMode.ShowTypesOnly,
+                DefaultType = RefTypes.New,
+                Mode = RefSchemaItemCreator.TypeMode.NoInput,
             });
             schema.Add(InteractionRefHandler.OnSetupSchema());
             schema.Add(ScreenSlamRefHandler.OnSetupSchema());

@@ -75,8 +75,8 @@ namespace StandardContent.Careers.Events.General
             schema.Add(new RefSchemaItemCreator("Career", typeof(Career))
             {
                 Label = "Career",
-                Mode = RefSchemaItemCreator.TypeMode.Map,
-                DefaultType = RefTypes.Instances
+                Mode = RefSchemaItemCreator.TypeMode.Automatic,
+                DefaultType = RefTypes.Input
             });
 
             // Text defaults are hex string keys written as they stand; bronze and gold share the

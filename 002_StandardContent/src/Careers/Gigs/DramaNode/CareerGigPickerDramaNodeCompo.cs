@@ -58,14 +58,14 @@ namespace StandardContent.Careers.Gigs.DramaNode
 		{
 			schema.Add(new RefSchemaItemCreator("Career", typeof(Career))
 			{
-				DefaultType = RefTypes.ExternalId,
-				Mode = RefSchemaItemCreator.TypeMode.Editable
+				DefaultType = RefTypes.Input,
+				Mode = RefSchemaItemCreator.TypeMode.Automatic
 			});
 			
 			schema.Add(new RefSchemaItemCreator("CareerGig", typeof(CareerGig))
 			{
-				DefaultType = RefTypes.ExternalId,
-				Mode = RefSchemaItemCreator.TypeMode.Editable
+				DefaultType = RefTypes.Input,
+				Mode = RefSchemaItemCreator.TypeMode.Automatic
 			});
 			
 			// The enum's underlying value picks the bucket string in GetBucketString; default 0

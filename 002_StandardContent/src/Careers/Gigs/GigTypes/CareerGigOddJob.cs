@@ -724,7 +724,7 @@ namespace StandardContent.Careers.Gigs.GigTypes
             {
                 Label = "Recommended Skill",
                 PresetDir = "Skill",
-                DefaultType = RefTypes.HashRowPreset
+                DefaultType = RefTypes.Input
             });
 
             // Defaults to 1 so a new gig exports a skill recommendation; setting 0 turns it off

@@ -28,7 +28,7 @@ namespace StandardContent.Interactions.Shared.BasicContent
         {
             protected override void OnSetup(PropSchema schema)
             {
-                schema.Add(new RefSchemaItemCreator("Value", typeof(Animation)) { ShouldAutoBuild = true, DefaultType = RefTypes.Content });
+                schema.Add(new RefSchemaItemCreator("Value", typeof(Animation)) { ShouldAutoBuild = true, DefaultType = RefTypes.New });
                 
                 // Hidden because OnBuild fills it; setting it by hand would be replaced on the
                 // next build.
@@ -142,7 +142,7 @@ namespace StandardContent.Interactions.Shared.BasicContent
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Animation", typeof(Animation)) { ShouldAutoBuild = true, DefaultType = RefTypes.Content });
+            schema.Add(new RefSchemaItemCreator("Animation", typeof(Animation)) { ShouldAutoBuild = true, DefaultType = RefTypes.New });
             schema.Add(new RefSchemaItemCreator("BalloonCategory", typeof(BalloonCategory)) { ShouldAutoBuild = true });
             // Defaults 5 and 15 give a run between 5 and 15; Minimum 0 keeps both from going
             // negative.

@@ -72,7 +72,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			// key "LoopingAnimation".
 			schema.Add( new RefSchemaItemCreator( "LoopingAnimation", typeof( Animation ) ) {
 				Label = "Looping Animation",
-				DefaultType = RefTypes.Instance,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11971 <<< Fisticuffs",
 				PresetDir = "Animation"
 			} );
@@ -80,7 +80,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			// gathering success outcome.
 			schema.Add( new RefSchemaItemCreator( "SuccessAnimation", typeof( Animation ) ) {
 				Label = "Success Animation",
-				DefaultType = RefTypes.Instance,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11972 <<< Fisticuffs Success",
 				PresetDir = "Animation"
 			} );
@@ -88,7 +88,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			// failure outcome.
 			schema.Add( new RefSchemaItemCreator( "FailureAnimation", typeof( Animation ) ) {
 				Label = "Failure Animation",
-				DefaultType = RefTypes.Instance,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11970 <<< Fisticuffs Failure",
 				PresetDir = "Animation"
 			} );

@@ -62,7 +62,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("LoopingAnimation", typeof(Animation))
             {
                 Label = "Looping Animation",
-                DefaultType = RefTypes.Key,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11971 <<< Fisticuffs",
                 PresetDir = "Animation"
             });
@@ -71,7 +71,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation))
             {
                 Label = "Success Animation",
-                DefaultType = RefTypes.Key,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11972 <<< Fisticuffs Success",
                 PresetDir = "Animation"
             });
@@ -80,7 +80,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation))
             {
                 Label = "Failure Animation",
-                DefaultType = RefTypes.Key,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11970 <<< Fisticuffs Failure",
                 PresetDir = "Animation"
             });

@@ -570,11 +570,11 @@ namespace StandardContent.Interactions.Social.Templates
 
 			// The default inputs keep a leading id. The text after "<<<" is only a label for the
 			// user.
-			schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) { Label = "Success Animation", DefaultType = RefTypes.BuffTuningGuid, DefaultInput = "11854 <<< Ask Question Success", PresetDir = "Animation" });
-			schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) { Label = "Failure Animation", DefaultType = RefTypes.BuffTuningGuid, DefaultInput = "11853 <<< Ask Question Failure", PresetDir = "Animation" });
-			schema.Add(new RefSchemaItemCreator("TargetSuccessAnimation", typeof(Animation)) { Label = "Target Success Animation", DefaultType = RefTypes.BuffTuningGuid, DefaultInput = "11881 <<< Positive", PresetDir = "Animation" });
-			schema.Add(new RefSchemaItemCreator("TargetFailureAnimation", typeof(Animation)) { Label = "Target animation when the interaction fails normally", DefaultType = RefTypes.BuffTuningGuid, DefaultInput = "11878 <<< Annoyed", PresetDir = "Animation" });
-			schema.Add(new RefSchemaItemCreator("TargetBoredomAnimation", typeof(Animation)) { Label = "Target animation when the interaction fails due to social context", DefaultType = RefTypes.BuffTuningGuid, DefaultInput = "11880 <<< Neutral; for some reason, EA interactions use a neutral animation for when an interaction fails due to a bad social context", PresetDir = "Animation" });
+			schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) { Label = "Success Animation", DefaultType = RefTypes.Input, DefaultInput = "11854 <<< Ask Question Success", PresetDir = "Animation" });
+			schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) { Label = "Failure Animation", DefaultType = RefTypes.Input, DefaultInput = "11853 <<< Ask Question Failure", PresetDir = "Animation" });
+			schema.Add(new RefSchemaItemCreator("TargetSuccessAnimation", typeof(Animation)) { Label = "Target Success Animation", DefaultType = RefTypes.Input, DefaultInput = "11881 <<< Positive", PresetDir = "Animation" });
+			schema.Add(new RefSchemaItemCreator("TargetFailureAnimation", typeof(Animation)) { Label = "Target animation when the interaction fails normally", DefaultType = RefTypes.Input, DefaultInput = "11878 <<< Annoyed", PresetDir = "Animation" });
+			schema.Add(new RefSchemaItemCreator("TargetBoredomAnimation", typeof(Animation)) { Label = "Target animation when the interaction fails due to social context", DefaultType = RefTypes.Input, DefaultInput = "11880 <<< Neutral; for some reason, EA interactions use a neutral animation for when an interaction fails due to a bad social context", PresetDir = "Animation" });
 
 			// The list stays hidden from the editor but is still exported. Entries come from
 			// "NextInteractions" and become continuations on the success outcomes.

@@ -514,13 +514,13 @@ namespace StandardContent.Interactions.Social.Templates {
             base.OnSetup(schema);
             schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) {
                 Label = "Success Animation",
-                DefaultType = RefTypes.Local,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11845 <<< Tell Joke Success",
                 PresetDir = nameof(Animation)
             });
             schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) {
                 Label = "Failure Animation",
-                DefaultType = RefTypes.Local,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11844 <<< Tell Joke Failure",
                 PresetDir = nameof(Animation)
             });

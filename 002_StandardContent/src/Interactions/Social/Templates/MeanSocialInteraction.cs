@@ -75,7 +75,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation))
             {
                 Label = $"Level 1 Success Animation",
-                DefaultType = RefTypes.TUNING,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11939 <<< Insult Failure (despite how the animation is named, the interaction is still considered a success by the game)",
                 PresetDir = "Animation",
             });
@@ -84,7 +84,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation))
             {
                 Label = $"Level 2 and 3 Success Animation",
-                DefaultType = RefTypes.TUNING,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11947 <<< Insult Success",
                 PresetDir = "Animation",
             });

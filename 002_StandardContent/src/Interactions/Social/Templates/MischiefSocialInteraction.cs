@@ -45,7 +45,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation))
             {
                 Label = "Success Animation",
-                DefaultType = RefTypes.Snippet,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11955 <<< Scary Story Success",
                 PresetDir = "Animation"
             });
@@ -55,7 +55,7 @@ namespace StandardContent.Interactions.Social.Templates
             schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation))
             {
                 Label = "Failure Animation",
-                DefaultType = RefTypes.Snippet,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "11953 <<< Scary Story Failure",
                 PresetDir = "Animation"
             });

@@ -66,10 +66,10 @@ namespace StandardContent.Interactions.Social.Templates
             // The key "SuccessAnimation" is read back through PropGetter.GetRefInt in the fallback
             // outcome and in outcomes 1 and 6. It must stay identical in all three places and in
             // ExtraPropsToBuildDeprecated.
-            schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) { Label = "Success Animation", DefaultType = RefTypes.Stbl, DefaultInput = "12004 <<< Flirty Compliment Success", PresetDir = "Animation" });
+            schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) { Label = "Success Animation", DefaultType = RefTypes.Input, DefaultInput = "12004 <<< Flirty Compliment Success", PresetDir = "Animation" });
             // The key "FailureAnimation" is read back in outcomes 2, 3, 4, 5 and 7. Keep the
             // string in step with those reads and with ExtraPropsToBuildDeprecated.
-            schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) { Label = "Failure Animation", DefaultType = RefTypes.Stbl, DefaultInput = "12003 <<< Flirty Compliment Failure", PresetDir = "Animation" });
+            schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) { Label = "Failure Animation", DefaultType = RefTypes.Input, DefaultInput = "12003 <<< Flirty Compliment Failure", PresetDir = "Animation" });
         }
         #endregion
         #region Sub Classes

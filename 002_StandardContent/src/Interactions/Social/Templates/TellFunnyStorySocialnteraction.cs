@@ -42,7 +42,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			//
 			schema.Add(new RefSchemaItemCreator("LoopingAnimation", typeof(Animation)) {
 				Label = "Looping Animation",
-				DefaultType = RefTypes.RefId,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11957 <<< Tell Story",
 				PresetDir = "Animation"
 			});
@@ -51,7 +51,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			//
 			schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation)) {
 				Label = "Success Animation",
-				DefaultType = RefTypes.RefId,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11958 <<< Tell Story Success",
 				PresetDir = "Animation"
 			});
@@ -60,7 +60,7 @@ namespace StandardContent.Interactions.Social.Templates {
 			//
 			schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation)) {
 				Label = "Failure Animation",
-				DefaultType = RefTypes.RefId,
+				DefaultType = RefTypes.Input,
 				DefaultInput = "11956 <<< Tell Story Failure",
 				PresetDir = "Animation"
 			});

@@ -60,7 +60,7 @@ namespace StandardContent.Interactions.Social.Templates
       schema.Add(new RefSchemaItemCreator("LoopingAnimation", typeof(Animation))
       {
         Label = "Looping Animation",
-        DefaultType = RefTypes.GameReference,
+        DefaultType = RefTypes.Input,
         DefaultInput = "11957 <<< Tell Story",
         PresetDir = "Animation",
       });
@@ -68,7 +68,7 @@ namespace StandardContent.Interactions.Social.Templates
       schema.Add(new RefSchemaItemCreator("SuccessAnimation", typeof(Animation))
       {
         Label = "Success Animation",
-        DefaultType = RefTypes.GameReference,
+        DefaultType = RefTypes.Input,
         DefaultInput = "11958 <<< Tell Story Success",
         PresetDir = "Animation",
       });
@@ -76,7 +76,7 @@ namespace StandardContent.Interactions.Social.Templates
       schema.Add(new RefSchemaItemCreator("FailureAnimation", typeof(Animation))
       {
         Label = "Failure Animation",
-        DefaultType = RefTypes.GameReference,
+        DefaultType = RefTypes.Input,
         DefaultInput = "11956 <<< Tell Story Failure",
         PresetDir = "Animation",
       });

@@ -183,8 +183,8 @@ namespace StandardContent.Interactions.Super.Outcomes
             // Each list item holds its animation under "Value", which is the key OnBuild reads.
             schema.Add("ListenAnimations",ListPlug.Create(typeof(LoopingAnimations.AnimationValue),typeof(Animation)));
             schema.Add(new RefSchemaItemCreator("ListenBalloonCategory",typeof(BalloonCategory)));
-            schema.Add(new RefSchemaItemCreator("ListenSkill"){ DefaultType=RefTypes.File,PresetDir="Skill"});
-            schema.Add(new RefSchemaItemCreator("ListenChildSkill"){ DefaultType=RefTypes.File,PresetDir="Skill"});
+            schema.Add(new RefSchemaItemCreator("ListenSkill"){ DefaultType=RefTypes.Input,PresetDir="Skill"});
+            schema.Add(new RefSchemaItemCreator("ListenChildSkill"){ DefaultType=RefTypes.Input,PresetDir="Skill"});
         }
         /// <summary>
         /// Generates or updates the element referenced by ListenInteraction and fills it from this

@@ -73,7 +73,7 @@ namespace StandardContent.Interactions.Super.Statistics {
         /// <param name="schema"></param>
         protected override void OnSetup(PropSchema schema) {
             schema.Add(new RefSchemaItemCreator("Skill") {
-                DefaultType = RefTypes.Skill,
+                DefaultType = RefTypes.Input,
                 PresetDir = "Skill"
             });
             schema.Add("Speed", OptionPlug.CreateFromEnum("Speed", typeof(SkillEffectiveness)));

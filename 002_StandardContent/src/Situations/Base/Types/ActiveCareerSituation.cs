@@ -118,15 +118,15 @@ namespace StandardContent.Situations.Base.Types
             {   
                 Label = "Career (used for tooltip)",
                 
-                Mode = RefSchemaItemCreator.TypeMode.Output,
-                DefaultType = RefTypes.Generate
+                Mode = RefSchemaItemCreator.TypeMode.NoNewElements,
+                DefaultType = RefTypes.Input
             });
             
             // If no role is chosen, a Generic Role state is used as the input, and it is built
             // automatically.
             schema.Add(new RefSchemaItemCreator(@"Role", typeof(RoleState))
             {
-                DefaultType = RefTypes.Generate,
+                DefaultType = RefTypes.Input,
                 DefaultInput = @"99710 <<< Generic Role",
                 ShouldAutoBuild = true
             });

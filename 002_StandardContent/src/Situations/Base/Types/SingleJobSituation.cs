@@ -71,7 +71,7 @@ namespace StandardContent.Situations.Base.Types {
             schema.Add(RefHandler.OnSetupSchema());
             // Same default role as the job rows of SimpleSituation.
             schema.Add(new RefSchemaItemCreator("Role", typeof(RoleState)) {
-                DefaultType = RefTypes.Prefix,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "99710 <<< Generic Role",
             });
         }

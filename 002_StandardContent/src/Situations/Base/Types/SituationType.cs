@@ -127,7 +127,7 @@ namespace StandardContent.Situations.Base.Types {
                 protected override void OnSetup(PropSchema schema) {
                     schema.Add(JobRefHandler.OnSetupSchema());
                     schema.Add(new RefSchemaItemCreator("Role", typeof(RoleState)) {
-                        DefaultType = RefTypes.Prefix,
+                        DefaultType = RefTypes.Input,
                         DefaultInput = "99710 <<< Generic Role",
                     });
                 }

@@ -87,7 +87,7 @@ namespace StandardContent.Situations.Base.Types {
         protected override void OnSetup(PropSchema schema) {
             schema.Add(RefHandler.OnSetupSchema());
             schema.Add(new RefSchemaItemCreator("Role", typeof(RoleState)) {
-                DefaultType = RefTypes.Prefix,
+                DefaultType = RefTypes.Input,
                 DefaultInput = "24224 <<< Leave Immediately",
             });
         }

@@ -24,18 +24,18 @@ public class MultipleSimsInEmotionGoal : SituationGoalType, IExportableTuningCom
 
   public void OnExport(ExportScriptParams args, object? parameter) {
     // Unlike the single-Sim goals, the test is a plain tuple and not a variant choice.
-    T::TunableTuple tuple = args.Tun.Get<T::TunableTuple>("_goal_test");
-    tuple.Set<T::TunableBasic>("mood", PropGetter.GetObject(args.Compo, "Emotion"));
-    tuple.Set<T::TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
+    TunableTuple tuple = args.Tun.Get<TunableTuple>("_goal_test");
+    tuple.Set<TunableBasic>("mood", PropGetter.GetObject(args.Compo, "Emotion"));
+    tuple.Set<TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
 
     // Written only when enabled, so the default stays in place otherwise.
     if (PropGetter.GetValueAsBool(args.Compo, "AcceptSimsOutsideSituation")) {
-      args.Tun.Set<T::TunableBasic>("_select_sims_outside_of_situation", "True");
+      args.Tun.Set<TunableBasic>("_select_sims_outside_of_situation", "True");
     }
   }
 
   protected override void OnSetup(PropSchema schema) {
-    schema.Add(new RefSchemaItemCreator("Emotion") { DefaultType = RefTypes.Key, PresetDirs = { "Mood" } });
+    schema.Add(new RefSchemaItemCreator("Emotion") { DefaultType = RefTypes.Input, PresetDirs = { "Mood" } });
     // Defaults to 2, because one Sim alone is hardly a group.
     schema.Add("SimCount", new IntegarPlug { Label = "Sim Count", Minimum = 1, DefaultValue = 2 });
     schema.Add("AcceptSimsOutsideSituation", new BooleanPlug("Allow Sims Outside Situation", false));

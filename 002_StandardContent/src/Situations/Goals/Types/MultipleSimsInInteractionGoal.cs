@@ -29,24 +29,24 @@ public class MultipleSimsInInteractionGoal : SituationGoalType, IExportableTunin
   public override string TunableModule { get; } = "situations.situation_goal_multi_sim";
 
   public void OnExport(ExportScriptParams args, object? parameter) {
-    T::TunableTuple tuple = args.Tun.Get<T::TunableTuple>("_goal_test");
+    TunableTuple tuple = args.Tun.Get<TunableTuple>("_goal_test");
     // The reference goes under "affordance" here, while the timed goal uses "interaction".
-    tuple.Set<T::TunableBasic>("affordance", PropGetter.GetObject(args.Compo, "Interaction"));
+    tuple.Set<TunableBasic>("affordance", PropGetter.GetObject(args.Compo, "Interaction"));
     // Tags are added one at a time from each list entry's Value; an empty list adds nothing, and
     // if the list has no entries the "tags" list isn't touched.
     foreach (Component c in CompoFinderUtil.GetComposInCollection(args.Compo!, "InteractionTags")) {
-      tuple.Get<T::TunableList>("tags").Add<T::TunableEnum>(PropGetter.GetValueAsString(c, "Value"));
+      tuple.Get<TunableList>("tags").Add<TunableEnum>(PropGetter.GetValueAsString(c, "Value"));
     }
-    tuple.Set<T::TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
+    tuple.Set<TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
 
     // Written only when enabled, so the default stays in place otherwise.
     if (PropGetter.GetValueAsBool(args.Compo, "AcceptSimsOutsideSituation")) {
-      args.Tun.Set<T::TunableBasic>("_select_sims_outside_of_situation", "True");
+      args.Tun.Set<TunableBasic>("_select_sims_outside_of_situation", "True");
     }
   }
 
   protected override void OnSetup(PropSchema schema) {
-    schema.Add(new RefSchemaItemCreator("Interaction") { DefaultType = RefTypes.Key, PresetDirs = { "Interaction" } });
+    schema.Add(new RefSchemaItemCreator("Interaction") { DefaultType = RefTypes.Input, PresetDirs = { "Interaction" } });
     schema.Add("InteractionTags", ListPlug.Create(typeof(InteractionTagValue), new ListPlugBuildOptions {
       BatchAddPresetDirectories = ["InteractionTag"],
       Label = "Interaction Tags",

@@ -22,10 +22,10 @@ public class SingleSimSkillTagGoal : SingleSimGoal, IExportableTuningCompo {
   public void OnExport(ExportScriptParams args, object? parameter) {
     // Picks the skill_tag variant of _goal_test, so this type can't also set another goal test
     // variant.
-    T::TunableTuple tuple = args.Tun.SetVariant<T::TunableTuple>("_goal_test", "skill_tag");
+    TunableTuple tuple = args.Tun.SetVariant<TunableTuple>("_goal_test", "skill_tag");
 
-    tuple.Set<T::TunableBasic>("skill_quantity", PropGetter.GetObject(args.Compo, "Quantity"));
-    tuple.Set<T::TunableBasic>("skill_tag", PropGetter.GetObject(args.Compo, "SkillTag"));
+    tuple.Set<TunableBasic>("skill_quantity", PropGetter.GetObject(args.Compo, "Quantity"));
+    tuple.Set<TunableBasic>("skill_tag", PropGetter.GetObject(args.Compo, "SkillTag"));
     // Level and its comparison are combined into one threshold entry by ThresholdUtil.
     ThresholdUtil.HandleTupleExport(tuple, "skill_threshold", PropGetter.GetObject(args.Compo, "Level"), PropGetter.GetObject(args.Compo, "LevelComparison"));
   }

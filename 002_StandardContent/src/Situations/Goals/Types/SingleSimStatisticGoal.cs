@@ -24,21 +24,21 @@ public class SingleSimStatisticGoal : SingleSimGoal, IExportableTuningCompo {
 
   public void OnExport(ExportScriptParams args, object? parameter) {
     // Picks the statistic variant of _goal_test.
-    T::TunableTuple tuple = args.Tun.SetVariant<T::TunableTuple>("_goal_test", "statistic");
+    TunableTuple tuple = args.Tun.SetVariant<TunableTuple>("_goal_test", "statistic");
 
-    tuple.Set<T::TunableBasic>("stat", PropGetter.GetObject(args.Compo, "Statistic"));
+    tuple.Set<TunableBasic>("stat", PropGetter.GetObject(args.Compo, "Statistic"));
     // Unlike the skill tag goal, the threshold is written as a variant, with value_threshold as
     // the chosen branch.
     ThresholdUtil.HandleVariantExport(tuple, "threshold", PropGetter.GetObject(args.Compo, "Value"), PropGetter.GetObject(args.Compo, "ValueComparison"), "value_threshold");
 
     // Completion is decided by the test result itself rather than by counting.
-    args.Tun.Set<T::TunableVariant>("objective_completion_type", "use_test_result");
+    args.Tun.Set<TunableVariant>("objective_completion_type", "use_test_result");
   }
 
   protected override void OnSetup(PropSchema schema) {
     schema.Add(new RefSchemaItemCreator("Statistic", typeof(Commodity)) {
       PresetDirGroup = PresetDirectoryGroups.Statistics,
-      DefaultType = RefTypes.Key,
+      DefaultType = RefTypes.Input,
       ShouldAutoBuild = true,
     });
     schema.Add(ThresholdUtil.CreateComparisonItem("ValueComparison", 1, "Value (Comparison)"));

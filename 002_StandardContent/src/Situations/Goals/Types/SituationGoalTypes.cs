@@ -87,7 +87,7 @@ namespace StandardContent.Situations.Goals.Types
             schema.Add(new RefSchemaItemCreator("TargetTests", typeof(TestConditionSet))
             {
                 Label = "Target Test Condition Set",
-                DefaultType = RefTypes.ReferenceOnly,
+                DefaultType = RefTypes.New,
                 ShouldAutoBuild = true
             });
             OptionPlug opt = OptionPlug.CreateFromEnum("Specific Target", typeof(SpecificTargets), (uint)SpecificTargets.Any);
@@ -215,7 +215,7 @@ namespace StandardContent.Situations.Goals.Types
             {
                 schema.Add(new RefSchemaItemCreator("Value")
                 {
-                    DefaultType = RefTypes.All,
+                    DefaultType = RefTypes.Input,
                     PresetDirs = { "Interaction" },
                     OptionKeyToPlugDictionary = ElementPlugGroups.InteractionDictionary,
                     ShouldAutoBuild = true

@@ -26,15 +26,15 @@ public class TimedInteractionGoal : SituationGoalType, IExportableTuningCompo {
   public override string TunableModule { get; } = "situations.situation_goal_interaction_time";
 
   public void OnExport(ExportScriptParams args, object? parameter) {
-    T::TunableTuple tuple = args.Tun.Get<T::TunableTuple>("_goal_test");
-    tuple.Set<T::TunableBasic>("interaction", PropGetter.GetObject(args.Compo, "Interaction"));
+    TunableTuple tuple = args.Tun.Get<TunableTuple>("_goal_test");
+    tuple.Set<TunableBasic>("interaction", PropGetter.GetObject(args.Compo, "Interaction"));
     // Each entry in the tag list is written as an enum string.
-    tuple.ListStringValues<T::TunableEnum>("tags", PropGetter.GetCollection(args.Compo, "InteractionTags"));
-    tuple.Set<T::TunableBasic>("duration", PropGetter.GetObject(args.Compo, "Duration"));
+    tuple.ListStringValues<TunableEnum>("tags", PropGetter.GetCollection(args.Compo, "InteractionTags"));
+    tuple.Set<TunableBasic>("duration", PropGetter.GetObject(args.Compo, "Duration"));
   }
 
   protected override void OnSetup(PropSchema schema) {
-    schema.Add(new RefSchemaItemCreator("Interaction") { DefaultType = RefTypes.Key, PresetDirs = { "Interaction" } });
+    schema.Add(new RefSchemaItemCreator("Interaction") { DefaultType = RefTypes.Input, PresetDirs = { "Interaction" } });
     schema.Add("InteractionTags", ListPlug.Create(typeof(InteractionTagValue), new ListPlugBuildOptions {
       BatchAddPresetDirectories = ["InteractionTag"],
       Label = "Interaction Tags",

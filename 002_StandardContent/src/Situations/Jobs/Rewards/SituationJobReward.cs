@@ -26,7 +26,7 @@ namespace StandardContent.Situations.Jobs.Rewards
 		{
 			PropId = "Reward",
 			PropLabel = "Reward",
-			DefaultRefType = RefTypes.Temporary,
+			DefaultRefType = RefTypes.New,
 			IncludeRewardObject = true,
 			IncludeNotification = false,
 			IsHouseholdReward = false,
@@ -61,7 +61,7 @@ namespace StandardContent.Situations.Jobs.Rewards
 
 			schema.Add(new RefSchemaItemCreator("Loot", typeof(Loot))
 			{
-				DefaultType = RefTypes.Temporary,
+				DefaultType = RefTypes.New,
 				ShouldAutoBuild = true
 			});
 		}

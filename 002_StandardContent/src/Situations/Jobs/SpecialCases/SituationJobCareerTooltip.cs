@@ -48,7 +48,7 @@ namespace StandardContent.Situations.Jobs.SpecialCases
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 DefaultType = RefTypes.Existing,
-                Mode = RefSchemaItemCreator.TypeMode.ExistingOnly
+                Mode = RefSchemaItemCreator.TypeMode.ExistingElementsOnly
             });
         }
     }

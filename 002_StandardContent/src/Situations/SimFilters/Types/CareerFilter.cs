@@ -38,7 +38,7 @@ namespace StandardContent.Situations.SimFilters.Types
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Career") {DefaultType = RefTypes.TuningCaws, PresetDirs = {"Career"}});
+            schema.Add(new RefSchemaItemCreator("Career") {DefaultType = RefTypes.Input, PresetDirs = {"Career"}});
             schema.Add("CareerSeniority", new BooleanPlug("Prefer Sims who have been in the career for the longest", false));
             schema.Add("CareerLevel", new IntegarPlug
             {

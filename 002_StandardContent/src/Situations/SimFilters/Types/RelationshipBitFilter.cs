@@ -99,7 +99,7 @@ namespace StandardContent.Situations.SimFilters.Types
 
             protected override void OnSetup(PropSchema schema)
             {
-                schema.Add(new RefSchemaItemCreator("Value") { DefaultType = RefTypes.TuningCaws, PresetDirs = { "RelBit" } });
+                schema.Add(new RefSchemaItemCreator("Value") { DefaultType = RefTypes.Input, PresetDirs = { "RelBit" } });
             }
         }
 
@@ -122,7 +122,7 @@ namespace StandardContent.Situations.SimFilters.Types
 
             protected override void OnSetup(PropSchema schema)
             {
-                schema.Add(new RefSchemaItemCreator("Value") { DefaultType = RefTypes.TuningCaws, PresetDirs = { "RelBit" } });
+                schema.Add(new RefSchemaItemCreator("Value") { DefaultType = RefTypes.Input, PresetDirs = { "RelBit" } });
             }
         }
     }

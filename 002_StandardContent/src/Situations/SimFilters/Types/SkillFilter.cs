@@ -33,7 +33,7 @@ namespace StandardContent.Situations.SimFilters.Types
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Skill") { DefaultType = RefTypes.TuningCaws, PresetDirs = { "Skill" } });
+            schema.Add(new RefSchemaItemCreator("Skill") { DefaultType = RefTypes.Input, PresetDirs = { "Skill" } });
             // 0 is treated as no lower bound and is left out of the export.
             schema.Add("MinLevel", new IntegarPlug
             {

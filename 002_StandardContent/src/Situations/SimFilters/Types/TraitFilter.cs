@@ -57,7 +57,7 @@ namespace StandardContent.Situations.SimFilters.Types
         {
             // The reference is limited to the Traits.Trait element type, with tuning references as
             // the default.
-            schema.Add(new RefSchemaItemCreator("Trait", typeof(Traits.Trait)){DefaultType = RefTypes.TuningCaws});
+            schema.Add(new RefSchemaItemCreator("Trait", typeof(Traits.Trait)){DefaultType = RefTypes.Input});
             schema.Add(SimFilterUtil.CreateInvertedSchemaItem());
         }
         

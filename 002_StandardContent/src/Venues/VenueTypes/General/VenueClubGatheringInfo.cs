@@ -18,7 +18,7 @@ namespace StandardContent.Venues.VenueTypes.General
     /// Adds club gathering support with three fixed daily schedule entries and user-written
     /// gathering texts.
     /// </summary>
-    [AcceptedBy(typeof(VenueType))]
+    [AcceptedByElement(typeof(VenueType))]
     public class VenueClubGatheringInfo
         : StandardCompoPlug
         , IExportableTuningCompo

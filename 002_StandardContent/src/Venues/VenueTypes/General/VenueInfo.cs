@@ -16,7 +16,7 @@ namespace StandardContent.Venues.VenueTypes.General
     /// Exports the venue's display strings and icon to the tuning, and their string keys and icon
     /// TGI to the SimData.
     /// </summary>
-    [AcceptedBy(typeof(VenueType))]
+    [AcceptedByElement(typeof(VenueType))]
     public class VenueInfo
         : StandardCompoPlug
         , IExportableTuningCompo

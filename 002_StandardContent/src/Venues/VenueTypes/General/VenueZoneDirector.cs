@@ -13,7 +13,7 @@ namespace StandardContent.Venues.VenueTypes.General
     /// <summary>
     /// Points the venue at a zone director that decides which Sims appear there.
     /// </summary>
-    [AcceptedBy(typeof(VenueType))]
+    [AcceptedByElement(typeof(VenueType))]
     public class VenueZoneDirector
         : StandardCompoPlug
         , IExportableTuningCompo

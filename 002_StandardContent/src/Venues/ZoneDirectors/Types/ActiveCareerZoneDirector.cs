@@ -26,9 +26,9 @@ namespace StandardContent.Venues.ZoneDirectors.Types
             // Career must be a known Career element, referenced by GUID by default.
             schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
-                Mode = RefSchemaItemCreator.TypeMode.Known,
+                Mode = RefSchemaItemCreator.TypeMode.NoNewElements,
                 Notice = "This will be used for coworker tooltips.",
-                DefaultType = RefTypes.GUID
+                DefaultType = RefTypes.Input
             });
         }
     }

@@ -51,7 +51,7 @@ namespace StandardContent.Interactions.Social.Templates.Bases
             schema.Add(new RefSchemaItemCreator("BalloonCategory", typeof(BalloonCategory))
             {
                 Label = "Balloon Category",
-                DefaultType = RefTypes.Reference
+                DefaultType = RefTypes.Input
             });
             schema.Add("Loot", ListPlug.Create(this.LootType, typeof(Loot)));
             // Minimum 0 matches the export, where 0 skips the threshold test entirely.
