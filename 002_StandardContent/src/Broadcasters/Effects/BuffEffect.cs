@@ -61,7 +61,7 @@ public class BuffEffect : StandardCompoPlug, ILegacyExportableTuningCompo
         schema.Add(TestConditionListUtil.CreateSchemaItem<TestConditionSetReference>(
             "TestConditionSets", "At least one test condition set must pass to take effect. " +
                                  "Only one set is required to pass, but all conditions within that set must pass.",
-                allowMultiple: false));
+                shouldAutoBuild: false));
     }
 
     protected class BaseExportScript : BroadcasterEffectExportScript

@@ -32,7 +32,7 @@ namespace StandardContent.Interactions.AdventureMoments
         /// </summary>
         public void ExportMoments(Element element, TunableList valueListTunable, ChanceCard.ChanceCardBaseData info)
         {
-            ExportManager.ExportComponents(element, valueListTunable, data: info);
+            ExportManager.ExportComponents(element, valueListTunable, parameters: info);
         }
 
         public override void OnCreate(Element element, bool isGenerated)

@@ -64,7 +64,7 @@ namespace StandardContent.Interactions.AdventureMoments
                 // Actions receive the card's tuple through this data object, and each action's
                 // export script casts its parameter back to ChanceCardBaseData.
                 this.Compo.ExportCollectionCompos("Actions", this.Tuning, 
-                    data: new ChanceCardBaseData { TupleTunable = tuple });
+                    parameter: new ChanceCardBaseData { TupleTunable = tuple });
             }
         }
 
@@ -140,7 +140,7 @@ namespace StandardContent.Interactions.AdventureMoments
 
                     // Every potential outcome is added to this button's action_results list.
                     this.Compo.ExportCollectionCompos("PotentialResults", this.Tuning,
-                        data: new ChanceCardActionData
+                        parameter: new ChanceCardActionData
                         {
                             BaseData = this.Data, ActionTuple = buttonTuple
                         });
@@ -208,7 +208,7 @@ namespace StandardContent.Interactions.AdventureMoments
                             var valuePair = ((TunableTuple)parameter).Get<TunableList>("weight_modifiers").Add<TunableTuple>(null);
 
                             script.ExportCollectionCompos("Values",
-                                data: new TestConExportParams(valuePair.Get<TunableList>("weight_modifiers")));
+                                parameter: new TestConExportParams(valuePair.Get<TunableList>("weight_modifiers")));
                         });
                     }
 
@@ -254,8 +254,8 @@ namespace StandardContent.Interactions.AdventureMoments
 
                         // Loot and next moments are both written into the same result tuple, loot
                         // first.
-                        this.Compo.ExportCollectionCompos("Loot", this.Tuning, data: actionTuple);
-                        this.Compo.ExportCollectionCompos("NextMoments", this.Tuning, data: actionTuple);
+                        this.Compo.ExportCollectionCompos("Loot", this.Tuning, parameter: actionTuple);
+                        this.Compo.ExportCollectionCompos("NextMoments", this.Tuning, parameter: actionTuple);
                     }
 
                     /// <summary>

@@ -211,10 +211,10 @@ namespace StandardContent.LotTraits.Actions
                         switch ((ApplyTo)PropGetter.GetValueAsObject(Compo, "ApplyTo"))
                         {
                             case ApplyTo.SelectedSimOnly:
-                                variant.SetVariant("loot_distribution", "active_sim_only", score: true);
+                                variant.SetVariant("loot_distribution", "active_sim_only", isOverride: true);
                                 break;
                             case ApplyTo.RandomSimOnLot:
-                                variant.SetVariant("loot_distribution", "random_sim_on_lot", score: true);
+                                variant.SetVariant("loot_distribution", "random_sim_on_lot", isOverride: true);
                                 break;
                         }
                     }

@@ -66,7 +66,7 @@ namespace StandardContent.Shared.Utilities
             // IncludeInfo off, and useExisting reuses one already on the element.
             if (IncludeInfo || AutoIcon != null)
             {
-                var info = CompoCreatorUtil.GetUnownedCompo(element, useExisting: true, compoPlug: CompoPlugReg.Get<RewardInfo>());
+                var info = CompoCreatorUtil.GetUnownedCompo(element, canBeDisabled: true, plug: CompoPlugReg.Get<RewardInfo>());
 
                 // The name comes from the form only when IncludeInfo is set and AutoName is null;
                 // otherwise AutoName is written as is, so it can write null when only AutoIcon
@@ -144,12 +144,12 @@ namespace StandardContent.Shared.Utilities
         private void SetupTrait(Property property, Element element)
         {
             var value = PropGetter.GetObject(property.GetParentCompo(), "Value");
-            var info = CompoCreatorUtil.GetUnownedCompo(element, useExisting: true, compoPlug: CompoPlugReg.Get<TraitInfo>());
+            var info = CompoCreatorUtil.GetUnownedCompo(element, canBeDisabled: true, plug: CompoPlugReg.Get<TraitInfo>());
             PropGetter.SetGenValue(info, "Name", PropGetter.GetValueAsObject(value, "Name"));
             PropGetter.SetGenValue(info, "Description", PropGetter.GetValueAsObject(value, "Description"));
             PropGetter.SetGenValue(info, "Icon", PropGetter.GetValueAsObject(value, "Icon"));
 
-            CompoCreatorUtil.GetUnownedCompo(element, useExisting: true, compoPlug: CompoPlugReg.Get<GameplayTrait>());
+            CompoCreatorUtil.GetUnownedCompo(element, canBeDisabled: true, plug: CompoPlugReg.Get<GameplayTrait>());
         }
 
         private void TuneMoneyReward(ObjectProp property, Element element)

@@ -15,7 +15,7 @@ namespace StandardContent.Situations.SimFilters {
 		public static PropSchemaItem CreateInvertedSchemaItem() {
 			return new(
 				id: "Inverted",
-				subPlug: new BooleanPlug("Inverted", false) {
+				plug: new BooleanPlug("Inverted", false) {
 					HelpInfo = HelpInfo.CreateSimple("If checked, Sims will pass the filter if the condition does NOT apply.")
 				}
 			);

@@ -59,7 +59,7 @@ namespace StandardContent.TestConditions.Misc
             {
                 // Any has no case, so the check_if_on_festival_street variant is left out entirely
                 // rather than set either way.
-                switch ((AnyYesNo)Compo.GetObject("PlayerInFestivalArea", switchable: true).Value)
+                switch ((AnyYesNo)Compo.GetObject("PlayerInFestivalArea", mustExist: true).Value)
                 {
                     case AnyYesNo.Yes:
                         testTunable.SetVariant<TunableBasic>("check_if_on_festival_street", "enabled", "True");

@@ -36,7 +36,7 @@ namespace StandardContent.TestConditions.Misc
 
             protected override void Run(TunableTuple testTunable)
             {
-                testTunable.Set<TunableBasic>("bucks_perk", Compo.GetObject("Perk", switchable: true));
+                testTunable.Set<TunableBasic>("bucks_perk", Compo.GetObject("Perk", mustExist: true));
 
                 // test_if_unlocked and invert combine as in the Inverted help text: with the perk,
                 // true and false gives True, and false and false gives False.
@@ -50,7 +50,7 @@ namespace StandardContent.TestConditions.Misc
 
                 // An empty participant string means no same-club requirement, so the variant is
                 // left out.
-                var value = Compo.GetValueAsString("SameClubAsTarget", switchable: true);
+                var value = Compo.GetValueAsString("SameClubAsTarget", isRequired: true);
                 if (!string.IsNullOrEmpty(value))
                     testTunable.SetVariant<TunableEnum>("requires_same_club", "enabled", value);
             }

@@ -970,14 +970,14 @@ namespace StandardContent.Traits.Subtraits
                                     true))
                         {
                             var removeAction = CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(property, valueIndex),
-                                compoPlug: CompoPlugReg.Get<RemoveTraitAction>());
+                                plug: CompoPlugReg.Get<RemoveTraitAction>());
                             PropertyMethods.CloneProp(PropGetter.GetObject(valueCompo, "Value"), removeAction, "Value");
                             valueIndex++;
                         }
                     }
 
                     var addAction = CompoCreatorUtil.GetOwnedCompo(element, property,
-                        compoPlug: CompoPlugReg.Get<AddTraitAction>());
+                        plug: CompoPlugReg.Get<AddTraitAction>());
                     PropertyMethods.CloneProp(PropGetter.GetObject(Compo, "Value"), addAction, "Value");
                 }
                 
@@ -999,7 +999,7 @@ namespace StandardContent.Traits.Subtraits
                     //Blacklist setup for one allowed mode
                     var blacklistCompo = CompoCreatorUtil.GetOwnedCompo(
                         PropGetter.GetCollection(
-                            CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(property, 1), compoPlug: CompoPlugReg.Get<TraitTest>()),
+                            CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(property, 1), plug: CompoPlugReg.Get<TraitTest>()),
                             "Blacklist"),
                         property);
                     PropertyMethods.CloneProp(PropGetter.GetObject(Compo, "Value"), blacklistCompo, "Value");
@@ -1018,7 +1018,7 @@ namespace StandardContent.Traits.Subtraits
 
                 private void SetupRemoveLoot(ObjectProp property, Element element)
                 {
-                    var compo = CompoCreatorUtil.GetOwnedCompo(element, property, compoPlug: CompoPlugReg.Get<RemoveTraitAction>());
+                    var compo = CompoCreatorUtil.GetOwnedCompo(element, property, plug: CompoPlugReg.Get<RemoveTraitAction>());
                     PropertyMethods.CloneProp(PropGetter.GetObject(Compo, "Value"), compo, "Value");
                 }
 
@@ -1040,7 +1040,7 @@ namespace StandardContent.Traits.Subtraits
                     //Whitelist/inversions
                     var whitelist =
                         PropGetter.GetCollection(
-                            CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(property, 1), compoPlug: CompoPlugReg.Get<TraitTest>()),
+                            CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(property, 1), plug: CompoPlugReg.Get<TraitTest>()),
                             "Whitelist");
                     PropertyMethods.CloneProp(PropGetter.GetObject(Compo, "Value"),
                         CompoCreatorUtil.GetOwnedCompo(whitelist, property), "Value");

@@ -28,7 +28,7 @@ namespace StandardContent.Actions.Rewards.General
             // The description is always written into the enabled variant, even if it is empty.
             args.Tun.Set<TunableVariant>(
                 tunableName: "reward_description",
-                variantToEnable: "enabled"
+                value: "enabled"
                 ).Set<TunableBasic>(
                     tunableName: "enabled",
                     value: PropGetter.GetObject(args.Compo, "Description")

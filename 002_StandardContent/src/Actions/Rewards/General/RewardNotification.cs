@@ -30,9 +30,9 @@ namespace StandardContent.Actions.Rewards.General
         {
             schema.Add("Title", new TextPlug("Title (Optional)"));
             schema.Add("Text", new TextPlug("Text"));
-            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(propName: "PrimaryIconParticipant", label: "Primary Icon Participant", notice: "If defined, the game will display the face of a Sim or the icon of an object as the icon for the notification."));
+            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(propertyId: "PrimaryIconParticipant", label: "Primary Icon Participant", helpText: "If defined, the game will display the face of a Sim or the icon of an object as the icon for the notification."));
             schema.Add("PrimaryIconKey", new ImagePlug() { Label = "Primary Icon Key", Notice = "This will be used if \"Primary Icon Participant\" is empty.", DefaultValue = null });
-            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(propName: "SecondaryIconParticipant", label: "Secondary Icon Participant", notice: "If defined, the game will display the face of a Sim or the icon of an object as the icon for the notification."));
+            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(propertyId: "SecondaryIconParticipant", label: "Secondary Icon Participant", helpText: "If defined, the game will display the face of a Sim or the icon of an object as the icon for the notification."));
         }
 
         protected class NewExportScript : ExportScript
@@ -44,16 +44,13 @@ namespace StandardContent.Actions.Rewards.General
                 TunableTuple notificationTunable = Tuning
                     .Set<TunableVariant>(
                         tunableName: "notification",
-                        variantToEnable: "enabled"
+                        value: "enabled"
                     )
-                    .SetVariant<TunableTuple>(
-                        variantToEnable: "enabled",
-                        variantType: "literal"
-                    );
+                    .SetVariant<TunableTuple>("enabled", "literal");
                 // The text is always written as a single string, even if it is empty.
                 notificationTunable.Set<TunableVariant>(
                     tunableName: "text",
-                    variantToEnable: "single"
+                    value: "single"
                 ).Set<TunableBasic>(
                     tunableName: "single",
                     value:PropGetter.GetObject(Compo, "Text"));
@@ -67,7 +64,7 @@ namespace StandardContent.Actions.Rewards.General
                 {
                     notificationTunable.Set<TunableVariant>(
                         tunableName: "title",
-                        variantToEnable: "enabled"
+                        value: "enabled"
                     ).Set<TunableBasic>(
                         tunableName: "enabled",
                         value: PropGetter.GetObject(Compo, "Title"));
@@ -90,23 +87,17 @@ namespace StandardContent.Actions.Rewards.General
 
                 TunableVariant icon = notificationTunable.Set<TunableVariant>(
                     tunableName: tunableName,
-                    variantToEnable: "enabled"
+                    value: "enabled"
                     );
 
                 if (!string.IsNullOrEmpty(participant))
                 {
                     // The participant goes in as the only entry of the participant_type list.
-                    icon.SetVariant<TunableTuple>(
-                        variantToEnable: "enabled",
-                        variantType: "participant"
-                        ).Get<TunableList>("participant_type").Add<TunableEnum>(participant);
+                    icon.SetVariant<TunableTuple>("enabled", "participant").Get<TunableList>("participant_type").Add<TunableEnum>(participant);
                 }
                 else if (!string.IsNullOrEmpty(key))
                 {
-                    icon.SetVariant<TunableTuple>(
-                        variantToEnable: "enabled",
-                        variantType: "resource_key"
-                        )
+                    icon.SetVariant<TunableTuple>("enabled", "resource_key")
                         .Set<TunableBasic>(
                         tunableName: "key",
                         value: PropGetter.GetObject(Compo, keyProperty));

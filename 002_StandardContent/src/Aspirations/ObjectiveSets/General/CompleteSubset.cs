@@ -35,7 +35,7 @@ namespace StandardContent.Aspirations.ObjectiveSets.General
                 {
                     script.Tuning.Set<TunableVariant>(
                         tunableName: "objective_completion_type",
-                        variantToEnable: "complete_subset"
+                        value: "complete_subset"
                         );
                 }
                 else

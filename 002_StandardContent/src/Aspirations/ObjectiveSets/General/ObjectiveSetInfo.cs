@@ -59,19 +59,19 @@ namespace StandardContent.Aspirations.ObjectiveSets.General
         {
             TunableTuple instanceData = args.Tun.Set<TunableVariant>(
                 tunableName: "_display_data",
-                variantToEnable: "enabled"
+                value: "enabled"
             ).Get<TunableTuple>("enabled");
 
             // The instance description is turned off on purpose. The description text is shown as
             // the tooltip instead.
             instanceData.Set<TunableVariant>(
                 tunableName: "instance_display_description",
-                variantToEnable: "disabled"
+                value: "disabled"
             );
 
             instanceData.Set<TunableVariant>(
                 tunableName: "instance_display_icon",
-                variantToEnable: "enabled"
+                value: "enabled"
             ).Set<TunableBasic>(
                 tunableName: "enabled",
                 value: PropGetter.GetObject(args.Compo, "Icon")
@@ -79,7 +79,7 @@ namespace StandardContent.Aspirations.ObjectiveSets.General
 
             instanceData.Set<TunableVariant>(
                 tunableName: "instance_display_name",
-                variantToEnable: "enabled"
+                value: "enabled"
             ).Set<TunableBasic>(
                 tunableName: "enabled",
                 value: PropGetter.GetObject(args.Compo, "Name")
@@ -87,7 +87,7 @@ namespace StandardContent.Aspirations.ObjectiveSets.General
 
             instanceData.Set<TunableVariant>(
                 tunableName: "instance_display_tooltip",
-                variantToEnable: "enabled"
+                value: "enabled"
             ).Set<TunableBasic>(
                 tunableName: "enabled",
                 value: PropGetter.GetObject(args.Compo, "Description")

@@ -40,13 +40,9 @@ namespace StandardContent.Aspirations.ObjectiveSets.General
                 // as a reference to the selected screen slam.
                 Tuning.Set<TunableVariant>(
                     tunableName: "screen_slam",
-                    variantToEnable: "enabled"
+                    value: "enabled"
                     )
-                    .SetVariant<TunableBasic>(
-                        variantToEnable: "enabled",
-                        value: PropGetter.GetObject(Compo, "Value"),
-                        variantType: "reference"
-                        );
+                    .SetVariant<TunableBasic>("enabled", PropGetter.GetObject(Compo, "Value"), "reference");
             }
         }
     }

@@ -105,7 +105,7 @@ namespace StandardContent.Interactions.Social.Templates {
             /// SetVariant returns the tuple that the steps below fill in.
             /// </summary>
             protected void TuneContentScore() {
-                TunableTuple contentScoreTuple = Tuning.SetVariant<TunableTuple>("content_score", enumValue: "enabled");
+                TunableTuple contentScoreTuple = Tuning.SetVariant<TunableTuple>("content_score", variantToEnable: "enabled");
                 contentScoreTuple.Set("base_score", "1");
                 // Passes 60, 60 and -4 to the front-page cooldown helper in the order the helper
                 // expects them.
@@ -122,7 +122,7 @@ namespace StandardContent.Interactions.Social.Templates {
             /// below, a fallback runs when no tested outcome's test passes.
             /// </summary>
             protected void TuneOutcome() {
-                TunableTuple outcomeTuningTuple = Tuning.SetVariant<TunableTuple>("outcome", enumValue: "test_based");
+                TunableTuple outcomeTuningTuple = Tuning.SetVariant<TunableTuple>("outcome", variantToEnable: "test_based");
 
                 //Fallback - automatically run if no test works
                 TunableTuple fallbackOutcomeResultTuple = outcomeTuningTuple.Get<TunableList>("fallback_outcomes").Add<TunableTuple>().Get<TunableTuple>("outcome");
@@ -464,7 +464,7 @@ namespace StandardContent.Interactions.Social.Templates {
                 potentialOutcomeTuple.Get<TunableTuple>("weight").Set("base_value", "999");
                 // Switching the response to individual animations lets the actor and the listeners
                 // each get their own reaction below.
-                TunableList reactionAnimationList = potentialOutcomeResultTuple.Get<TunableVariant>("response").SetVariant<TunableTuple>("enabled", enumValue: "individual").Get<TunableList>("animations");
+                TunableList reactionAnimationList = potentialOutcomeResultTuple.Get<TunableVariant>("response").SetVariant<TunableTuple>("enabled", variantToEnable: "individual").Get<TunableList>("animations");
                 InteractionTuningUtil.TuneReactionAnimation(reactionAnimationList, 28356, "Actor");
                 InteractionTuningUtil.TuneReactionAnimation(reactionAnimationList, 28354, "Listeners");
                 TestConTuningUtil.TuneTestSetRef(outcomeTuple.Get<TunableList>("tests").Add<TunableList>(), 31850);

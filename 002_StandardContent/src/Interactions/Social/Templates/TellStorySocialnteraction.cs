@@ -656,8 +656,8 @@ namespace StandardContent.Interactions.Social.Templates
           finalFallbackOutcome,
           PropGetter.GetRefInt(this.Compo, "BalloonCategory"),
           PropGetter.GetRefInt(this.Compo, "SuccessAnimation"),
-          hasInvalidReferences: false,
-          useResources: false);
+          showProhibitOnTarget: false,
+          isTuple: false);
         // The event name is passed as a literal string, so a change to it has to match whatever
         // listens for this event.
         finalFallbackOutcome.Get<TunableList>("events_to_send").Add<TunableBasic>("actorCareer_PrePerformance_TellStory"); // EA Error.
@@ -693,8 +693,8 @@ namespace StandardContent.Interactions.Social.Templates
           finalOutcome,
           PropGetter.GetRefInt(this.Compo, "BalloonCategory"),
           PropGetter.GetRefInt(this.Compo, "SuccessAnimation"),
-          hasInvalidReferences: false,
-          useResources: false);
+          showProhibitOnTarget: false,
+          isTuple: false);
         finalOutcome.Get<TunableList>("events_to_send").Add<TunableBasic>("actorCareer_PrePerformance_TellStory"); // EA Error.
         InteractionTuningUtil.TuneLootList(
           finalOutcome, 
@@ -731,8 +731,8 @@ namespace StandardContent.Interactions.Social.Templates
           finalOutcome,
           PropGetter.GetRefInt(this.Compo, "BalloonCategory"),
           PropGetter.GetRefInt(this.Compo, "FailureAnimation"),
-          hasInvalidReferences: false,
-          useResources: false);
+          showProhibitOnTarget: false,
+          isTuple: false);
         finalOutcome.Get<TunableList>("events_to_send").Add<TunableBasic>("actorCareer_PrePerformance_TellStory"); // EA Error.
         InteractionTuningUtil.TuneLootList(
           finalOutcome, 
@@ -771,8 +771,8 @@ namespace StandardContent.Interactions.Social.Templates
           finalOutcome,
           PropGetter.GetRefInt(this.Compo, "BalloonCategory"),
           PropGetter.GetRefInt(this.Compo, "FailureAnimation"),
-          hasInvalidReferences: false,
-          useResources: false);
+          showProhibitOnTarget: false,
+          isTuple: false);
         finalOutcome.Get<TunableList>("events_to_send").Add<TunableBasic>("actorCareer_PrePerformance_TellStory"); // EA Error.
         InteractionTuningUtil.TuneLootList(
           finalOutcome,
@@ -807,8 +807,8 @@ namespace StandardContent.Interactions.Social.Templates
           finalOutcome,
           PropGetter.GetRefInt(this.Compo, "BalloonCategory"),
           PropGetter.GetRefInt(this.Compo, "FailureAnimation"),
-          hasInvalidReferences: false,
-          useResources: false);
+          showProhibitOnTarget: false,
+          isTuple: false);
         finalOutcome.Get<TunableList>("events_to_send").Add<TunableBasic>("actorCareer_PrePerformance_TellStory"); // EA Error.
         InteractionTuningUtil.TuneLootList(
           finalOutcome,
@@ -886,31 +886,31 @@ namespace StandardContent.Interactions.Social.Templates
         base.OnSetup(schema);
 
         schema.Add(
-          key: "ExtremeSuccess",
+          id: "ExtremeSuccess",
           plug: new BooleanPlug("Run if the interaction is very successful", true),
-          parentSchema: null);
+          children: null);
 
         schema.Add(
-          key: "SomewhatSuccess",
+          id: "SomewhatSuccess",
           plug: new BooleanPlug("Run if the interaction is somewhat successful", true),
-          parentSchema: null);
+          children: null);
 
         schema.Add(
-          key: "SomewhatFailure",
+          id: "SomewhatFailure",
           plug: new BooleanPlug("Run if the interaction somewhat fails", false),
-          parentSchema: null);
+          children: null);
 
         schema.Add(
-          key: "ExtremeFailure",
+          id: "ExtremeFailure",
           plug: new BooleanPlug("Run if the interaction badly fails", false),
-          parentSchema: null);
+          children: null);
 
         // BoredomFailure is the flag passed by TuneOutcome4SocialFailure. Renaming the key here
         // without changing that call breaks the link between them.
         schema.Add(
-          key: "BoredomFailure",
+          id: "BoredomFailure",
           plug: new BooleanPlug("Run if the interaction fails due to a negative social context (worst type of failure)", false),
-          parentSchema: null); 
+          children: null); 
       }
     }
   }

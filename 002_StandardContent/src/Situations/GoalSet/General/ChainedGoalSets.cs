@@ -24,8 +24,8 @@ namespace StandardContent.Situations.GoalSet.General {
 
 			// Values
 			schema.Add("Values", ListPlug.Create(
-				componentType: typeof(Value),
-				refType: typeof(SituationGoalSet),
+				plugType: typeof(Value),
+				batchAddableElementPlugTypes: typeof(SituationGoalSet),
 				options: new() {
 					ShouldAutoBuild = true
 				}
@@ -43,8 +43,8 @@ namespace StandardContent.Situations.GoalSet.General {
 
 				// Situation goal set
 				schema.Add(new RefSchemaItemCreator(
-					id: "Value",
-					refType: typeof(SituationGoalSet)
+					propertyId: "Value",
+					singlePlugOption: typeof(SituationGoalSet)
 				) {
 					ShouldAutoBuild = true
 				});
@@ -53,11 +53,11 @@ namespace StandardContent.Situations.GoalSet.General {
 
 		public void OnExport(ExportScriptParams args, object parameter) {
 			args.Tun.ListReferenceExportStrings(
-				collectionTunKey: "chained_goal_sets",
-				valueComponents: PropGetter.GetCollection(
-					owner: args.Compo,
+				listName: "chained_goal_sets",
+				collection: PropGetter.GetCollection(
+					parent: args.Compo,
 					id: "Values",
-					errorOnMissing: true
+					mustExist: true
 				)
 			);
 		}

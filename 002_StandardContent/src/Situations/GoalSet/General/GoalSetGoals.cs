@@ -28,8 +28,8 @@ namespace StandardContent.Situations.GoalSet.General {
 
 			// Values
 			schema.Add("Values", ListPlug.Create(
-				componentType: typeof(Value),
-				refType: typeof(SituationGoal),
+				plugType: typeof(Value),
+				batchAddableElementPlugTypes: typeof(SituationGoal),
 				options: new() {
 					ShouldAutoBuild = true
 				}
@@ -67,9 +67,8 @@ namespace StandardContent.Situations.GoalSet.General {
 
 		public void OnExport(ExportScriptParams args, object parameter) {
 			var valueCompos = CompoFinderUtil.GetComposInCollection(
-				owner: args.Compo,
-				id: "Values",
-				errorOnMissing: true
+				parent: args.Compo,
+				collectionPropId: "Values"
 			);
 
 			foreach (var valueCompo in valueCompos) {
@@ -79,10 +78,10 @@ namespace StandardContent.Situations.GoalSet.General {
 					.Add<TunableTuple>(null);
 
 				var resourceKeys = RefPlug.GetExportStrings(
-					refObj: PropGetter.GetObject(
-						owner: valueCompo,
+					prop: PropGetter.GetObject(
+						parent: valueCompo,
 						id: "Value",
-						errorOnMissing: true
+						mustExist: true
 					)
 				);
 				foreach (var key in resourceKeys) {
@@ -92,7 +91,7 @@ namespace StandardContent.Situations.GoalSet.General {
 
 					// Weight
 					var weight = PropGetter.GetValueAsInt32(
-						owner: valueCompo,
+						node: valueCompo,
 						id: "Weight"
 					);
 					// The schema keeps weight at 1 or more. The default of 1 is left out of the
@@ -115,9 +114,8 @@ namespace StandardContent.Situations.GoalSet.General {
 		/// </summary>
 		protected override void OnBuild(Component compo, object parameter) {
 			var valueCompos = CompoFinderUtil.GetComposInCollection(
-				owner: compo,
-				id: "Values",
-				errorOnMissing: true
+				parent: compo,
+				collectionPropId: "Values"
 			);
 
 			foreach (var valueCompo in valueCompos) {

@@ -23,7 +23,7 @@ namespace StandardContent.Situations.GoalSet.General {
 
 			// Values
 			schema.Add("Values", ListPlug.Create(
-				componentType: typeof(Value),
+				plugType: typeof(Value),
 				options: new() {
 					BatchAddPresetDirectories = new() {
 						"SituationJobTag"
@@ -41,11 +41,11 @@ namespace StandardContent.Situations.GoalSet.General {
 
 		public void OnExport(ExportScriptParams args, object parameter) {
 			args.Tun.ListReferenceExportStrings(
-				collectionTunKey: "role_tags",
-				valueComponents: PropGetter.GetCollection(
-					owner: args.Compo,
+				listName: "role_tags",
+				collection: PropGetter.GetCollection(
+					parent: args.Compo,
 					id: "Values",
-					errorOnMissing: true
+					mustExist: true
 				)
 			);
 		}
@@ -65,7 +65,7 @@ namespace StandardContent.Situations.GoalSet.General {
 
 				// Value
 				schema.Add("Value", new StringPlug(
-					defaultPresetDirectory: "SituationJobTag",
+					presetDirectory: "SituationJobTag",
 					label: "Tag"
 				)
 				{

@@ -26,8 +26,8 @@ namespace StandardContent.Situations.RoleStates.General {
 
 			// Values
 			schema.Add("Values", ListPlug.Create(
-				componentType: typeof(Value),
-				refType: typeof(StandardContent.Buffs.Buff),
+				plugType: typeof(Value),
+				batchAddableElementPlugTypes: typeof(StandardContent.Buffs.Buff),
 				options: new() {
 					ShouldAutoBuild = true
 				}
@@ -44,9 +44,8 @@ namespace StandardContent.Situations.RoleStates.General {
 			var tuningParent = args.Tun.Get<TunableList>("_buffs");
 
 			var valueCompos = CompoFinderUtil.GetComposInCollection(
-				owner: args.Compo,
-				id: "Values",
-				errorOnMissing: true
+				parent: args.Compo,
+				collectionPropId: "Values"
 			);
 
 			foreach (var valueCompo in valueCompos) {
@@ -77,9 +76,8 @@ namespace StandardContent.Situations.RoleStates.General {
 
 		protected override void OnBuild(Component compo, object parameter) {
 			var valueCompos = CompoFinderUtil.GetComposInCollection(
-				owner: compo,
-				id: "Values",
-				errorOnMissing: true
+				parent: compo,
+				collectionPropId: "Values"
 			);
 
 			foreach (var valueCompo in valueCompos) {

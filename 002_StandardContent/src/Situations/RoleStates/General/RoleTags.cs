@@ -24,7 +24,7 @@ namespace StandardContent.Situations.RoleStates.General {
 
 			// Values
 			schema.Add("Values", ListPlug.Create(
-				componentType: typeof(Value),
+				plugType: typeof(Value),
 				options: new() {
 					BatchAddPresetDirectories = new() {
 						"SituationJobTag"
@@ -41,11 +41,11 @@ namespace StandardContent.Situations.RoleStates.General {
 
 		public void OnExport(ExportScriptParams args, object parameter) {
 			args.Tun.ListStringValues<TunableEnum>(
-				tunKey: "tags",
-				valueComponents: PropGetter.GetCollection(
-					owner: args.Compo,
+				listName: "tags",
+				collection: PropGetter.GetCollection(
+					parent: args.Compo,
 					id: "Values",
-					errorOnMissing: true
+					mustExist: true
 				)
 			);
 		}
@@ -66,7 +66,7 @@ namespace StandardContent.Situations.RoleStates.General {
 
 				// Tag
 				schema.Add("Value", new StringPlug(
-					defaultPresetDirectory: "SituationJobTag",
+					presetDirectory: "SituationJobTag",
 					label: "Tag"
 				)
 				{

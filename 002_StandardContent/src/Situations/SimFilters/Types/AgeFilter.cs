@@ -24,22 +24,22 @@ namespace StandardContent.Situations.SimFilters.Types {
 			// Min Age
 			schema.Add("MinAge", OptionPlug.CreateFromEnum(
 				label: "Min Age",
-				enumType: typeof(Ages),
-				defaultValueIndex: (uint)Ages.YoungAdult
+				type: typeof(Ages),
+				defaultValue: (uint)Ages.YoungAdult
 			));
 
 			// Max Age
 			schema.Add("MaxAge", OptionPlug.CreateFromEnum(
 				label: "Max Age",
-				enumType: typeof(Ages),
-				defaultValueIndex: (uint)Ages.Elder
+				type: typeof(Ages),
+				defaultValue: (uint)Ages.Elder
 			));
 
 			// Ideal Age
 			schema.Add("IdealAge", OptionPlug.CreateFromEnum(
 				label: "Ideal Age",
-				enumType: typeof(Ages),
-				defaultValueIndex: (uint)Ages.Adult
+				type: typeof(Ages),
+				defaultValue: (uint)Ages.Adult
 			));
 		}
 

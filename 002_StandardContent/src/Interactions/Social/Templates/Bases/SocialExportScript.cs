@@ -124,7 +124,7 @@ namespace StandardContent.Interactions.Social.Templates.Bases
             {
                 //I want to remove the "unmet sims only" interaction tags so that updating someone to IsIntroduction results in the interaction moving categories
                 TestConTuningUtil.TuneRelationshipTest(testTunable, new string[] { "15803" }, 0, "Actor"); //SlientIntroductions
-                TestConTuningUtil.TuneRelationshipTest(testTunable, new string[] { "15803" }, 1, listeners: "Listeners");
+                TestConTuningUtil.TuneRelationshipTest(testTunable, new string[] { "15803" }, 1, targetSim: "Listeners");
             }
             else
             {
