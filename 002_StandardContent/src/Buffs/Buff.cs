@@ -1,23 +1,15 @@
 using Constructor;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Interactions.Preset;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
-using Constructor.PropertyNodes.Lists;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.GlobalModifiers;
-using StandardContent.Interactions.AreaObjects.Object;
-using StandardContent.Interactions.Easter;
-using StandardContent.Interactions.Genies;
-using StandardContent.Interactions.Immediate.Outcomes;
-using StandardContent.Interactions.Preset;
 using StandardContent.Interactions.Shared;
-using StandardContent.XObjects.Object;
 using System.Collections.Generic;
 
 namespace StandardContent.Buffs

@@ -1,6 +1,5 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Components.TemplateInterfaces;
 using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.PropertyNodes.Plugs;

@@ -4,7 +4,6 @@ using Constructor.Tuning;
 using Constructor.Utilities;
 using System.Text;
 using System.Linq;
-using StandardContent.Sims.Traits.General;
 using Constructor.Registry;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Results;
 using Constructor.Utilities;
 using Constructor.Registry;
 using Constructor.Scripts;

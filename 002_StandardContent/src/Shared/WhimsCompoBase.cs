@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using StandardContent.WhimSets;
 using Constructor.Components;
 using Constructor.Elements;
-using Constructor.Forms;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;

@@ -3,27 +3,17 @@ using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Components.SpecialComponents;
 using Constructor.Elements;
-using Constructor.Generator;
 using Constructor.HelpPages;
-using Constructor.Modding;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts;
-using Constructor.Shared;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using Constructor.Values;
-using StandardContent.Shared.ElementParts;
 using StandardContent.Traits.General;
-using StandardContent.Traits.Generator;
 using StandardContent.Traits.Restrictions;
 using System.Collections.Generic;
-using Constructor.Modding.ModdingComponents;
-using Constructor.Propgroups;
-using StandardContent.Traits.TraitGiveables;
 using StandardContent.Traits.TraitTypes;
-using StandardContent.Traits.UIInfo;
 
 namespace StandardContent.Traits
 {

@@ -3,20 +3,13 @@ using Constructor.Components;
 using Constructor.Elements;
 using Constructor.Interfaces;
 using Constructor.Components.SpecialComponents;
-using Constructor.Enums;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Propgroups;
-using Constructor.Propgroups.PropgroupPlugs;
 using Constructor.Registry;
 using Constructor.Scripts;
-using Constructor.Shared;
-using Constructor.Shared.Elements;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using Constructor.Values;
-using Settings = Constructor.Settings;
 using Constructor.Attributes;
 
 namespace StandardContent.Traits

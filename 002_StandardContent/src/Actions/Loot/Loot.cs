@@ -1,5 +1,4 @@
 using Constructor.Attributes;
-using Constructor.CompoPlugs;
 using Constructor.Components;
 using Constructor.Elements;
 using Constructor.HelpPages;

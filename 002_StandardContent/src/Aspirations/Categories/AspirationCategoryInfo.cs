@@ -5,7 +5,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
-using Constructor.StandardTypes;
 using Constructor.Tuning;
 using Constructor.Utilities;
 

@@ -18,7 +18,6 @@ using Constructor.Utilities;
 using StandardContent.Actions.Loot;
 using StandardContent.Actions.Loot.Buffs;
 using StandardContent.Actions.Loot.Statistics;
-using StandardContent.Buffs.Actions.Util;
 using StandardContent.Buffs.Commodities;
 using StandardContent.Buffs.General;
 using StandardContent.Buffs.SpecialCases;
@@ -27,7 +26,6 @@ using StandardContent.Commodities.General;
 using StandardContent.Commodities.SpecialCases;
 using StandardContent.Commodities.States;
 using StandardContent.Commodities.States.Generators;
-using StandardContent.Shared.Compos.Tests;
 using StandardContent.Shared.Utilities;
 using StandardContent.TestConditions;
 

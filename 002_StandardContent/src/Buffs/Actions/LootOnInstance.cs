@@ -10,7 +10,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;
-using Constructor.Targeting.Filters.FilterClauseGroups;
 using Constructor.Tuning;
 using StandardContent.Actions.Loot;
 

@@ -12,9 +12,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Tuning;
 using Constructor.Utilities;
 
-using StandardContent.Components.TrackComponents;
-using StandardContent.Methods.AutonomyMethods;
-using StandardContent.Scripts.StatisticsScripts;
 
 namespace StandardContent.Buffs.Modifiers
 {

@@ -1,6 +1,5 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Components.Schema;
 using Constructor.Components.Templates;
 using Constructor.HelpPages;
 using Constructor.Interfaces;

@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
-using Constructor.Common.PropertyEditing.Items;
 using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Presets.ToolPages;
-using Constructor.PropertyGrid.NodeDisplay.Parts.CollectionPage;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;

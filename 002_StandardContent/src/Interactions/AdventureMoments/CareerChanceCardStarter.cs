@@ -1,5 +1,4 @@
 using Constructor.Attributes;
-using Constructor.Attributes.ModMethods;
 using Constructor.Components;
 using Constructor.Interfaces;
 using Constructor.Scripts;

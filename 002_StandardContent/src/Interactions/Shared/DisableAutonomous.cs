@@ -6,7 +6,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
-using StandardContent.Directory.Objects;
 using StandardContent.Interactions.AdventureMoments;
 using StandardContent.Interactions.Social;
 using StandardContent.Interactions.Super;

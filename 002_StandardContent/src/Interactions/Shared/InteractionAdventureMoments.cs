@@ -8,7 +8,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Directory.Objects;
 using StandardContent.Interactions.AdventureMoments;
 using StandardContent.Interactions.Immediate;
 using StandardContent.Interactions.Shared.BasicExtras;

@@ -7,7 +7,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Directory.Objects;
 using StandardContent.Interactions.Immediate;
 using StandardContent.Interactions.Social;
 using StandardContent.Interactions.Super;

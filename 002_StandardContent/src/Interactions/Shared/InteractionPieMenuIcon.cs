@@ -8,7 +8,6 @@ using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Directory.Objects;
 using StandardContent.Interactions.Immediate;
 using StandardContent.Interactions.Mixer;
 using StandardContent.Interactions.Social;

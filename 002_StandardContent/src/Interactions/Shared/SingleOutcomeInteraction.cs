@@ -16,7 +16,6 @@ using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.Actions.Loot;
-using StandardContent.Directory.Objects;
 using StandardContent.Interactions.Immediate;
 using StandardContent.Interactions.Shared;
 using StandardContent.Interactions.Super;

@@ -15,7 +15,6 @@ using StandardContent.Buffs.Commodities;
 using StandardContent.Buffs.ExportModifiers;
 using StandardContent.Buffs.General;
 using StandardContent.Buffs.Modifiers;
-using StandardContent.Buffs.States.General;
 using StandardContent.Commodities;
 using StandardContent.Commodities.General;
 using StandardContent.Commodities.SpecialCases;

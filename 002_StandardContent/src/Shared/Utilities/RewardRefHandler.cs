@@ -8,7 +8,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.Registry;
 using Constructor.Scripts.StandardMethods;
-using Constructor.StaticScripts.StandardMethods;
 using Constructor.Utilities;
 using StandardContent.Actions.Rewards;
 using StandardContent.Actions.Rewards.General;

@@ -1,5 +1,4 @@
 using Constructor.Attributes;
-using Constructor.CellObjects.DataHandlers;
 using Constructor.Components;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

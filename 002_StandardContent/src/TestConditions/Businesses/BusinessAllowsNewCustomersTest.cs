@@ -1,4 +1,3 @@
-using Constructor.CellObjects.DataHandlers;
 using Constructor.Components;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

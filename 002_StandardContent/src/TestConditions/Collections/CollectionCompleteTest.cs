@@ -5,12 +5,9 @@ using Constructor.Tuning;
 using Constructor.Utilities;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
-using Constructor.PropertyNodes.Plugs.Enums;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
-using Constructor.Metadata.Enums;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.Collections

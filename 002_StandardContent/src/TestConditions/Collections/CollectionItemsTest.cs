@@ -9,7 +9,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.Collections

@@ -1,5 +1,4 @@
 using Constructor;
-using Constructor.Xml;
 using Constructor.Components;
 using Constructor.Scripts;
 using Constructor.Tuning;
@@ -10,7 +9,6 @@ using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.Emotions

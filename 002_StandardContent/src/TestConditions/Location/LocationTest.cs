@@ -1,6 +1,5 @@
 using System;
 using Constructor;
-using Constructor.Xml;
 using Constructor.Components;
 using Constructor.Scripts;
 using Constructor.Tuning;
@@ -11,7 +10,6 @@ using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.Location

@@ -7,9 +7,7 @@ using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
-using Constructor.Metadata.Enums;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 using Constructor.HelpPages;
 using StandardContent.Shared;
 

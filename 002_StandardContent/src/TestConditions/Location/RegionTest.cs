@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Constructor;
-using Constructor.Xml;
 using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Scripts;
@@ -15,7 +14,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Attributes;
 using StandardContent.Buffs;
 using Constructor.Interfaces;
-using Constructor.Definitions.Metatest;
 
 namespace StandardContent.TestConditions.Location
 {

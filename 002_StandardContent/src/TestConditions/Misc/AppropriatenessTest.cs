@@ -1,7 +1,6 @@
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.FileTree.Loading;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

@@ -3,9 +3,7 @@ using System.Linq;
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Components.Properties;
 using Constructor.Components.Templates;
-using Constructor.FileTree.Loading;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
@@ -15,7 +13,6 @@ using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;
-using Constructor.Tuning.Tests;
 using Constructor.Utilities;
 using StandardContent.Shared;
 

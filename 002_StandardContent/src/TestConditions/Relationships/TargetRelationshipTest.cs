@@ -2,7 +2,6 @@ using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Components.Templates;
-using Constructor.FileTree.Loading;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;

@@ -1,7 +1,6 @@
 using Constructor.Attributes;
 using Constructor.Utilities;
 using Constructor.Interfaces;
-using Constructor.Shared;
 using Constructor.Tuning;
 using Constructor.Scripts;
 using Constructor.Components;

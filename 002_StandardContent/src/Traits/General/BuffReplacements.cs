@@ -8,8 +8,6 @@ using Constructor.NodeBases;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
-using Constructor.PropertyNodes.Plugs.OptionLists;
-using Constructor.PropertyNodes.Plugs.OptionLists.OptionSelection;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
@@ -17,7 +15,6 @@ using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.Buffs;
 using StandardContent.Buffs.General;
-using StandardContent.Shared.HelpPages;
 using StandardContent.Shared.Utilities;
 using StandardContent.Traits.Enums;
 

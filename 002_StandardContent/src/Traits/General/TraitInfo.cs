@@ -6,14 +6,12 @@ using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
-using Constructor.PropertyNodes.Plugs.General;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.Buffs.General;
-using StandardContent.Shared.HelpPages;
 
 namespace StandardContent.Traits.General;
 

@@ -6,10 +6,8 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts;
-using Constructor.Toolkit.Stbl;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using Constructor.Values;
 using Constructor.Interfaces;
 
 namespace StandardContent.Traits.General

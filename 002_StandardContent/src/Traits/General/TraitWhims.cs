@@ -6,12 +6,8 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
-using Constructor.Shared;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using Constructor.Values;
-using StandardContent.Buffs.Elements;
-using StandardContent.Shared.ElementParts;
 using StandardContent.Traits.General;
 using StandardContent.Traits.Restrictions;
 

@@ -7,11 +7,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Shared.ElementParts;
-using StandardContent.Shared.Traits.ComponentPlugs;
-using StandardContent.Shared.Traits.ElementConstants;
-using StandardContent.Traits.Generator;
-using StandardContent.Traits.TraitBuffs.Plugs;
 using System.Collections.Generic;
 using System.Linq;
 

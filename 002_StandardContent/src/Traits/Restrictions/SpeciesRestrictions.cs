@@ -8,9 +8,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Shared.Elements;
-using StandardContent.Shared.Traits.ComponentPlugs;
-using StandardContent.Shared.Traits.ElementConstants;
 using System.Collections.Generic;
 using System.Linq;
 

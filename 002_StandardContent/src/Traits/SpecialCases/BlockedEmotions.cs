@@ -5,7 +5,6 @@ using Constructor.Components.Templates;
 using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
-using Constructor.PropertyNodes.Collections;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Lists;

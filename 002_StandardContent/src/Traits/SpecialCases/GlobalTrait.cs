@@ -1,12 +1,10 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.ElementReferences;
 using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs.References;
-using Constructor.PropertyNodes.Strings;
 using Constructor.Scripts;
 using StandardContent.PythonScripts;
 

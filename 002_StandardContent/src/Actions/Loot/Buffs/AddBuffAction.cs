@@ -10,7 +10,6 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Actions.Base;
 using StandardContent.Shared.Utilities;
 
 namespace StandardContent.Actions.Loot.Buffs

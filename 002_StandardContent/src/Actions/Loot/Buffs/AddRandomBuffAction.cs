@@ -10,7 +10,6 @@ using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts;
-using Constructor.Scripts.Formatting.Styles;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;

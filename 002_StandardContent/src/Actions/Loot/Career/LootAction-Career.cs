@@ -5,16 +5,13 @@ using Constructor.Components;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
-using Constructor.PropertyNodes.Plugs.Instances;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using StandardContent.Actions.Base;
 using StandardContent.Careers.Base;
-using StandardContent.Careers.Enumerators;
 using StandardContent.TestConditions;
 
 namespace StandardContent.Actions.Loot.Career

@@ -3,15 +3,12 @@ using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Elements.Enums;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Interfaces;
 using Constructor.Registry;
-using Constructor.Serializer;
-using Constructor.File.Group;
 using StandardContent;
 using StandardContent.Shared;
 

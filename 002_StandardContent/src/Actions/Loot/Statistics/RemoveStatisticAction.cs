@@ -3,7 +3,6 @@ using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Elements.Enums;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
@@ -11,8 +10,6 @@ using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Interfaces;
 using Constructor.Registry;
-using Constructor.Serializer;
-using Constructor.File.Group;
 using StandardContent;
 using StandardContent.Shared;
 

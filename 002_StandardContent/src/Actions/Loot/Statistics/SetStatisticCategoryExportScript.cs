@@ -1,13 +1,11 @@
 using Constructor.Elements;
 using Constructor.PropertyNodes;
-using Constructor.PropertyNodes.Util.Values;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent;
 using StandardContent.Commodities;
 using StandardContent.Shared;
-using StandardContent.Tuning;
 using static StandardContent.Actions.Loot.Statistics.SetStatisticExportScript;
 using Constructor.Interfaces;
 

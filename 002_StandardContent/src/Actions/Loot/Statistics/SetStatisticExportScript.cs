@@ -1,12 +1,10 @@
 using Constructor.Elements;
-using Constructor.PropertyNodes.Util.Values;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using Constructor.Interfaces;
 using StandardContent.Commodities;
 using StandardContent.Shared;
-using StandardContent.Tuning;
 
 namespace StandardContent.Actions.Loot.Statistics
 {

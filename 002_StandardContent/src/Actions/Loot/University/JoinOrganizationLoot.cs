@@ -5,7 +5,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Tuning;
-using StandardContent.University.Organizations;
 
 namespace StandardContent.Actions.Loot.University
 {

@@ -7,7 +7,6 @@ using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Tuning;
 using Constructor.Utilities;
-using Constructor.Utilities.Extensions;
 using StandardContent.Actions.Rewards;
 using StandardContent.Shared.Utilities;
 

@@ -4,7 +4,6 @@ using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.PropertyNodes.Plugs.TuningSyncers;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;

@@ -8,7 +8,6 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Resources;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;

@@ -4,7 +4,6 @@ using Constructor.Scripts;
 using Constructor.Tuning;
 using StandardContent.Careers.Events;
 using StandardContent.Shared.Utilities;
-using Constructor.Components.Templates.Lists;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Utilities;
@@ -12,10 +11,6 @@ using Constructor.Components;
 using Constructor.Elements;
 using Constructor.HelpPages;
 using Constructor.PropertyNodes.Plugs;
-using Constructor.PropertyNodes.Plugs.Conditions;
-using Constructor.PropertyNodes.Plugs.Constants.Int;
-using Constructor.PropertyNodes.Plugs.Constants.String;
-using Constructor.PropertyNodes.Plugs.Helpers;
 using Constructor.PropertyNodes.Plugs.Lists;
 using Constructor.PropertyNodes.Plugs.References;
 

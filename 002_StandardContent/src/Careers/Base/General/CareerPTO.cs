@@ -1,14 +1,11 @@
 using Constructor;
-using Constructor.Actions.Exporting;
 using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Interactions.Preset;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
-using Constructor.PropertyNodes.Lists;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
@@ -20,22 +17,9 @@ using StandardContent.Actions.Loot.Career;
 using StandardContent.Buffs;
 using StandardContent.Careers;
 using StandardContent.Careers.Base;
-using StandardContent.Interactions.AreaObjects.Object;
-using StandardContent.Interactions.Autonomy;
-using StandardContent.Interactions.Filters;
-using StandardContent.Interactions.General;
-using StandardContent.Interactions.Outcomes.Scaling;
-using StandardContent.Interactions.Preset;
 using StandardContent.Interactions.Shared;
 using StandardContent.Interactions.Super;
 using StandardContent.Interactions.Super.Outcomes;
-using StandardContent.Laundry;
-using StandardContent.MoveObjects;
-using StandardContent.Objects;
-using StandardContent.Traits.Interactions;
-using StandardContent.Tuning;
-using StandardContent.TuningPresets;
-using StandardContent.ValueFillters;
 
 namespace StandardContent.Careers.Base.General
 {

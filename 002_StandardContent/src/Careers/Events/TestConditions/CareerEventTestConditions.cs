@@ -1,7 +1,6 @@
 using System.Linq;
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Extensions;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

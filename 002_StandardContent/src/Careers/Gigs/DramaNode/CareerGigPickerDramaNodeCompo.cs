@@ -1,6 +1,5 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Extensions;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

@@ -1,11 +1,7 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Creator.Plugs.Generic;
-using Constructor.Creator.Plugs.Types;
 using Constructor.Elements;
 using Constructor.HelpPages;
-using Constructor.Hooks.ClassHooks;
-using Constructor.Hooks.Methods;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;

@@ -1,8 +1,5 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Creator.Plugs.Generic;
-using Constructor.Elements.BaseClasses.CodeElements;
-using Constructor.Hooks.ClassHooks;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;

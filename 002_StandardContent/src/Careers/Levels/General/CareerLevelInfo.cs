@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Constructor.Attributes;
-using Constructor.Common.Saving.Interfaces;
 using Constructor.Components;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

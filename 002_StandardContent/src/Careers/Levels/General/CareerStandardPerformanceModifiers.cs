@@ -1,5 +1,4 @@
 using Constructor.Attributes;
-using Constructor.Common.Saving.Interfaces;
 using Constructor.Components;
 using Constructor.HelpPages;
 using Constructor.Interfaces;

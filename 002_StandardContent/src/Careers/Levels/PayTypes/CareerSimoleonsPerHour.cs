@@ -1,6 +1,5 @@
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Hooks.ClassHooks;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;

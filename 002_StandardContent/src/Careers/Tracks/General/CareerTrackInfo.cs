@@ -1,4 +1,3 @@
-using StandardContent.Shared.Interfaces;
 using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Interfaces;

@@ -2,7 +2,6 @@ using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Elements;
-using Constructor.Extensions;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;

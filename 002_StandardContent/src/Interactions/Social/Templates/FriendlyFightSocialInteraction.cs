@@ -3,22 +3,14 @@ using System.Collections.Generic;
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
-using Constructor.Io;
-using Constructor.Io.Binary;
-using Constructor.Io.Iff;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
-using Constructor.Snippets;
 using Constructor.Tuning;
-using Constructor.Tuning.Libraries;
 using Constructor.Utilities;
-using Constructor.Utilities.Collections;
-using Constructor.Utilities.Enums;
 using StandardContent.Interactions.Animations;
 using StandardContent.Interactions.Social.Templates.Bases;
-using StandardContent.Interactions.Tests;
 using StandardContent.Shared.Utilities;
 
 namespace StandardContent.Interactions.Social.Templates

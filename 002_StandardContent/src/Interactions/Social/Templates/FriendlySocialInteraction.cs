@@ -1,4 +1,3 @@
-using Constructor.Annotations;
 using Constructor.Attributes;
 using Constructor.Registry;
 using Constructor.Scripts;

@@ -3,7 +3,6 @@ using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
-using Constructor.PropertyNodes.Plugs.Objects;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;

@@ -1,8 +1,5 @@
 using StandardContent.Interactions.Animations;
 using StandardContent.Interactions.Social.Templates.Bases;
-using StandardContent.Shared.Buffs;
-using StandardContent.Shared.GlobalTests;
-using StandardContent.Shared.Scores;
 using StandardContent.Shared.Utilities;
 using Constructor.Attributes;
 using Constructor.Components;

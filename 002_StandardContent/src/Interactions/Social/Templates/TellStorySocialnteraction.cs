@@ -3,12 +3,8 @@ namespace StandardContent.Interactions.Social.Templates
   using System;
   using System.Collections.Generic;
   using Constructor;
-  using Constructor.Actions;
   using Constructor.Attributes;
   using Constructor.Components;
-  using Constructor.Constants;
-  using Constructor.Interactions;
-  using Constructor.Interactions.Stats;
   using Constructor.Interfaces;
   using Constructor.PropertyNodes.Plugs;
   using Constructor.PropertyNodes.Plugs.Schemas;

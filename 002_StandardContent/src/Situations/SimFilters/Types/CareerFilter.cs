@@ -7,7 +7,6 @@ using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Registry.Attributes;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;

@@ -6,7 +6,6 @@ using Constructor.Components.Templates;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Registry.Attributes;
 using Constructor.Scripts;
 using Constructor.Tuning;
 using Constructor.Utilities;

@@ -4,7 +4,6 @@ using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Registry.Attributes;
 using Constructor.Scripts;
 using Constructor.Tuning;
 

@@ -5,7 +5,6 @@ using Constructor.Components.Templates;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.Schemas;
-using Constructor.Registry.Attributes;
 using Constructor.Scripts;
 using Constructor.Tuning;
 

@@ -6,7 +6,6 @@ using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
-using Constructor.Registry.Attributes;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardExportScripts;
 using Constructor.Scripts.StandardMethods;
