@@ -8,6 +8,7 @@ using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.Actions.Loot.Global;
+using StandardContent.Shared;
 using StandardContent.TestConditions;
 using System;
 using System.Collections.Generic;

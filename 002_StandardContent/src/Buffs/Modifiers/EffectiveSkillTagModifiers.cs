@@ -42,7 +42,7 @@ namespace StandardContent.Buffs.Modifiers
 		{
 			return new RelayExportScript((script) =>
 			{
-				StandardMethods.PropertyMethods.ExportCollectionCompos(
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(
 					(IHasProps)component,
 					"Values",
 					script.Tuning);

@@ -15,6 +15,7 @@ using Constructor.Scripts.StandardMethods;
 using Constructor.Utilities;
 using StandardContent.Careers.Base.General;
 using StandardContent.Interactions.AdventureMoments;
+using StandardContent.Interactions.Shared;
 using StandardContent.Interactions.Shared.BasicExtras;
 
 namespace StandardContent.Careers.Interactions

@@ -5,6 +5,7 @@ using Constructor.Tuning;
 using Constructor.Scripts;
 using Constructor.Components;
 using Constructor.PropertyNodes.Plugs.Schemas;
+using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.SimInfo
 {

@@ -6,6 +6,7 @@ using Constructor.Scripts;
 using Constructor.Components;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
+using StandardContent.Shared;
 
 namespace StandardContent.TestConditions.SimInfo
 {

@@ -12,6 +12,7 @@ using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts;
 using Constructor.Scripts.StandardMethods;
+using Constructor.Tuning;
 using Constructor.Utilities;
 using StandardContent.Actions.Loot.Career;
 using StandardContent.Buffs;
