@@ -64,7 +64,7 @@ namespace StandardContent.Careers.Tracks.General
                 Minimum = 0,
                 Increment = 5
             });
-            schema.Add((ISchemaItemFactory)this.RefHandler.OnSetupSchema());
+            schema.Add(this.RefHandler.OnSetupSchema());
         }
 
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The Sim will receive a salary increase and a reward after reaching full performance when already at the top.");
