@@ -3,6 +3,7 @@ using Constructor.Interfaces;
 using Constructor.MiscNodes;
 using Constructor.NodeBases;
 using Constructor.PropertyNodes;
+using Constructor.Registry;
 using Constructor.Utilities;
 
 namespace Constructor.Components
@@ -162,6 +163,14 @@ namespace Constructor.Components
             compo.SetGenValue(valuePropId, propToCloneFrom);
 
             return compo;
+        }
+
+        /// <summary>
+        /// The unowned component of the registered plug of type T.
+        /// </summary>
+        public static Component GetUnownedCompo<T>(this IHasCompos node, bool canBeDisabled = false) where T : CompoPlugBase
+        {
+            return GetUnownedCompo(node, canBeDisabled, CompoPlugReg.Get<T>());
         }
 
         /// <summary>

@@ -291,17 +291,17 @@ namespace Constructor.Components
 
 		public Element GenerateElement(string id)
 		{
-			return GetObject(id, true).GenerateElement();
+			return this.GetObject(id, true).GenerateElement();
 		}
 
 		public Element GenerateElement(string id, Action<Element, ObjectProp> setupBeforeBuild)
 		{
-			return GetObject(id, true).GenerateElement(setupBeforeBuild);
+			return this.GetObject(id, true).GenerateElement(setupBeforeBuild);
 		}
 
 		public Element GenerateElement(string id, Action<Element> setupBeforeBuild)
 		{
-			return GetObject(id, true).GenerateElement(setupBeforeBuild);
+			return this.GetObject(id, true).GenerateElement(setupBeforeBuild);
 		}
 
 		public Element GenerateElement(Action<Element> setupBeforeBuild)

@@ -11,7 +11,7 @@ namespace Constructor.Interfaces
 	{
 		ReadOnlyObservableCollection<ProjectNode> ChildNodes { get; }
 
-		T StandardAddChild<T>(T node, bool flagForAutosave) where T : ProjectNode;
+		T StandardAddChild<T>(T node, bool flagForAutosave = true) where T : ProjectNode;
 		void FlagForAutosave();
 	}
 }

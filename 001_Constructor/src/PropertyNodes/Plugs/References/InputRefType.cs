@@ -1,6 +1,7 @@
 using Constructor.Elements;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
+using Constructor.Utilities;
 using Constructor.ViewModels;
 
 namespace Constructor.PropertyNodes.Plugs.References

@@ -5,7 +5,6 @@ using Constructor.NodeBases;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
-using Constructor.Registry.Elements;
 using Constructor.Scripts;
 using Constructor.Utilities;
 using Constructor.ViewModels;

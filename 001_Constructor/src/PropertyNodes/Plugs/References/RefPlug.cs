@@ -7,7 +7,6 @@ using Constructor.Registry;
 using Constructor.Scripts;
 using Constructor.Utilities;
 using Constructor.Views;
-using s4pi.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

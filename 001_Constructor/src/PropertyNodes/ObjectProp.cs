@@ -1,15 +1,13 @@
 using System;
 using System.IO;
-using Constructor.Properties;
+using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.Projects;
-using Constructor.Extensions;
-using Constructor.GeneralUtilities;
-using Constructor.Scripts;
+using Constructor.Utilities;
 
 namespace Constructor.PropertyNodes
 {
-	public class ObjectProperty : Property
+	public class ObjectProp : Property, IHasProps
 	{
 		object generatedValue;
 		object userValue;
@@ -32,8 +30,8 @@ namespace Constructor.PropertyNodes
 		/// A hidden plug's property still shows when hidden props are enabled or a user value
 		/// exists.
 		/// </summary>
-		public override bool IsVisibleToSettings => Plug?.IsHidden != true || Settings.Default.ShowHiddenProps || UserValue != null;
-		public ObjectPropertyPlug PlugAsObjectPropertyPlug => (ObjectPropertyPlug)Plug;
+		public override bool IsVisibleToSettings => Plug?.IsHidden != true || (bool)UserConfig.I["ShowHiddenProps"] || UserValue != null;
+		public ObjectPropPlug PlugAsObjectPropPlug => (ObjectPropPlug)Plug;
 		public object UserValue
 		{
 			get { return userValue; }
@@ -51,7 +49,7 @@ namespace Constructor.PropertyNodes
 		public object Value
 		{
 			// Precedence is the user value, then the generated value, then the plug default.
-			get => UserValue ?? GeneratedValue ?? PlugAsObjectPropertyPlug?.DefaultValue;
+			get => UserValue ?? GeneratedValue ?? PlugAsObjectPropPlug?.DefaultValue;
 			set
 			{
 				// Compares with the effective Value, so assigning the current generated or default
@@ -63,33 +61,36 @@ namespace Constructor.PropertyNodes
 				// The nearest Component ancestor's plug is notified of every user change.
 				var component = this.GetNearestAncestor<Components.Component>(false);
 
-				component.Plug.OnObjectPropertyChanged(component, this);
+				component.Plug.OnObjectPropChanged(component, this);
 
 				OnPropertyChanged("Value");
 			}
 		}
 
-		public static string GetUncommentedValue(IProjectOrProjectNode node, string id)
-			=> StringUtil.StripAt((string)PropertyGetter.GetObjectProp(node, id).Value, " <<<");
-		public T GetPlug<T>() where T : IObjectPropertyPlug
+		public static string GetUncommentedValue(IHasProps node, string id)
+			=> StringUtil.StripAt((string)node.GetObject(id).Value, " <<<");
+		public bool GetValueAsBool() => (bool)Value;
+		public double GetValueAsDouble() => Convert.ToDouble(Value);
+		public float GetValueAsFloat() => Convert.ToSingle(Value);
+		public int GetValueAsInt32() => Convert.ToInt32(Value);
+		public long GetValueAsInt64() => Convert.ToInt64(Value);
+		public T GetPlug<T>() where T : IObjectPropPlug
 		{
 			if (!(Plug is T)) throw new InvalidOperationException($"Plug for {Id} is {Plug?.GetType().FullName}, which does not implement {typeof(T).FullName}");
 
-			return (T)Plug;
+			return (T)(object)Plug;
 		}
 		/// <summary>
 		/// Clearing the user value falls back to the generated value or the plug default.
 		/// </summary>
 		public void Reset() => Value = null;
-		public void SetGeneratedValue(object value)
+		public void SetGenValue(object value)
 		{
 			GeneratedValue = value;
-			// Only non-null generated values are recorded in an active build.
-			if (value != null) BuildManager.Active?.UsedProperties.Add(this);
 
 			var component = this.GetNearestAncestor<Components.Component>(false);
 
-			component.Plug.OnObjectPropertyChanged(component, this);
+			component.Plug.OnObjectPropChanged(component, this);
 		}
 
 		protected override void Deserialize(BinaryReader b, ProjectLoadData data)

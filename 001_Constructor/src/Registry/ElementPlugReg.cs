@@ -1,16 +1,21 @@
 using System;
 using System.Collections.Generic;
-using Constructor.GeneralUtilities;
+using Constructor.Elements;
+using Constructor.Utilities;
 
-namespace Constructor.Elements
+namespace Constructor.Registry
 {
     /// <summary>
     /// Holds one shared instance per plug type, created lazily and indexed by type, by full type
     /// name and by the FNV32 hash of the full name.
     /// </summary>
-    public static class ElementPlugRegistry
+    public static class ElementPlugReg
     {
         public static Dictionary<uint, ElementPlug> BinaryKeys { get; } = new Dictionary<uint, ElementPlug>();
+        /// <summary>
+        /// Plug types by the keys of their former full names, for projects saved before a move.
+        /// </summary>
+        public static Dictionary<uint, Type> LegacyBinaryKeys { get; } = new Dictionary<uint, Type>();
         public static Dictionary<Type, ElementPlug> Instances { get; } = new Dictionary<Type, ElementPlug>();
         public static Dictionary<string, Type> TypesByName { get; } = new Dictionary<string, Type>();
 
@@ -38,7 +43,7 @@ namespace Constructor.Elements
             return TypesByName[typeString];
         }
 
-        public static void RegisterAll(List<Type> types)
+        public static void RegisterAll(IEnumerable<Type> types)
         {
             // Only concrete ElementPlug types are instantiated. Each needs a public parameterless
             // constructor.

@@ -1,15 +1,16 @@
-using Constructor.GeneralUtilities;
+using Constructor.Components;
+using Constructor.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Constructor.Components
+namespace Constructor.Registry
 {
     /// <summary>
     /// Every component plug receives an instance, a 32-Bit-key and a type label.
     /// The key is the FNV-32 hash of the plug type's full name and is used in saving names in project files.
     /// Plugs are registered through <see cref="RegisterAll(IEnumerable{Type})"/>, which creates an instance
-    /// of every non-abstract type deriving from <see cref="CompoPlug"/>.
+    /// of every non-abstract type deriving from <see cref="CompoPlugBase"/>.
     /// </summary>
     public static class CompoPlugReg
     {
@@ -18,7 +19,7 @@ namespace Constructor.Components
         /// </summary>
         /// <typeparam name="T">The type of the component plug.</typeparam>
         /// <returns>The requested instance.</returns>
-        public static T Get<T>() where T : CompoPlug
+        public static T Get<T>() where T : CompoPlugBase
         {
             // The cast cannot fail for a registered T, since instances are stored under their own
             // type.
@@ -30,7 +31,7 @@ namespace Constructor.Components
         /// </summary>
         /// <param name="type">The type of the component plug.</param>
         /// <returns>The requested instance.</returns>
-        public static CompoPlug Get(string type)
+        public static CompoPlugBase Get(string type)
         {
             // Throws KeyNotFoundException if the full type name was never registered. Lookup is by
             // FullName, so a short name will not match.
@@ -38,14 +39,19 @@ namespace Constructor.Components
         }
 
         /// <summary>
-        /// <see cref="Dictionary{TKey, TValue}"/> storing all <see cref="CompoPlug"/> instances mapped by their key.
+        /// <see cref="Dictionary{TKey, TValue}"/> storing all <see cref="CompoPlugBase"/> instances mapped by their key.
         /// </summary>
-        public static Dictionary<uint, CompoPlug> BinaryKeys { get; } = new Dictionary<uint, CompoPlug>();
+        public static Dictionary<uint, CompoPlugBase> BinaryKeys { get; } = new Dictionary<uint, CompoPlugBase>();
 
         /// <summary>
-        /// <see cref="Dictionary{TKey, TValue}"/> storing all <see cref="CompoPlug"/> instances mapped by their type.
+        /// <see cref="Dictionary{TKey, TValue}"/> storing plug types mapped by the keys of their former full names.
         /// </summary>
-        public static Dictionary<Type, CompoPlug> Instances { get; } = new Dictionary<Type, CompoPlug>();
+        public static Dictionary<uint, Type> LegacyBinaryKeys { get; } = new Dictionary<uint, Type>();
+
+        /// <summary>
+        /// <see cref="Dictionary{TKey, TValue}"/> storing all <see cref="CompoPlugBase"/> instances mapped by their type.
+        /// </summary>
+        public static Dictionary<Type, CompoPlugBase> Instances { get; } = new Dictionary<Type, CompoPlugBase>();
 
         /// <summary>
         /// <see cref="Dictionary{TKey, TValue}"/> storing <see cref="Type"/>s mapped by the type's name.
@@ -57,7 +63,7 @@ namespace Constructor.Components
         /// </summary>
         /// <param name="type">The type of the component plug.</param>
         /// <returns>The requested instance.</returns>
-        public static CompoPlug Get(Type type)
+        public static CompoPlugBase Get(Type type)
         {
             // Lazily creates and registers the plug on first request, so Get also registers types
             // that RegisterAll never saw.
@@ -76,18 +82,18 @@ namespace Constructor.Components
             foreach (var type in types)
             {
                 // Abstract types and unrelated types are skipped silently; Get is called only for
-                // concrete CompoPlug subclasses, and repeated types are ignored because Get reuses
+                // concrete CompoPlugBase subclasses, and repeated types are ignored because Get reuses
                 // an existing instance.
-                if (!type.IsAbstract && typeof(CompoPlug).IsAssignableFrom(type))
+                if (!type.IsAbstract && typeof(CompoPlugBase).IsAssignableFrom(type))
                 {
                     Get(type);
                 }
             }
         }
 
-        private static CompoPlug CreateInstance(Type type)
+        private static CompoPlugBase CreateInstance(Type type)
         {
-            CompoPlug instance = (CompoPlug)Activator.CreateInstance(type);
+            CompoPlugBase instance = (CompoPlugBase)Activator.CreateInstance(type);
             // Registration order matters: if the FNV-32 key of a second type collides with an
             // existing one, BinaryKeys.Add throws after Instances already holds the type, leaving
             // the registries out of step.

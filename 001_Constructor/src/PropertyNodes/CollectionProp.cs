@@ -1,15 +1,14 @@
 using Constructor.Components;
+using Constructor.Interfaces;
 using Constructor.Projects;
 using System.Collections.Generic;
 using System.IO;
-using Constructor.Extensions;
 using System.Linq;
-using Constructor.GeneralUtilities;
 using Constructor.PropertyNodes.Plugs;
 
 namespace Constructor.PropertyNodes
 {
-	public class CollectionProperty : Property, ICompoParent
+	public class CollectionProp : Property, IHasCompos
 	{
 		bool isExpanded = true;
 		IEnumerable<Component> selectedComponents;
@@ -24,7 +23,7 @@ namespace Constructor.PropertyNodes
 				OnPropertyChanged("IsExpanded");
 			}
 		}
-		public CollectionPropertyPlug PlugAsCollectionPropertyPlug => (CollectionPropertyPlug)Plug;
+		public CollectionPropPlug PlugAsCollectionPropPlug => (CollectionPropPlug)Plug;
 		/// <summary>
 		/// The first selected component, or null when nothing is selected.
 		/// </summary>
@@ -45,8 +44,8 @@ namespace Constructor.PropertyNodes
 		/// <summary>
 		/// Null when there is no plug; a plug of any other type makes the cast throw.
 		/// </summary>
-		public IEnumerable<CompoPlug> GetAcceptedComponentPlugs()
-			=> PlugAsCollectionPropertyPlug?.AcceptedPlugs;
+		public IEnumerable<CompoPlugBase> GetAcceptedComponentPlugs()
+			=> PlugAsCollectionPropPlug?.AcceptedPlugs;
 
 		protected override void Deserialize(BinaryReader b, ProjectLoadData data)
 		{

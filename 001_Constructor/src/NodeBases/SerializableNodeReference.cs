@@ -1,4 +1,5 @@
-using Constructor.MiscInterfaces;
+using Constructor.Attributes;
+using Constructor.Interfaces;
 using Constructor.Projects;
 using System.Collections.Generic;
 using System.IO;
@@ -6,7 +7,8 @@ using System.Linq;
 
 namespace Constructor.NodeBases
 {
-	public class ProjectNodeReference : ISerializable
+	[LegacySerializable("Constructor.NodeBases.ProjectNodeReference")]
+	public class SerializableNodeReference : ISerializable
 	{
 		ProjectNode node;
 
@@ -14,7 +16,7 @@ namespace Constructor.NodeBases
 		/// Records keys from the topmost ProjectNode down to node, e.g. root key 3 then child key 7
 		/// gives [3, 7].
 		/// </summary>
-		public ProjectNodeReference(ProjectNode node)
+		public SerializableNodeReference(ProjectNode node)
 		{
 			var keys = new List<uint>();
 
@@ -29,7 +31,7 @@ namespace Constructor.NodeBases
 			KeyPath = keys.ToList();
 		}
 
-		ProjectNodeReference() { }
+		SerializableNodeReference() { }
 
 		public IEnumerable<uint> KeyPath { get; private set; }
 
