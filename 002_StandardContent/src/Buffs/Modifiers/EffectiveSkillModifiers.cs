@@ -46,7 +46,7 @@ namespace StandardContent.Buffs.Modifiers
 		{
 			return new RelayExportScript((script) =>
 			{
-				StandardMethods.PropertyMethods.ExportCollectionCompos(
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(
 					(IHasProps)component,
 					"Values",
 					script.Tuning);

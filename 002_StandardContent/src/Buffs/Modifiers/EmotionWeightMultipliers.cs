@@ -61,7 +61,7 @@ namespace StandardContent.Buffs.Modifiers
 
 				// The list entries go in before the global keys, so both can appear in the same
 				// mapping.
-				StandardMethods.PropertyMethods.ExportCollectionCompos(
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(
 					Compo,
 					"Values",
 					Tuning,

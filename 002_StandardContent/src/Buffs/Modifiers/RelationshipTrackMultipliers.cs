@@ -47,7 +47,7 @@ namespace StandardContent.Buffs.Modifiers
 
 				var tunableList = variantModifierlist.Get<TunableList>("relationship_multipliers");
 
-				StandardMethods.PropertyMethods.ExportCollectionCompos(
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(
 					(IHasProps)component,
 					"Values",
 					script.Tuning,

@@ -44,7 +44,7 @@ namespace StandardContent.Buffs.Modifiers
 
 				var tunableList = variantModifierlist.Get<TunableList>("skill_tag_modifiers");
 
-				StandardMethods.PropertyMethods.ExportCollectionCompos(
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(
 					(IHasProps)component,
 					"Values",
 					script.Tuning,

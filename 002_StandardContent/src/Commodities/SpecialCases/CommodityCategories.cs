@@ -86,9 +86,9 @@
 
             public ExportScript GetExportScript(Component component, object parameter = null)
             {
-                return new StandardExportScripts.RelayExportScript(script =>
+                return new Constructor.Scripts.StandardExportScripts.RelayExportScript(script =>
                 {
-                    StandardMethods.PropertyMethods.ExportCollectionCompos(script, "Values");
+                    Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(script, "Values");
                 });
             }
 
@@ -124,7 +124,7 @@
 
                 public ExportScript GetExportScript(Component component, object parameter)
                 {
-                    return new StandardExportScripts.RelayExportScript(
+                    return new Constructor.Scripts.StandardExportScripts.RelayExportScript(
                          script =>
                          {
                              // Writes to the same _categories list as the statistic tag entries,

@@ -23,9 +23,9 @@
             public ExportScript GetExportScript(Component component, object parameter = null)
             {
                 // Hands export to each entry in Values, so every entry adds its own tag.
-                return new StandardExportScripts.RelayExportScript(script =>
+                return new Constructor.Scripts.StandardExportScripts.RelayExportScript(script =>
                 {
-                    StandardMethods.PropertyMethods.ExportCollectionCompos(script, "Values");
+                    Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(script, "Values");
                 });
             }
 
@@ -56,7 +56,7 @@
 
                 public ExportScript GetExportScript(Component component, object parameter)
                 {
-                    return new StandardExportScripts.RelayExportScript(
+                    return new Constructor.Scripts.StandardExportScripts.RelayExportScript(
                          script =>
                          {
                              // Every entry appends one enum to the shared _categories list.

@@ -30,10 +30,10 @@
 
             public override BuildScript GetBuildScript(Component component, object parameter)
             {
-                return new StandardExportScripts.RelayBuildScript(script =>
+                return new Constructor.Scripts.StandardExportScripts.RelayBuildScript(script =>
                 {
                     // Builds every state component in the Values list during the build step.
-                    StandardMethods.PropertyMethods.BuildCollectionCompos(component, "Values");
+                    Constructor.Scripts.StandardMethods.PropertyMethods.BuildCollectionCompos(component, "Values");
                 });
             }
 
@@ -133,12 +133,12 @@
 
                 public override BuildScript GetBuildScript(Component component, object parameter = null)
                 {
-                    return new StandardExportScripts.RelayBuildScript(script =>
+                    return new Constructor.Scripts.StandardExportScripts.RelayBuildScript(script =>
                     {
                         // The buff reference is built before the loot list, and both happen during
                         // the state's build step.
                         BuffReferenceHandler.OnBuild(script);
-                        StandardMethods.PropertyMethods.BuildCollectionCompos(script, "Loot");
+                        Constructor.Scripts.StandardMethods.PropertyMethods.BuildCollectionCompos(script, "Loot");
                     });
                 }
 
@@ -218,7 +218,7 @@
 
                     private void AddLootTunables(TunableTuple tupleTunable)
                     {
-                        StandardMethods.PropertyMethods.ExportCollectionCompos(this, "Loot", tupleTunable);
+                        Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(this, "Loot", tupleTunable);
                     }
                 }
 
@@ -228,7 +228,7 @@
 
                     public override BuildScript GetBuildScript(Component component, object parameter)
                     {
-                        return new StandardExportScripts.RelayBuildScript(script =>
+                        return new Constructor.Scripts.StandardExportScripts.RelayBuildScript(script =>
                         {
                             // Builds the referenced loot element. When nothing is produced, no
                             // auto reset is attached.
@@ -256,7 +256,7 @@
                     {
                         // The parameter must be the state's TunableTuple. Only NewExportScript's
                         // loot export supplies it, so the cast fails under any other caller.
-                        return new StandardExportScripts.RelayExportScript(script =>
+                        return new Constructor.Scripts.StandardExportScripts.RelayExportScript(script =>
                         {
                             ((TunableTuple)parameter).Get<TunableList>("loot_list_on_enter_always").
                                 AddRange<TunableBasic>(RefPlug.GetExportStrings(

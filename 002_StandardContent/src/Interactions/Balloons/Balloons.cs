@@ -20,7 +20,7 @@ namespace StandardContent.Interactions.Balloons
 		public ExportScript GetExportScript(Component component, object parameter = null)
 			{
 			// The parameter is passed on to each entry's export.
-			return new RelayExportScript(script => StandardMethods.PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null, parameter));
+			return new RelayExportScript(script => Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null, parameter));
 			}
 
 		protected override void OnSetup(PropSchema schema)

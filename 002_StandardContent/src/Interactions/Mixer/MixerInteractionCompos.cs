@@ -28,7 +28,7 @@ namespace StandardContent.Interactions.Mixer
 				{
 				// Each loot entry writes into outcome/single/actions/loot_list through
 				// ValueExportScript.
-				StandardMethods.PropertyMethods.ExportCollectionCompos(script.Compo, "Loot", script.Tuning);
+				Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(script.Compo, "Loot", script.Tuning);
 				script.Tuning.Set<TunableBasic>("allow_from_world", "True");
 				script.Tuning.Set<TunableBasic>("allow_user_directed", "False");
 				script.Tuning.Set<TunableVariant>("basic_focus", "do_not_change_focus");

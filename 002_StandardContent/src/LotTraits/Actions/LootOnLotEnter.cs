@@ -26,7 +26,7 @@ namespace StandardContent.LotTraits.Actions
 			{
 			return new RelayExportScript(script =>
 				{
-					StandardMethods.PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning);
+					Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning);
 					}
 				);
 			}

@@ -10,6 +10,7 @@ using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
+using Constructor.Scripts.StandardMethods;
 using Constructor.Tuning;
 using Constructor.Interfaces;
 using Constructor.Registry;

@@ -24,12 +24,12 @@ namespace StandardContent.Careers.Gigs.DramaNode
 
 		protected override void OnBuild(Element element)
 		{
-			Scripts.RootComponentBuilder.Invoke(element);
+			Constructor.Scripts.RootComponentBuilder.Invoke(element);
 		}
 
 		protected override void Export(Element element, TuningHeader tuning)
 		{
-			Scripts.ExportManager.ExportComponents(element, tuning);
+			Constructor.Scripts.ExportManager.ExportComponents(element, tuning);
 		}
 
 		/// <summary>

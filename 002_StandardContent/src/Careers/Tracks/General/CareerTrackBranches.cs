@@ -28,7 +28,7 @@ namespace StandardContent.Careers.Tracks.General
         {
             // Each list entry exports itself into the shared tuning, so the entries land in list
             // order.
-            return new RelayExportScript((Action<ExportScript>)(script => StandardMethods.PropertyMethods.ExportCollectionCompos((IHasProps)component, "Values", script.Tuning, script.SimDataHandler, null)));
+            return new RelayExportScript((Action<ExportScript>)(script => Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos((IHasProps)component, "Values", script.Tuning, script.SimDataHandler, null)));
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace StandardContent.Careers.Tracks.General
                     PropGetter.SetGenValue(levelComponent, "StartLevel", startLevel);
                     // The branch reuses the parent's performance statistic rather than generating
                     // a new one.
-                    StandardMethods.PropertyMethods.CloneProp(parentLevels, "Statistic", levelComponent, "Statistic");
+                    Constructor.Scripts.StandardMethods.PropertyMethods.CloneProp(parentLevels, "Statistic", levelComponent, "Statistic");
 
                     var parentOvermax = CompoFinderUtil.GetFirstCompo(Compo.GetParentElement(), CompoPlugReg.Get<CareerTrackOvermax>());
                     // The Overmax is copied onto the branch, because the parent skips exporting it

@@ -33,7 +33,7 @@ namespace StandardContent.Careers.Tracks.General
 		public override BuildScript GetBuildScript(Component component, object parameter) => (BuildScript) new RelayBuildScript((Action<BuildScript>) (script =>
 		{
 			// The generated performance statistic gets a minimum value of -100.
-			StandardMethods.ElementMethods.GenerateElement(
+			Constructor.Scripts.StandardMethods.ElementMethods.GenerateElement(
 				script.Compo, "Statistic",
 				(Action<ObjectProp, Element>) ((property, element) =>
 				{
@@ -46,13 +46,13 @@ namespace StandardContent.Careers.Tracks.General
 			{
 				Level = PropGetter.GetValueAsInt32(script.Compo, "StartLevel")
 			};
-			StandardMethods.PropertyMethods.BuildCollectionCompos(script.Compo, "Values",
+			Constructor.Scripts.StandardMethods.PropertyMethods.BuildCollectionCompos(script.Compo, "Values",
 				elementData);
 		}));
 
 		public ExportScript GetExportScript(Component component, object parameter = null)
 		{
-			return new RelayExportScript(script => StandardMethods.PropertyMethods.ExportCollectionCompos((IHasProps)component, "Values", script.Tuning, script.SimDataHandler, (object)null));
+			return new RelayExportScript(script => Constructor.Scripts.StandardMethods.PropertyMethods.ExportCollectionCompos((IHasProps)component, "Values", script.Tuning, script.SimDataHandler, (object)null));
 		}
 
 		protected override void OnSetup(PropSchema schema)
@@ -130,7 +130,7 @@ namespace StandardContent.Careers.Tracks.General
                     var statGain = CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<CareerStatistic>());
                     // Copies the track's Statistic reference into the level's CareerStatistic
                     // Value.
-                    StandardMethods.PropertyMethods.CloneProp((Property)PropGetter.GetObject(Compo.GetParentCompo(), "Statistic"), statGain, "Value");
+                    Constructor.Scripts.StandardMethods.PropertyMethods.CloneProp((Property)PropGetter.GetObject(Compo.GetParentCompo(), "Statistic"), statGain, "Value");
                 }
 
                 /// <summary>

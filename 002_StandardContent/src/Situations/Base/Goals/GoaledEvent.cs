@@ -161,7 +161,7 @@ namespace StandardContent.Situations.Base.Goals
         protected override void OnBuild(Component compo, object parameter)
         {
             // Goal set components are built before the reward handlers run.
-            StandardMethods.PropertyMethods.BuildCollectionCompos(compo, "Goals");
+            PropertyMethods.BuildCollectionCompos(compo, "Goals");
             
             BronzeRefHandler.OnBuild(compo);
             SilverRefHandler.OnBuild(compo);

@@ -7,7 +7,7 @@ namespace Constructor.Tuning
 	/// Single-letter XML element and attribute names must match the tuning XML exactly.
 	/// </summary>
 	[XmlRoot ("I")]
-	public class Tuning : TuningPart
+	public class TuningHeader : TuningPart
 	{
 		[XmlAttribute ("c")]
 		public string Class { get; set; }
