@@ -3,6 +3,7 @@ using System.IO;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.Projects;
+using Constructor.Scripts;
 using Constructor.Utilities;
 
 namespace Constructor.PropertyNodes
@@ -87,6 +88,8 @@ namespace Constructor.PropertyNodes
 		public void SetGenValue(object value)
 		{
 			GeneratedValue = value;
+			// Only non-null generated values are recorded in an active build.
+			if (value != null) BuildManager.Active?.UsedProperties.Add(this);
 
 			var component = this.GetNearestAncestor<Components.Component>(false);
 

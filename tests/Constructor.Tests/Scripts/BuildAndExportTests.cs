@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using Constructor.Components;
+using Constructor.Components.SpecialComponents;
+using Constructor.Elements;
+using Constructor.Projects;
+using Constructor.Registry;
+using Constructor.Scripts;
+using Constructor.Utilities;
+using Xunit;
+
+namespace Constructor.Tests.Scripts
+{
+    public class BuildAndExportTests : WorkingDirectoryTest
+    {
+        private static RootElement CreateElement(string projectName)
+        {
+            Project.Create(new ProjectHeader { User = "Ann", Name = projectName });
+            var element = RootElementCreator.CreateRootElement(ElementPlugReg.Get<TestElementPlug>(), "Hat");
+            element.NeedsRebuild = true;
+            return element;
+        }
+
+        [Fact]
+        public void BuildRunsComponentsByPriorityAndRemovesGeneratedContentNoScriptUsed()
+        {
+            var element = CreateElement("Build");
+            var low = element.CreateUserCompo(CompoPlugReg.Get<LowPlug>());
+            element.CreateUserCompo(CompoPlugReg.Get<HighPlug>());
+            LowPlug.Log.Clear();
+            HighPlug.Generate = true;
+
+            BuildManager.StartBuild();
+
+            // High (5) first; the component it generates (10) comes before Low (0).
+            Assert.Equal(new[] { "High", "Generated", "Low" }, LowPlug.Log);
+            var generated = element.GetFirstCompo(CompoPlugReg.Get<GeneratedPlug>());
+            Assert.True(generated.IsGenerated);
+            Assert.Equal("Generated name", low.GetObject("Name").Value);
+            Assert.False(element.NeedsRebuild);
+            Assert.Null(BuildManager.Active);
+
+            HighPlug.Generate = false;
+            BuildManager.StartBuild();
+            Assert.Equal(3, LowPlug.Log.Count);
+            element.NeedsRebuild = true;
+            BuildManager.StartBuild();
+
+            Assert.True(generated.IsRemoved);
+            Assert.Null(low.GetObject("Name").Value);
+        }
+
+        [Fact]
+        public void ExportWritesTuningSimDataAndStringsOfEveryElementIntoOnePackage()
+        {
+            Directory.CreateDirectory("SimData");
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "SimData/Buff.data"), "SimData/Buff.data");
+            var element = CreateElement("Export");
+            element.CreateUserCompo(CompoPlugReg.Get<LowPlug>()).GetObject("Name").Value = "Red Hat";
+            var snippet = element.CreateUserCompo(CompoPlugReg.Get<IsSnippetComponentPlug>()).GetObject("Number");
+            snippet.Value = 2;
+            BuildManager.StartBuild();
+
+            ExportManager.Export("Hat.package");
+
+            var resources = ReadPackage("Hat.package");
+            var strings = ReadStringTable(resources[(0x220557DA, 0x80000000, FNVHasher.FNV64("Ann_Export", false) & 0xFFFFFFFFFFFFFF)]);
+            var clones = element.ChildNodes.OfType<GeneratedElement>().ToList();
+            Assert.Equal(2, clones.Count);
+            Assert.Equal(7, resources.Count);
+            foreach (var instance in clones.Select(x => FNVHasher.FNV64($"Ann_Export_Hat/{x.Key}")).Prepend(FNVHasher.FNV64("Ann_Export_Hat")))
+            {
+                var tuning = XElement.Load(new MemoryStream(resources[(0x6017E896, 0, instance)]));
+                var key = BitConverter.ToUInt32(resources[(0x545AC67A, FNVHasher.FNV24("buff"), instance)], 164);
+                Assert.Equal(instance.ToString(), (string)tuning.Attribute("s"));
+                Assert.Equal($"0x{key:X}", tuning.Element("T").Value);
+                Assert.Equal("Red Hat", strings[key]);
+            }
+            var script = File.ReadAllText("Ann_Export.py");
+            Assert.Contains("from hats import Hat", script);
+            Assert.Contains("def inject_to(", script);
+            Assert.Contains("def hat_wear(", script);
+
+            // One clone fewer: the clone no build made is removed and no longer exported.
+            snippet.Value = 1;
+            element.NeedsRebuild = true;
+            BuildManager.StartBuild();
+            ExportManager.Export("Hat.package");
+            Assert.True(clones[1].IsRemoved);
+            Assert.Equal(5, ReadPackage("Hat.package").Count);
+        }
+
+        /// <summary>
+        /// Reads a DBPF 2.1 package with an index of whole 32-byte entries.
+        /// </summary>
+        private static Dictionary<(uint, uint, ulong), byte[]> ReadPackage(string fileName)
+        {
+            var reader = new BinaryReader(new MemoryStream(File.ReadAllBytes(fileName)));
+            Assert.Equal("DBPF", Encoding.ASCII.GetString(reader.ReadBytes(4)));
+            Assert.Equal(new[] { 2, 1 }, new[] { reader.ReadInt32(), reader.ReadInt32() });
+            reader.BaseStream.Position = 36;
+            var count = reader.ReadInt32();
+            reader.BaseStream.Position = 44;
+            Assert.Equal(4 + 32 * count, reader.ReadInt32());
+            reader.BaseStream.Position = 60;
+            Assert.Equal(3, reader.ReadInt32());
+            reader.BaseStream.Position = reader.ReadUInt32();
+            Assert.Equal(0u, reader.ReadUInt32());
+            var resources = new Dictionary<(uint, uint, ulong), byte[]>();
+            for (var i = 0; i < count; i++)
+            {
+                var (type, group, instance) = (reader.ReadUInt32(), reader.ReadUInt32(), ((ulong)reader.ReadUInt32() << 32) | reader.ReadUInt32());
+                var (offset, size, memSize) = (reader.ReadUInt32(), reader.ReadUInt32() & 0x7FFFFFFF, reader.ReadUInt32());
+                Assert.Equal((size, 0u), (memSize, reader.ReadUInt32() & 0xFFFF));
+                var next = reader.BaseStream.Position;
+                reader.BaseStream.Position = offset;
+                resources.Add((type, group, instance), reader.ReadBytes((int)size));
+                reader.BaseStream.Position = next;
+            }
+            return resources;
+        }
+
+        /// <summary>
+        /// Reads a version 5 string table.
+        /// </summary>
+        private static Dictionary<uint, string> ReadStringTable(byte[] data)
+        {
+            var reader = new BinaryReader(new MemoryStream(data));
+            Assert.Equal("STBL", Encoding.ASCII.GetString(reader.ReadBytes(4)));
+            Assert.Equal(5, reader.ReadUInt16());
+            reader.ReadByte();
+            var count = reader.ReadUInt64();
+            reader.ReadBytes(6);
+            var strings = new Dictionary<uint, string>();
+            for (var i = 0ul; i < count; i++)
+            {
+                var key = reader.ReadUInt32();
+                reader.ReadByte();
+                strings.Add(key, Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadUInt16())));
+            }
+            return strings;
+        }
+    }
+}
