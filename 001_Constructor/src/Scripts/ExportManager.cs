@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Constructor.Components;
 using Constructor.Components.SpecialComponents;
 using Constructor.Elements;
 using Constructor.Interfaces;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Constructor.Components;
 using Constructor.Elements;
-using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.Schemas;
