@@ -7,7 +7,6 @@ using Constructor.ImageTools;
 using Constructor.Projects;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
-using GongSolutions.Wpf.DragDrop;
 using Microsoft.Win32;
 using System.Collections.ObjectModel;
 

@@ -143,7 +143,7 @@ namespace Constructor.ViewModels
 
         private void CreateComponent_Execute()
         {
-            Component newComponent = CompoCreatorUtil.CreateUserCompo(ParentNode, SelectedPlug, Label);
+            Components.Component newComponent = CompoCreatorUtil.CreateUserCompo(ParentNode, SelectedPlug, Label);
             if (!string.IsNullOrEmpty(Label)) newComponent.UserLabel = Label;
             // Re-runs ShouldAdd against ParentNode, so a plug the new component makes no longer
             // acceptable drops out of the list.

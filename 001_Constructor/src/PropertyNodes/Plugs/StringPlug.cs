@@ -1,7 +1,6 @@
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Scripts;
-using Constructor.Scripts.DataFunctions;
 using Constructor.Utilities;
 using Constructor.ViewModels;
 using Constructor.Views;
