@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Constructor.Attributes;
 using Constructor.Projects;
+using Constructor.Registry;
 using Constructor.Utilities;
 using Xunit;
 
@@ -14,8 +15,9 @@ using Xunit;
 namespace Constructor.Tests
 {
     /// <summary>
-    /// Runs the start-up registration on the loadable types of both assemblies, once per run. On
-    /// Linux the views' types cannot load, so GetTypes is replaced by the types that did.
+    /// Runs the start-up registration (StandardStartupActions.TypeActions, then LegacyActions) on the
+    /// loadable types of both assemblies, once per run. On Linux the views' types cannot load, so
+    /// GetTypes is replaced by the types that did.
     /// </summary>
     public sealed class ProgramFixture
     {
@@ -25,6 +27,9 @@ namespace Constructor.Tests
                 .SelectMany(LoadableTypes).ToList();
             BinaryHelper.InitializeKeys(types);
             ActionAttributeBase.ExecuteAll(types);
+            CompoPlugReg.RegisterAll(types);
+            ElementPlugReg.RegisterAll(types);
+            StandardContent.LegacyActions.RegisterLegacyNamespaces();
         }
 
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)

@@ -180,12 +180,13 @@ namespace Constructor.Tuning
             return tunableValue != null ? Add<T>(tunableValue) : new T();
         }
 
-        public void AddRange<T>(IEnumerable<string> values) where T : Tunable, new()
+        public TuningPart AddRange<T>(IEnumerable<string> values) where T : Tunable, new()
         {
             foreach (var value in values)
             {
                 Add<T>(value);
             }
+            return this;
         }
 
         public void AddRange(IEnumerable<string> values)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Constructor.Elements;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes;
@@ -23,6 +24,8 @@ namespace Constructor.Utilities
             => NewRefType.GenerateElement(prop, setupBeforeBuild);
 
         public static Element GenerateElement(this IHasProps node, string id) => NewRefType.GenerateElement(node.GetObject(id));
+
+        public static IEnumerable<string> GetExportStrings(this ObjectProp prop) => RefPlug.GetExportStrings(prop);
 
         public static string GenerateLabel(this ObjectProp prop) => RefPlug.GenerateLabel(prop);
 

@@ -1,3 +1,4 @@
+using Constructor.Interfaces;
 using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Elements;

@@ -1,5 +1,6 @@
 namespace StandardContent.ScreenSlams;
 
+using System.Collections.Generic;
 using Constructor.Attributes;
 using Constructor.Elements;
 using Constructor.Registry;

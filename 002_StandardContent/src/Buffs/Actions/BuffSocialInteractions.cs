@@ -1,3 +1,4 @@
+using Constructor.Components.Templates;
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;

@@ -123,7 +123,7 @@ namespace StandardContent.Buffs.Actions
 
             private void SetupLootController(ContinuousLootValueInfo info)
             {
-                Component loots = CompoCreatorUtil.GetOwnedCompo(Compo.GetParentElement().GetUnownedCompo(CompoPlugReg.Get<BuffCommodities>()).GetCollection("Values"), PropGetter.GetObject(Compo, "Commodity"));
+                Component loots = CompoCreatorUtil.GetOwnedCompo(Compo.GetParentElement().GetUnownedCompo(plug: CompoPlugReg.Get<BuffCommodities>()).GetCollection("Values"), PropGetter.GetObject(Compo, "Commodity"));
                 info.CommodityProperty.CloneProp(loots, "Value");
 
             }
@@ -262,7 +262,7 @@ namespace StandardContent.Buffs.Actions
                 {
                     Component commodityStates =
                         CompoCreatorUtil.GetOwnedCompo(
-                            element.GetUnownedCompo(CompoPlugReg.Get<BuffStateGenerator>()).GetCollection("Values"),
+                            element.GetUnownedCompo(plug: CompoPlugReg.Get<BuffStateGenerator>()).GetCollection("Values"),
                             PropGetter.GetObject(Compo, "BuffOwningCommodity"));
                     // The chosen buff goes on the owning commodity's state generator, so the buff
                     // is kept while the commodity stays up and lost once it falls.
@@ -355,13 +355,13 @@ namespace StandardContent.Buffs.Actions
                     // RelootOnAdd appears to let the activator's add loot run again when the buff
                     // is added again. LootOnAddition gives the chosen buff when the activator
                     // arrives.
-                    element.GetUnownedCompo(CompoPlugReg.Get<RelootOnAdd>());
-                    Component lootOnAdd = element.GetUnownedCompo(CompoPlugReg.Get<LootOnAddition>());
+                    element.GetUnownedCompo(plug: CompoPlugReg.Get<RelootOnAdd>());
+                    Component lootOnAdd = element.GetUnownedCompo(plug: CompoPlugReg.Get<LootOnAddition>());
                     Compo.GetAnyProp("AddBuffLoot").CloneProp(lootOnAdd.GetCollection("Values").GetOwnedCompo(PropGetter.GetObject(Compo, "ActivatorBuff"), CompoPlugReg.Get<LootOnAddition.Value>(), false), "Value");
                     // The activator buff lasts for Cooldown. The activator loot re-adds the
                     // activator, so the chosen buff is not given again while the activator is
                     // active.
-                    PropGetter.SetGenValue(element.GetUnownedCompo(CompoPlugReg.Get<BuffDuration>()), "Value", Compo.GetValueAsObject("Cooldown"));
+                    PropGetter.SetGenValue(element.GetUnownedCompo(plug: CompoPlugReg.Get<BuffDuration>()), "Value", Compo.GetValueAsObject("Cooldown"));
                 }
 
                 private void SetupActivatorLoot(ObjectProp property, Element element)
@@ -458,7 +458,7 @@ namespace StandardContent.Buffs.Actions
                     ObjectProp commodityRef = PropGetter.GetObject(Compo, "BuffOwningCommodity");
                     Component commodity =
                         CompoCreatorUtil.GetOwnedCompo(
-                            Compo.GetParentElement().GetUnownedCompo(CompoPlugReg.Get<BuffCommodities>()).GetCollection("Values"),
+                            Compo.GetParentElement().GetUnownedCompo(plug: CompoPlugReg.Get<BuffCommodities>()).GetCollection("Values"),
                             commodityRef);
                     commodityRef.CloneProp(commodity, "Value");
                 }
@@ -474,7 +474,7 @@ namespace StandardContent.Buffs.Actions
                 {
                     CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<CommodityNoAddIfNotInTracker>());
                     CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<PermanentCommodity>());
-                    CollectionProp commodityCol = element.GetUnownedCompo(CompoPlugReg.Get<CommodityStates>()).GetCollection("Values");
+                    CollectionProp commodityCol = element.GetUnownedCompo(plug: CompoPlugReg.Get<CommodityStates>()).GetCollection("Values");
                     Component commodityCondition = commodityCol.GetOwnedCompo(property);
                     // The state at value 0 is the one that fires once the commodity has fallen all
                     // the way. That happens only when the conditions have gone unmet for the whole
@@ -493,8 +493,8 @@ namespace StandardContent.Buffs.Actions
                     // fresh commodity starts full and has to fall to 0 before the failure loot
                     // runs.
                     PropGetter.SetGenValue(commodityCol.GetOwnedCompo(new CompoOwner(property, 1), false), "Value", 1);
-                    PropGetter.SetGenValue(element.GetUnownedCompo(CompoPlugReg.Get<CommodityMaxValue>()), "MaxValue", Compo.GetValueAsObject("Duration"));
-                    PropGetter.SetGenValue(element.GetUnownedCompo(CompoPlugReg.Get<CommodityInitialValue>()), "InitialValue", Compo.GetValueAsObject("Duration"));
+                    PropGetter.SetGenValue(element.GetUnownedCompo(plug: CompoPlugReg.Get<CommodityMaxValue>()), "MaxValue", Compo.GetValueAsObject("Duration"));
+                    PropGetter.SetGenValue(element.GetUnownedCompo(plug: CompoPlugReg.Get<CommodityInitialValue>()), "InitialValue", Compo.GetValueAsObject("Duration"));
                 }
 
                 private void SetupResetLoot(ObjectProp property, Element element)

@@ -42,7 +42,7 @@ namespace StandardContent.Careers.Interactions
 		{
 			schema.Add("Values", ListPlug.Create(typeof(CareerChanceCards.Value), new ListPlugBuildOptions
 			{
-				Limit = new int?(35)
+				Limit = 35
 			}), null);
 			schema.Add(new RefSchemaItemCreator("AdventureMomentsSet", typeof(StandardContent.Interactions.AdventureMoments.AdventureMomentSet))
 			{

@@ -1,6 +1,7 @@
     using System.Linq;
     using Constructor.Attributes;
     using Constructor.Components;
+    using Constructor.Components.Templates;
     using Constructor.HelpPages;
     using Constructor.PropertyNodes;
     using Constructor.PropertyNodes.Plugs;

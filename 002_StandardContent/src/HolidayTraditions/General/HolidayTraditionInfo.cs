@@ -85,7 +85,7 @@ namespace StandardContent.HolidayTraditions.General
       // The icon property is cast to ObjectProp to read its image plug's TGI; a different property
       // type throws here.
       ObjectProp value = (ObjectProp) script.Compo.GetObject("Icon", true);
-      script.SimDataHandler.WriteTGI(240, value.GetPlug<ImagePlug>().GetTunableValue((Property) value));
+      script.SimDataHandler.WriteTGI(240, value.GetPlug<ImagePlug>().GetTunableValue(value));
      }));
     }
   }

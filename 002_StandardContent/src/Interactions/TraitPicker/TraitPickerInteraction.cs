@@ -60,7 +60,7 @@ namespace StandardContent.Interactions.TraitPicker {
         protected override void Export(Element element, TuningHeader tuning) {
             // Registers the generator for the script that supplies the class named in
             // GetTuningTypeInfo.
-            PythonScriptManager.Current.AddGenerator(ImportTraitPickerScript.I);
+            PythonScriptManager.Current.AddGenerator(PythonScripts.ImportTraitPickerScript.I);
 
             tuning.Set<TunableVariant>("_saveable", "disabled");
             tuning.Set<TunableVariant>("content_score", "disabled");

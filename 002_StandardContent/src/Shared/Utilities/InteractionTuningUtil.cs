@@ -75,6 +75,8 @@ namespace StandardContent.Shared.Utilities
 		/// <param name="list">The tunable list, which needs to be of the aspiration cats tuning.</param>
 		/// <param name="key">The loot or cas part instance id to retrieve measurements for.</param>
 		/// <param name="value">The magnitude of influence. The higher the value, the more the category will be influenced.</param>
+		public static void TuneContentScoreValue(this TunableList list, string key, int value = 1) => TuneContentScoreValue(list, ulong.Parse(key), value);
+
 		public static void TuneContentScoreValue(this TunableList list, ulong key, int value = 1)
 		{
 			var tuple = list.Add<TunableTuple>();

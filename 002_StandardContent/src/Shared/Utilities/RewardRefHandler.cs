@@ -6,6 +6,7 @@ using Constructor.Interfaces;
 using Constructor.PropertyNodes;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
+using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.Registry;
 using Constructor.Scripts.StandardMethods;
 using Constructor.Utilities;
@@ -44,6 +45,41 @@ namespace StandardContent.Shared.Utilities
             DefaultRefType = RefTypes.New,
             IncludeOrigin = true
         };
+
+        /// <summary>
+        /// The fields each flag asks for; they show only while a new reward is defined. A
+        /// MoneyMinValue of -1 leaves the money fields at zero, which pays no money.
+        /// </summary>
+        protected override PropSchemaItemCollection OnSchema()
+        {
+            var schema = new PropSchemaItemCollection();
+            if (IncludeInfo)
+            {
+                schema.AddChild("Name", new TextPlug("Name") { CheckVisibility = CommonRefVisActions.MustBeNew });
+                schema.AddChild("Description", new TextPlug("Description") { CheckVisibility = CommonRefVisActions.MustBeNew, IsMultiLine = true });
+                schema.AddChild("Icon", new ImagePlug { Label = "Icon", CheckVisibility = CommonRefVisActions.MustBeNew });
+            }
+
+            if (IncludeRewardTrait)
+                schema.Add(TraitRefHandler.OnSetupSchema());
+
+            if (IncludeRewardMoney)
+            {
+                schema.AddChild("MinMoney", new IntegarPlug { Label = "Money", DefaultValue = Math.Max(MoneyMinValue, 0), Minimum = 0, CheckVisibility = CommonRefVisActions.MustBeNew });
+                schema.AddChild("MaxMoney", new IntegarPlug { Label = "Money Maximum (0 = fixed amount)", DefaultValue = MoneyMaxValue, Minimum = 0, CheckVisibility = CommonRefVisActions.MustBeNew });
+            }
+
+            if (IncludeRewardObject)
+                schema.AddChild("Instance", new StringPlug("Object Instance ID (Hex)") { CheckVisibility = CommonRefVisActions.MustBeNew });
+
+            if (IncludeNotification)
+            {
+                schema.AddChild("NotificationTitle", new TextPlug("Notification Title") { CheckVisibility = CommonRefVisActions.MustBeNew });
+                schema.AddChild("NotificationText", new TextPlug("Notification Text") { CheckVisibility = CommonRefVisActions.MustBeNew, IsMultiLine = true });
+            }
+
+            return schema;
+        }
 
         /// <summary>
         /// Uses the referenced reward's Name and falls back to the reference plug's label when Name

@@ -1,4 +1,5 @@
 using Constructor.Elements;
+using Constructor.PropertyNodes.Plugs.References;
 using Constructor.Registry;
 using Constructor.Tuning;
 using Constructor.Components;

@@ -1,5 +1,7 @@
 namespace StandardContent.Situations.Goals;
 
+using System.Collections.Generic;
+using System.Linq;
 using Constructor.Attributes;
 using Constructor.Elements;
 using Constructor.Tuning;

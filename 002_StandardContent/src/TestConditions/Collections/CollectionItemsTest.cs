@@ -42,9 +42,9 @@ namespace StandardContent.TestConditions.Collections
 
             // These items create the Comparison and Amount properties that the export reads by
             // name. Renaming them in ThresholdUtil breaks the export.
-            schema.Add( ThresholdUtil.CreateComparisonItem () );
+            schema.Add( ThresholdUtil.CreateComparisonItem ("Comparison") );
 
-            schema.Add( ThresholdUtil.CreateValueItem () );
+            schema.Add( ThresholdUtil.CreateValueItem ("Amount") );
         }
 
         public class NewExportScript : TestConditionExportScript

@@ -1,6 +1,7 @@
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
+using Constructor.Utilities;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
 using Constructor.PropertyNodes.Plugs;

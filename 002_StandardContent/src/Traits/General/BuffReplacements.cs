@@ -56,7 +56,7 @@ public class BuffReplacements : StandardCompoPlug, IExportableTuningCompo
         {
             // Entries whose Original gives no export string are skipped, so no tuning entry has an
             // empty key.
-            if (RefPlug.GetSingleExportString(PropGetter.GetObject(valuesCompo, "Original"), ref originalKey) is false)
+            if (RefPlug.GetSingleExportString(PropGetter.GetObject(valuesCompo, "Original"), out originalKey) is false)
             {
                 continue;
             }

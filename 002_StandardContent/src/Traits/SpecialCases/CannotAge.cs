@@ -1,3 +1,4 @@
+using Constructor.PropertyNodes.Plugs.Schemas;
 using System.Collections.Generic;
 using System.Linq;
 using Constructor.Attributes;

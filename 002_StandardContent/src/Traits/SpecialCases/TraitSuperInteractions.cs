@@ -1,3 +1,4 @@
+using Constructor.Components.Templates;
 using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.HelpPages;

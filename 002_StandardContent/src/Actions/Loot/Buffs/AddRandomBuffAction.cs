@@ -48,7 +48,7 @@ namespace StandardContent.Actions.Loot.Buffs
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(label: "Participant", description: "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions)."));
+            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(label: "Participant", helpText: "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions)."));
             schema.Add("Reason", new TextPlug("Reason")
             {
                 HelpInfo = HelpInfo.CreateSimple("The text that will be displayed under the buff name, for example \"(From Custom Trait)\"")

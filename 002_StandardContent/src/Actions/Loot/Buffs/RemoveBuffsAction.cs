@@ -41,7 +41,7 @@ namespace StandardContent.Actions.Loot.Buffs
 
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(label: "Participant", description: "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions)."));
+            schema.Add(ParticipantUtil.CreateParticipantSchemaItem(label: "Participant", helpText: "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions)."));
             schema.Add("Values", ListPlug.Create(new Value[] { CompoPlugReg.Get<Value>() }, new ElementPlug[] { ElementPlugReg.Get<Buff>() }, new ListPlugBuildOptions() { Label = "Values" }));
             schema.Add(LootUtil.CreateChanceSchemaItem());
             schema.Add(LootUtil.CreateTestConditionsSchemaItem<StandardContent.TestConditions.TestConditionSetReference>());

@@ -110,7 +110,7 @@ namespace StandardContent.Actions.Loot.Global
 				PropGetter.GetObject(Compo, "Commodity").CloneProp(targetProp, "Statistic");
 				// The test compares the commodity with Equals; the comparison target is not set
 				// here.
-				targetProp.SetGenValue("Comparison", (uint)StatisticTest.Comparison.Equals);
+				targetProp.SetGenValue("Comparison", (uint)ThresholdUtil.ComparisonOptions.Equal);
 			}
 		}
 	}

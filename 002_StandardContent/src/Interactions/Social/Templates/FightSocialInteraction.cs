@@ -19,7 +19,7 @@ namespace StandardContent.Interactions.Social.Templates {
 	/// Registered as an accepted element of SocialInteraction. This template adds three animation
 	/// references and a fixed export script to the base social outcome.
 	/// </summary>
-	[AcceptedByElement( typeof( SocialInteraction ), 0u )]
+	[AcceptedByElement( typeof( SocialInteraction ), 0 )]
 	public class FightSocialInteraction : SocialOutcome {
 
 		/// <summary>

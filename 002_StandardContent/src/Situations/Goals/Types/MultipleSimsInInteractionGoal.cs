@@ -1,3 +1,4 @@
+using System;
 using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.PropertyNodes.Plugs;

@@ -1,5 +1,6 @@
 namespace StandardContent.Situations.Goals.Types;
 
+using System;
 using Constructor.Attributes;
 using Constructor.Scripts;
 using Constructor.Tuning;

@@ -52,8 +52,8 @@ namespace StandardContent.Situations.RoleStates.General {
 				// Each row is appended through the shared handler, so the exported buffs follow
 				// list order.
 				RefHandler.OnExport(
-					component: valueCompo,
-					parent: tuningParent
+					valueCompo,
+					tuningParent
 				);
 			}
 		}

@@ -1,3 +1,4 @@
+using Constructor.PropertyNodes.Plugs.Schemas;
 using Constructor;
 using Constructor.Attributes;
 using Constructor.Components;
