@@ -79,6 +79,16 @@ namespace Constructor.Elements
         }
 
         /// <summary>
+        /// A change below an element also marks it for the next build, which Export runs before
+        /// it writes the package.
+        /// </summary>
+        public override void FlagForAutosave()
+        {
+            NeedsRebuild = true;
+            base.FlagForAutosave();
+        }
+
+        /// <summary>
         /// Only root elements store the flag. Setting it on any other element forwards it to the
         /// nearest RootElement ancestor, and there must be one. The getter still reads this
         /// element's own field.
