@@ -67,8 +67,8 @@ namespace Constructor.Tests.Scripts
 
             ExportManager.Export("Hat.package");
 
-            var resources = ReadPackage("Hat.package");
-            var strings = ReadStringTable(resources[(0x220557DA, 0x80000000, FNVHasher.FNV64("Ann_Export", false) & 0xFFFFFFFFFFFFFF)]);
+            var resources = ContentTest.ReadPackage("Hat.package");
+            var strings = ContentTest.ReadStringTable(resources[(0x220557DA, 0x80000000, FNVHasher.FNV64("Ann_Export", false) & 0xFFFFFFFFFFFFFF)]);
             var clones = element.ChildNodes.OfType<GeneratedElement>().ToList();
             Assert.Equal(2, clones.Count);
             Assert.Equal(7, resources.Count);
@@ -91,58 +91,7 @@ namespace Constructor.Tests.Scripts
             BuildManager.StartBuild();
             ExportManager.Export("Hat.package");
             Assert.True(clones[1].IsRemoved);
-            Assert.Equal(5, ReadPackage("Hat.package").Count);
-        }
-
-        /// <summary>
-        /// Reads a DBPF 2.1 package with an index of whole 32-byte entries.
-        /// </summary>
-        private static Dictionary<(uint, uint, ulong), byte[]> ReadPackage(string fileName)
-        {
-            var reader = new BinaryReader(new MemoryStream(File.ReadAllBytes(fileName)));
-            Assert.Equal("DBPF", Encoding.ASCII.GetString(reader.ReadBytes(4)));
-            Assert.Equal(new[] { 2, 1 }, new[] { reader.ReadInt32(), reader.ReadInt32() });
-            reader.BaseStream.Position = 36;
-            var count = reader.ReadInt32();
-            reader.BaseStream.Position = 44;
-            Assert.Equal(4 + 32 * count, reader.ReadInt32());
-            reader.BaseStream.Position = 60;
-            Assert.Equal(3, reader.ReadInt32());
-            reader.BaseStream.Position = reader.ReadUInt32();
-            Assert.Equal(0u, reader.ReadUInt32());
-            var resources = new Dictionary<(uint, uint, ulong), byte[]>();
-            for (var i = 0; i < count; i++)
-            {
-                var (type, group, instance) = (reader.ReadUInt32(), reader.ReadUInt32(), ((ulong)reader.ReadUInt32() << 32) | reader.ReadUInt32());
-                var (offset, size, memSize) = (reader.ReadUInt32(), reader.ReadUInt32() & 0x7FFFFFFF, reader.ReadUInt32());
-                Assert.Equal((size, 0u), (memSize, reader.ReadUInt32() & 0xFFFF));
-                var next = reader.BaseStream.Position;
-                reader.BaseStream.Position = offset;
-                resources.Add((type, group, instance), reader.ReadBytes((int)size));
-                reader.BaseStream.Position = next;
-            }
-            return resources;
-        }
-
-        /// <summary>
-        /// Reads a version 5 string table.
-        /// </summary>
-        private static Dictionary<uint, string> ReadStringTable(byte[] data)
-        {
-            var reader = new BinaryReader(new MemoryStream(data));
-            Assert.Equal("STBL", Encoding.ASCII.GetString(reader.ReadBytes(4)));
-            Assert.Equal(5, reader.ReadUInt16());
-            reader.ReadByte();
-            var count = reader.ReadUInt64();
-            reader.ReadBytes(6);
-            var strings = new Dictionary<uint, string>();
-            for (var i = 0ul; i < count; i++)
-            {
-                var key = reader.ReadUInt32();
-                reader.ReadByte();
-                strings.Add(key, Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadUInt16())));
-            }
-            return strings;
+            Assert.Equal(5, ContentTest.ReadPackage("Hat.package").Count);
         }
     }
 }
