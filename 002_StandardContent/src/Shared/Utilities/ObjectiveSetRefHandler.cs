@@ -36,7 +36,7 @@ namespace StandardContent.Shared.Utilities {
   
         public string GenerateLabel(Component component) {
             var prop = component.GetObject(PropId);
-            return prop.GetValueAsString("Name") ?? RefPlug.GenerateLabel(prop);
+            return prop.GetValueAsString("Name", false) ?? RefPlug.GenerateLabel(prop);
         }
 
         protected override PropSchemaItemCollection OnSchema() {

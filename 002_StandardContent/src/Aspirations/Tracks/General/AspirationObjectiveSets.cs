@@ -73,10 +73,11 @@ namespace StandardContent.Aspirations.Tracks.General
             .Count()
         };
 
-        PropertyMethods.BuildCollectionCompos(Compo, "Values", data);
-
+        // The screen slams come first: each set that an entry builds references one of them.
         ElementMethods.GenerateElement(Compo, "ScreenSlam", SetupScreenSlam);
         ElementMethods.GenerateElement(Compo, "FinalScreenSlam", SetupFinalScreenSlam);
+
+        PropertyMethods.BuildCollectionCompos(Compo, "Values", data);
       }
 
       /// <summary>
