@@ -50,7 +50,7 @@ namespace StandardContent
                 // StartsWith is a plain prefix test, so a namespace that shares the prefix also
                 // matches; Replace swaps every occurrence, not just the leading one.
                 if (pair.Key.StartsWith(newNamespace))
-                    CompoPlugReg.LegacyBinaryKeys.Add(FNVHasher.FNV32(pair.Key.Replace(newNamespace, oldNamespace)), pair.Value);
+                    CompoPlugReg.LegacyBinaryKeys.Add(FNVHasher.FNV32(pair.Key.Replace(newNamespace, oldNamespace), false), pair.Value);
             }
         }
 

@@ -125,7 +125,7 @@
                     IncludeOptions = Shared.Utilities.BuffRefHandlerFlags.IncludeReason | Shared.Utilities.BuffRefHandlerFlags.IncludeEmotion,
                     PropId = "Buff",
                     PropLabel = "Buff",
-                    DefaultRefType = RefTypes.New
+                    DefaultRefType = RefTypes.None
                 };
 
                 #endregion

@@ -45,14 +45,14 @@ public class CareerHighestLevelTest : CareerTestBase, ILegacyExportableTuningCom
     {
         schema.Add("Whitelist", ListPlug.Create(typeof(WhitelistValue), new ListPlugBuildOptions
         {
-            BatchAddPresetDirectories = { "Career" },
+            BatchAddPresetDirectories = new List<string> { "Career" },
             Label = "Whitelist",
             HelpInfo = HelpInfo.CreateSimple("If not empty, only careers in this list will be checked.")
         }));
 
         schema.Add("Blacklist", ListPlug.Create(typeof(BlacklistValue), new ListPlugBuildOptions
         {
-            BatchAddPresetDirectories = { "Career" },
+            BatchAddPresetDirectories = new List<string> { "Career" },
             Label = "Blacklist",
             HelpInfo = HelpInfo.CreateSimple("Any career in this list will not be checked.")
         }));

@@ -46,7 +46,7 @@ namespace StandardContent.Traits.SpecialCases
 			{
 				// Like the batch add, each single entry is limited to presets in the Mood
 				// directory.
-				schema.Add( new RefSchemaItemCreator( "Value" ) { PresetDirs = { "Mood" }, ShouldAutoBuild = true } );
+				schema.Add( new RefSchemaItemCreator( "Value" ) { PresetDirs = { "Mood" }, DefaultType = RefTypes.Input, ShouldAutoBuild = true } );
 			}
 		}
 	}
