@@ -72,10 +72,10 @@ namespace StandardContent.Situations.Base.Types
                 (elem) =>
                 {
                     // GetUnownedCompo is called with false here, unlike the calls that follow.
-                    PropGetter.SetGenValue(
-                            CompoCreatorUtil.GetUnownedCompo(elem, false,
-                                CompoPlugReg.Get<SituationJobSimFilter>()),
-                            "Value", 15940);
+                    InputRefType.SetGeneratedInput(
+                            PropGetter.GetObject(CompoCreatorUtil.GetUnownedCompo(elem, false,
+                                CompoPlugReg.Get<SituationJobSimFilter>())),
+                            "15940");
 
                     var bodyOutfit = CompoCreatorUtil.GetUnownedCompo(
                         elem, true, CompoPlugReg.Get<SituationJobOutfit>());

@@ -49,7 +49,7 @@ namespace StandardContent.Situations.Base.Types {
             // As in the walk-by type, auto-invite is hidden in the editor and its bounds are
             // pinned to 1..1.
             RefHandler.OnBuild(compo, (prop, element) => {
-                var child = element.GetUnownedCompo(CompoPlugReg.Get<SituationJobAutoInvite>(), true);
+                var child = element.GetUnownedCompo<SituationJobAutoInvite>(true);
                 child.SetGenValue("LowerBound", 1);
                 child.SetGenValue("UpperBound", 1);
             });

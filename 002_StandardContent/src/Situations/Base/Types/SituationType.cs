@@ -83,10 +83,10 @@ namespace StandardContent.Situations.Base.Types {
                     // components; other jobs get none.
                     JobRefHandler.OnBuild(job, (prop, element) => {
                         if (HasSocialEventConfig(job)) {
-                            element.GetUnownedCompo(CompoPlugReg.Get<SituationJobGoalScoring>(), true);
-                            element.GetUnownedCompo(CompoPlugReg.Get<ConfirmLeaveForWork>(), true);
-                            element.GetUnownedCompo(CompoPlugReg.Get<NPCsShouldIgnoreWork>(), true);
-                            element.GetUnownedCompo(CompoPlugReg.Get<ElevatedImportance>(), true);
+                            element.GetUnownedCompo<SituationJobGoalScoring>(true);
+                            element.GetUnownedCompo<ConfirmLeaveForWork>(true);
+                            element.GetUnownedCompo<NPCsShouldIgnoreWork>(true);
+                            element.GetUnownedCompo<ElevatedImportance>(true);
                         }
                     });
 

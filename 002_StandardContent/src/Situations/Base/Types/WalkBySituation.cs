@@ -51,11 +51,11 @@ namespace StandardContent.Situations.Base.Types {
             // The handler hides the auto-invite fields, so the bounds are fixed here at exactly
             // one Sim.
             RefHandler.OnBuild(compo, (prop, element) => {
-                var child = element.GetUnownedCompo(CompoPlugReg.Get<SituationJobAutoInvite>(), true);
+                var child = element.GetUnownedCompo<SituationJobAutoInvite>(true);
                 child.SetGenValue("LowerBound", 1);
                 child.SetGenValue("UpperBound", 1);
 
-                var reportChild = element.GetUnownedCompo(CompoPlugReg.Get<IsWalkByJob>(), true);
+                var reportChild = element.GetUnownedCompo<IsWalkByJob>(true);
 
             });
             compo.GenerateElement("Role");
