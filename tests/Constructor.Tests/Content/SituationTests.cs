@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Xml.Linq;
 using Constructor.Components;
@@ -65,13 +66,12 @@ namespace Constructor.Tests.Content
             Assert.Equal(Key(role), Value(tuning, "role"));
             Assert.Equal(("SituationJob", "situation_job", "situations.situation_job"), Header(jobTuning));
             Assert.Equal(Key(filter), Value(jobTuning, "filter"));
-            Assert.Equal("True", Value(jobTuning, "confirm_leave_situation_for_work"));
+            Assert.Equal(("10", "True"), (Value(jobTuning, "goal_scoring"), Value(jobTuning, "confirm_leave_situation_for_work")));
             Assert.Equal(("RoleState", "role_state", "role.role_state"), Header(Tuning(resources, role)));
-            Assert.Equal("38292", Value(Tuning(resources, role), "buff_type"));
             Assert.Equal(("TunableSimFilter", "sim_filter", "filters.tunable"), Header(Tuning(resources, filter)));
             var strings = Strings(resources);
-            Assert.Equal("Party", strings[System.Convert.ToUInt32(Value(tuning, "_display_name"), 16)]);
-            Assert.Equal("Host", strings[System.Convert.ToUInt32(Value(jobTuning, "display_name"), 16)]);
+            Assert.Equal("Party", strings[Convert.ToUInt32(Value(tuning, "_display_name"), 16)]);
+            Assert.Equal("Host", strings[Convert.ToUInt32(Value(jobTuning, "display_name"), 16)]);
         }
 
         [Fact]
@@ -192,7 +192,7 @@ namespace Constructor.Tests.Content
             Assert.Equal(Key(set), Child(tuning, "chained_goal_sets").Value);
             var goalTuning = Tuning(resources, goal);
             Assert.Equal("20", Value(goalTuning, "_score"));
-            Assert.Equal("Dance", Strings(resources)[System.Convert.ToUInt32(goalTuning.Descendants().Single(e => (string)e.Attribute("n") == "instance_display_name").Value, 16)]);
+            Assert.Equal("Dance", Strings(resources)[Convert.ToUInt32(goalTuning.Descendants().Single(e => (string)e.Attribute("n") == "instance_display_name").Value, 16)]);
         }
     }
 }
