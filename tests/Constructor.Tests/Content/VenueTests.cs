@@ -8,7 +8,6 @@ using StandardContent.HolidayTraditions;
 using StandardContent.HolidayTraditions.General;
 using StandardContent.Shared;
 using StandardContent.Situations.Base;
-using StandardContent.Situations.Base.Types;
 using StandardContent.Venues.VenueTypes;
 using StandardContent.Venues.VenueTypes.General;
 using StandardContent.Venues.ZoneDirectors;
