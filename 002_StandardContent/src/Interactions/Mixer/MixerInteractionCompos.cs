@@ -15,7 +15,6 @@ using Constructor.Utilities;
 namespace StandardContent.Interactions.Mixer
 	{
 	[AcceptedByElement(typeof(MixerInteraction))]
-	[AcceptedByElement(typeof(MixerInteraction))]
 	public class OccasionalEvent : StandardCompoPlug, ILegacyExportableTuningCompo
 		{
 		/// <summary>

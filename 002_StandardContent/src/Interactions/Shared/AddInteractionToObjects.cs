@@ -14,7 +14,6 @@ using System.Collections.Generic;
 namespace StandardContent.Interactions.Shared
 {
     [AcceptedByElement(typeof(ImmediateInteraction))]
-    [AcceptedByElement(typeof(ImmediateInteraction))]
     public class AddInteractionToObjects : StandardCompoPlug, ILegacyExportableTuningCompo
     {
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The interaction will be added to an object via a script.");

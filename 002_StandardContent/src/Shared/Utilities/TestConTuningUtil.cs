@@ -73,9 +73,9 @@ namespace StandardContent.Shared.Utilities
             // not on any single bit.
             testParams.Get<TunableTuple>("prohibited_relationship_bits").Get<TunableList>("match_all").AddRange<TunableBasic>(relationships);
             if (subject != null)
-                testParams.SetVariant<TunableEnum>("subject", subject);
+                testParams.Set<TunableEnum>("subject", subject);
             if (targetSim != null)
-                testParams.SetVariant<TunableEnum>("target_sim", targetSim);
+                testParams.Set<TunableEnum>("target_sim", targetSim);
         }
 
         /// <summary>
@@ -88,9 +88,9 @@ namespace StandardContent.Shared.Utilities
             testParams.Set<TunableBasic>("num_relations", numRelations.ToString());
             testParams.Get<TunableTuple>("required_relationship_bits").Get<TunableList>("match_all").AddRange<TunableBasic>(relationships);
             if (subject != null)
-                testParams.SetVariant<TunableEnum>("subject", subject);
+                testParams.Set<TunableEnum>("subject", subject);
             if (targetSim != null)
-                testParams.SetVariant<TunableEnum>("target_sim", targetSim);
+                testParams.Set<TunableEnum>("target_sim", targetSim);
         }
         #endregion
         #region SimInfo

@@ -129,10 +129,11 @@ namespace Constructor.PropertyNodes.Plugs.References
             cloner.CopyChildProps(sourceProp, targetProp);
 
             // After the child props are copied, a New reference would create a second owned
-            // element. Instead it is turned into an Existing reference to the source's element.
+            // element. Instead it is turned into an Existing reference to the source's element,
+            // which is generated here if the source has not been built yet.
             if (!IsRefType(targetProp, RefTypes.New)) { return; }
 
-            var ownedElement = NewRefType.GetOwnedElement(sourceProp);
+            var ownedElement = NewRefType.GetOwnedElement(sourceProp) ?? NewRefType.GenerateElement(sourceProp);
             ExistingRefType.GetExistingElementSubprop(targetProp).SetGenValue(new SerializableNodeReference(ownedElement));
 
             // The type is switched to Existing last, after the element subprop already holds the
