@@ -16,7 +16,6 @@ namespace StandardContent.Aspirations.Objectives.Types
 	/// met.
 	/// </summary>
 	[AcceptedByElement(typeof(Objective), 0)]
-	[AcceptedByElement(typeof(Objective), 0)]
 	public class ClubBucksObjective : StandardCompoPlug, Constructor.Interfaces.ILegacyExportableTuningCompo
 	{
 		protected class BaseExportScript : ObjectiveTypeExportScript

@@ -17,7 +17,6 @@ namespace StandardContent.Aspirations.Objectives.Types
     /// example level 2 in 4 skills.
     /// </summary>
     [AcceptedByElement(typeof(Objective))]
-    [AcceptedByElement(typeof(Objective))]
     public class SkillTagObjective : StandardCompoPlug, ILegacyExportableTuningCompo
     {
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The objective will complete when the Sim has a specified number of skills with a specified tag at a specified level. For example, \"Achieve level 2 in 4 mental skills\"");

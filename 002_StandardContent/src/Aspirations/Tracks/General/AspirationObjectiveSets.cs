@@ -28,7 +28,6 @@ namespace StandardContent.Aspirations.Tracks.General
   /// an objective-set element and exports as a LEVEL_n tuple.
   /// </summary>
   [AcceptedByElement(typeof(AspirationTrack), 0)]
-  [AcceptedByElement(typeof(AspirationTrack), 0)]
   public class AspirationObjectiveSets: StandardCompoPlug, ILegacyExportableTuningCompo
   {
     public override string Label { get; } = "Objective Sets";
