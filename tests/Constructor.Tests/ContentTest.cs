@@ -59,6 +59,12 @@ namespace Constructor.Tests
         }
 
         /// <summary>
+        /// The root's class, instance type and module: "c i m".
+        /// </summary>
+        protected static string TypeOf(XElement tuning)
+            => $"{tuning.Attribute("c")?.Value} {tuning.Attribute("i")?.Value} {tuning.Attribute("m")?.Value}";
+
+        /// <summary>
         /// The SimData resource that the package holds for an element.
         /// </summary>
         protected static byte[] SimData(Dictionary<(uint Type, uint Group, ulong Instance), byte[]> resources, Element element)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Components.Templates;
 using Constructor.Elements;
@@ -24,6 +25,7 @@ namespace StandardContent.Careers.Interactions
 	/// Lets a career carry up to 35 two-button chance cards, each exported as an adventure moment
 	/// behind a single card-chooser moment.
 	/// </summary>
+	[AcceptedByElement(typeof(CareerInteraction), 1)]
 	public class CareerChanceCards : SelfGeneratorCompoBase
 	{
 		public override BuildScript GetBuildScript(Component component, object parameter)
@@ -182,12 +184,12 @@ namespace StandardContent.Careers.Interactions
 					CollectionProp collection = PropGetter.GetCollection(ownedCompo, "Actions", true);
 					Component ownedCompo2 = CompoCreatorUtil.GetOwnedCompo(collection, objectProp, CompoPlugReg.Get<ChanceCard.ActionValue>(), true);
 					PropGetter.SetGenValue(ownedCompo2, "ButtonText", PropGetter.GetValueAsObject(base.Compo, "Button1Text", true));
-					PropGetter.GetObject(ownedCompo2, "PotentialResults", true).CloneFrom(PropGetter.GetAnyProp(base.Compo, "Result1Outcomes"));
+					PropGetter.GetAnyProp(ownedCompo2, "PotentialResults").CloneFrom(PropGetter.GetAnyProp(base.Compo, "Result1Outcomes"));
 					// Owner slot 1 keeps the second action separate from the first, which uses the
 					// plain owner at slot 0.
 					Component ownedCompo3 = CompoCreatorUtil.GetOwnedCompo(collection, new CompoOwner(objectProp, 1), true, CompoPlugReg.Get<ChanceCard.ActionValue>());
 					PropGetter.SetGenValue(ownedCompo3, "ButtonText", PropGetter.GetValueAsObject(base.Compo, "Button2Text", true));
-					PropGetter.GetObject(ownedCompo3, "PotentialResults", true).CloneFrom(PropGetter.GetAnyProp(base.Compo, "Result2Outcomes"));
+					PropGetter.GetAnyProp(ownedCompo3, "PotentialResults").CloneFrom(PropGetter.GetAnyProp(base.Compo, "Result2Outcomes"));
 					this.Data.Index++;
 				}
 			}

@@ -43,6 +43,21 @@ namespace StandardContent.Careers.Base.General
         }
         protected override void OnBuild(Component compo, object parameter)
         {
+            // The loot is generated before the interaction, whose copy of the reference needs its
+            // element. Phone loot holds two actions in order: slot 0 lowers the balance, slot 1
+            // books the day off.
+            PropGetter.GetObject(compo, "PhoneLoot", true).GenerateElement(delegate (Element element, ObjectProp intProp)
+            {
+                Component ownedCompo1 = CompoCreatorUtil.GetOwnedCompo(element, intProp, CompoPlugReg.Get<ChangeCareerPTOLoot>(), false);
+                ExistingRefType.SetGenElement(PropGetter.GetObject(ownedCompo1, "Career", true), compo.GetParentElement());
+                // Taking one vacation day costs exactly one PTO day, so the change is -1.
+                PropGetter.SetGenValue(ownedCompo1, "Amount", -1);
+                Component ownedCompo2 = CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(intProp, 1), false, CompoPlugReg.Get<CareerDayOffLoot>());
+                ExistingRefType.SetGenElement(PropGetter.GetObject(ownedCompo2, "Career", true), compo.GetParentElement());
+                // Day-off reason 1 marks the day as paid time off rather than another kind of
+                // absence.
+                PropGetter.SetGenValue(ownedCompo2, "Reason", 1U);
+            });
             // The phone interaction spends a day off: it points back at this career, runs the
             // phone loot and is never chosen autonomously.
             PropGetter.GetObject(compo, "PhoneInteraction", true).GenerateElement(delegate (Element element)
@@ -57,20 +72,6 @@ namespace StandardContent.Careers.Base.General
                 ExistingRefType.SetGenElement(PropGetter.GetObject(unownedCompo1, "Career", true), compo.GetParentElement());
                 PropGetter.SetGenValue(CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<InteractionName>()), "Name", "Take Vacation Day (" + firstCompo1?.GetValueAsString("Name", true) + ")");
                 CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<DisableAutonomous>());
-            });
-            // Phone loot holds two actions in order: slot 0 lowers the balance, slot 1 books the
-            // day off.
-            PropGetter.GetObject(compo, "PhoneLoot", true).GenerateElement(delegate (Element element, ObjectProp intProp)
-            {
-                Component ownedCompo1 = CompoCreatorUtil.GetOwnedCompo(element, intProp, CompoPlugReg.Get<ChangeCareerPTOLoot>(), false);
-                ExistingRefType.SetGenElement(PropGetter.GetObject(ownedCompo1, "Career", true), compo.GetParentElement());
-                // Taking one vacation day costs exactly one PTO day, so the change is -1.
-                PropGetter.SetGenValue(ownedCompo1, "Amount", -1);
-                Component ownedCompo2 = CompoCreatorUtil.GetOwnedCompo(element, new CompoOwner(intProp, 1), false, CompoPlugReg.Get<CareerDayOffLoot>());
-                ExistingRefType.SetGenElement(PropGetter.GetObject(ownedCompo2, "Career", true), compo.GetParentElement());
-                // Day-off reason 1 marks the day as paid time off rather than another kind of
-                // absence.
-                PropGetter.SetGenValue(ownedCompo2, "Reason", 1U);
             });
         }
         protected override void OnSetup(PropSchema schema)
