@@ -59,6 +59,11 @@ namespace Constructor.Tests
         }
 
         /// <summary>
+        /// The element's tuning instance key.
+        /// </summary>
+        protected static ulong Key(Element element) => ((TuningPlug)element.Plug).GetTuningInstanceKey(element);
+
+        /// <summary>
         /// The root's class, instance type and module: "c i m".
         /// </summary>
         protected static string TypeOf(XElement tuning)

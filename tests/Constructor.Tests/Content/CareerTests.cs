@@ -27,8 +27,6 @@ namespace Constructor.Tests.Content
 {
     public class CareerTests : ContentTest
     {
-        private static ulong Key(Element element) => ((TuningPlug)element.Plug).GetTuningInstanceKey(element);
-
         [Fact]
         public void CareerExportsItsTrackAndLevelsAndTheTrackSimDataIsBuilt()
         {
