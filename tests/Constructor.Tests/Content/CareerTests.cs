@@ -96,20 +96,26 @@ namespace Constructor.Tests.Content
         }
 
         [Fact]
-        public void CareerEventPointsAtTheSituationAndLootItGenerates()
+        public void CareerEventOfACareerIsLimitedToItsLevelsAndPointsAtTheSituationAndLootItGenerates()
         {
-            var careerEvent = Create<CareerEvent>("Surgery");
-            careerEvent.CreateUserCompo(CompoPlugReg.Get<CareerEventInfo>()).GetObject("GoldPayout").Value = 2.5;
+            var career = Create<Career>("Surgeon");
+            Assert.Contains(CompoPlugReg.Get<CareerEvents>(), career.GetAcceptedComponentPlugs());
+            career.CreateUserCompo(CompoPlugReg.Get<CareerEvents>()).GetCollection("Values")
+                .CreateUserCompo(CompoPlugReg.Get<CareerEvents.Value>()).GetObject("Value").GetObject("MinCareerLevel").Value = 3;
+            BuildAndExport();
+            var careerEvent = career.ChildNodes.OfType<Element>().Single(x => x.Plug is CareerEvent);
             careerEvent.CreateUserCompo(CompoPlugReg.Get<CareerEventLootOnStart>());
 
             var resources = BuildAndExport();
 
+            var careerTuning = Tuning(resources, career);
+            Assert.Equal(("True", Key(careerEvent).ToString()), (careerTuning.XPathSelectElement("T[@n='is_active']").Value, careerTuning.XPathSelectElement("L[@n='career_events']/T").Value));
             var tuning = Tuning(resources, careerEvent);
-            var generated = careerEvent.ChildNodes.OfType<Element>().ToList();
             Assert.Equal("CareerEvent career_event careers.career_event", TypeOf(tuning));
-            var main = tuning.XPathSelectElement("V[@n='scorable_situation'][@t='main_event']/U");
-            Assert.Equal("2.5", main.XPathSelectElement("U[@n='medal_payout_gold']/U[@n='money']/T").Value);
-            Assert.Equal(Key(generated.Single(x => x.Plug is StandardContent.Situations.Base.Situation)).ToString(), main.XPathSelectElement("T[@n='situation']").Value);
+            var level = tuning.XPathSelectElement("L[@n='tests']/L/V[@t='career_test']/U/V/U");
+            Assert.Equal((Key(career).ToString(), "3"), (level.XPathSelectElement("V[@n='career']/T").Value, level.XPathSelectElement("V[@n='user_level']/U//T[@n='lower_bound']").Value));
+            var generated = careerEvent.ChildNodes.OfType<Element>().ToList();
+            Assert.Equal(Key(generated.Single(x => x.Plug is StandardContent.Situations.Base.Situation)).ToString(), tuning.XPathSelectElement("V[@n='scorable_situation'][@t='main_event']/U/T[@n='situation']").Value);
             Assert.Equal(Key(generated.Single(x => x.Plug is StandardContent.Actions.Loot.Loot)).ToString(), tuning.XPathSelectElement("T[@n='loot_on_start']").Value);
         }
 
@@ -155,6 +161,7 @@ namespace Constructor.Tests.Content
             career.GetFirstCompo(CompoPlugReg.Get<CareerType>()).GetObject("Type").Value = (uint)CareerType.CareerTypes.Volunteer;
             BuildAndExport();
             var interaction = career.ChildNodes.OfType<Element>().Single(x => x.Plug is CareerInteraction);
+            Assert.Contains(CompoPlugReg.Get<CareerChanceCards>(), interaction.GetAcceptedComponentPlugs());
             var card = interaction.CreateUserCompo(CompoPlugReg.Get<CareerChanceCards>()).GetCollection("Values")
                 .CreateUserCompo(CompoPlugReg.Get<CareerChanceCards.Value>());
             card.GetObject("Title").Value = "A patient calls";

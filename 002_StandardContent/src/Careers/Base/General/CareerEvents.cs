@@ -1,3 +1,4 @@
+using Constructor.Attributes;
 using Constructor.Components.Templates;
 using Constructor.Interfaces;
 using Constructor.Scripts;
@@ -19,6 +20,7 @@ namespace StandardContent.Careers.Base.General {
 	/// Component that attaches a list of career events to an active career; each list entry is a
 	/// Value whose event reference is managed by the shared RefHandler.
 	/// </summary>
+	[AcceptedByElement(typeof(Career), 0)]
 	public class CareerEvents : StandardCompoPlug, IExportableTuningCompo {
 		/// <summary>
 		/// One static handler is shared by every CareerEvents instance and every Value entry.
