@@ -39,7 +39,6 @@ namespace Constructor.Tests.Content
         internal static string[] Values(XElement tuning, string name)
             => tuning.Descendants().Where(e => (string)e.Attribute("n") == name).Select(e => e.Value).ToArray();
 
-        internal static ulong Key(Element element) => ((TuningPlug)element.Plug).GetTuningInstanceKey(element);
 
         internal static Element Generated<T>(Element parent) => parent.ChildNodes.OfType<Element>().Single(e => e.Plug is T);
 

@@ -36,8 +36,6 @@ namespace Constructor.Tests.Content
 
         internal static XElement Child(XElement tuning, string name) => tuning.Elements().Single(e => (string)e.Attribute("n") == name);
 
-        internal static string Key(Element element) => ((TuningPlug)element.Plug).GetTuningInstanceKey(element).ToString();
-
         internal static (string, string, string) Header(XElement tuning)
             => ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m"));
 
@@ -62,10 +60,10 @@ namespace Constructor.Tests.Content
             var jobTuning = Tuning(resources, jobElement);
             Assert.Equal(("SituationSimple", "situation", "situations.situation_simple"), Header(tuning));
             Assert.Equal(new[] { "28614", "9279" }, Child(tuning, "compatible_venues").Elements().Select(e => e.Value));
-            Assert.Equal(Key(jobElement), Value(tuning, "job"));
-            Assert.Equal(Key(role), Value(tuning, "role"));
+            Assert.Equal(Key(jobElement).ToString(), Value(tuning, "job"));
+            Assert.Equal(Key(role).ToString(), Value(tuning, "role"));
             Assert.Equal(("SituationJob", "situation_job", "situations.situation_job"), Header(jobTuning));
-            Assert.Equal(Key(filter), Value(jobTuning, "filter"));
+            Assert.Equal(Key(filter).ToString(), Value(jobTuning, "filter"));
             Assert.Equal(("10", "True"), (Value(jobTuning, "goal_scoring"), Value(jobTuning, "confirm_leave_situation_for_work")));
             Assert.Equal(("RoleState", "role_state", "role.role_state"), Header(Tuning(resources, role)));
             Assert.Equal(("TunableSimFilter", "sim_filter", "filters.tunable"), Header(Tuning(resources, filter)));
@@ -88,7 +86,7 @@ namespace Constructor.Tests.Content
             var tuning = Tuning(resources, situation);
             var jobTuning = Tuning(resources, job);
             Assert.Equal(("CareerEventSituation", "situation", "careers.career_event_situation"), Header(tuning));
-            Assert.Equal(Key(job), Value(tuning, "situation_job"));
+            Assert.Equal(Key(job).ToString(), Value(tuning, "situation_job"));
             Assert.Equal("99710", Value(tuning, "role_state"));
             Assert.Equal(("High", "GoToWork"), (Value(jobTuning, "outfit_change_priority"), Value(jobTuning, "outfit_change_reason")));
             Assert.Equal("15940", Value(jobTuning, "filter"));
@@ -108,7 +106,7 @@ namespace Constructor.Tests.Content
 
             var tuning = Tuning(BuildAndExport(), job);
 
-            Assert.Equal(Key(filter), Value(tuning, "filter"));
+            Assert.Equal(Key(filter).ToString(), Value(tuning, "filter"));
             Assert.Equal("250", Value(tuning, "hire_cost"));
             Assert.DoesNotContain(tuning.Elements(), e => (string)e.Attribute("n") == "can_be_hired");
             Assert.Equal(new[] { "Spawn_Walkby" }, Child(tuning, "sim_spawner_tags").Elements().Select(e => e.Value));
@@ -150,7 +148,7 @@ namespace Constructor.Tests.Content
             Assert.Equal(new[] { "age", "trait" }, terms.Select(t => (string)t.Attribute("t")));
             Assert.Equal(("TEEN", "TEEN"), (Value(terms[0], "min_value"), Value(terms[0], "max_value")));
             Assert.Equal("130580", Value(tuning, "_template_chooser"));
-            Assert.Equal((Key(traitElement), "True"), (Value(terms[1], "trait"), Value(terms[1], "invert_score")));
+            Assert.Equal((Key(traitElement).ToString(), "True"), (Value(terms[1], "trait"), Value(terms[1], "invert_score")));
             Assert.NotNull(traitElement.GetFirstCompo(CompoPlugReg.Get<HiddenTrait>()));
             Assert.IsType<Trait>(traitElement.Plug);
         }
@@ -188,8 +186,8 @@ namespace Constructor.Tests.Content
             var goal = NewRefType.GetOwnedElement(entry.GetObject("Value"));
             var tuning = Tuning(resources, set);
             Assert.Equal(("SituationGoalSet", "situation_goal_set", "situations.situation_goal_set"), Header(tuning));
-            Assert.Equal((Key(goal), "3"), (Value(tuning, "goal"), Value(tuning, "weight")));
-            Assert.Equal(Key(set), Child(tuning, "chained_goal_sets").Value);
+            Assert.Equal((Key(goal).ToString(), "3"), (Value(tuning, "goal"), Value(tuning, "weight")));
+            Assert.Equal(Key(set).ToString(), Child(tuning, "chained_goal_sets").Value);
             var goalTuning = Tuning(resources, goal);
             Assert.Equal("20", Value(goalTuning, "_score"));
             Assert.Equal("Dance", Strings(resources)[Convert.ToUInt32(goalTuning.Descendants().Single(e => (string)e.Attribute("n") == "instance_display_name").Value, 16)]);

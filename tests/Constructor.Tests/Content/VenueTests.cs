@@ -36,7 +36,7 @@ namespace Constructor.Tests.Content
             var strings = Strings(resources);
             var directorElement = NewRefType.GetOwnedElement(director);
             Assert.Equal(("Venue", "venue", "venues.venue_tuning"), Header(tuning));
-            Assert.Equal(Key(directorElement), Value(tuning, "zone_director"));
+            Assert.Equal(Key(directorElement).ToString(), Value(tuning, "zone_director"));
             Assert.Equal(("SchedulingZoneDirector", "zone_director", "venues.scheduling_zone_director"), Header(Tuning(resources, directorElement)));
             Assert.Equal("Cat Cafe", strings[BitConverter.ToUInt32(simData, 0x10C)]);
             Assert.Equal(Value(tuning, "display_name"), $"0x{BitConverter.ToUInt32(simData, 0x110):X8}");
@@ -65,7 +65,7 @@ namespace Constructor.Tests.Content
             Assert.Equal("curve_based", (string)Child(tuning, "situation_shifts").Element("U").Element("V").Attribute("t"));
             Assert.Equal(("True", "False", "10"), (Value(tuning, "1 MONDAY"), Value(tuning, "0 SUNDAY"), Value(tuning, "hour_of_day")));
             Assert.Equal(("0", "2"), (Value(tuning, "lower_bound"), Value(tuning, "upper_bound")));
-            Assert.Equal((Key(situationElement), "1"), (Value(tuning, "situation"), Value(tuning, "weight")));
+            Assert.Equal((Key(situationElement).ToString(), "1"), (Value(tuning, "situation"), Value(tuning, "weight")));
             Assert.Equal("False", Value(tuning, "allow_venue_background_situations"));
             var situationTuning = Tuning(resources, situationElement);
             Assert.Equal(("SingleJobSituation", "situation", "situations.complex.single_job_situation"), Header(situationTuning));
@@ -89,7 +89,7 @@ namespace Constructor.Tests.Content
             var goalTuning = Tuning(resources, goal);
             var strings = Strings(resources);
             Assert.Equal(("HolidayTradition", "holiday_tradition", "holidays.holiday_tradition"), Header(tuning));
-            Assert.Equal(Key(goal), Value(tuning, "situation_goal"));
+            Assert.Equal(Key(goal).ToString(), Value(tuning, "situation_goal"));
             Assert.Equal(("3", "40", "30"), (Value(goalTuning, "_iterations"), Value(goalTuning, "_score"), Child(goalTuning, "score_on_iteration_complete").Value));
             Assert.Equal("Gift Giving", strings[Convert.ToUInt32(goalTuning.Descendants().Single(e => (string)e.Attribute("n") == "instance_display_name").Value, 16)]);
             Assert.Equal(new[] { "DOES_NOT_CARE", "DOES_NOT_CARE" }, Child(tuning, "preference").Elements().Select(p => Value(p, "preference")));

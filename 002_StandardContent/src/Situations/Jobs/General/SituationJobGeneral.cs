@@ -117,7 +117,7 @@ namespace StandardContent.Situations.Jobs.General
 			{
 				Label = "Value",
 				DefaultInput = "30732 <<< filter_ages_ctyae",
-				DefaultType = RefTypes.Input
+				DefaultType = RefTypes.Existing
 			});
 		}
 	}
@@ -138,7 +138,7 @@ namespace StandardContent.Situations.Jobs.General
             {
                 Label = "Value",
 				DefaultInput = "30732 <<< filter_ages_ctyae",
-				DefaultType = RefTypes.Input
+				DefaultType = RefTypes.Existing
 			});
         }
     }
