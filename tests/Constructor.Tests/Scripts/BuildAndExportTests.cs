@@ -52,6 +52,10 @@ namespace Constructor.Tests.Scripts
 
             Assert.True(generated.IsRemoved);
             Assert.Null(low.GetObject("Name").Value);
+
+            // A user's change below the element marks it for the build that Export runs.
+            low.GetObject("Name").Value = "Blue Hat";
+            Assert.True(element.NeedsRebuild);
         }
 
         [Fact]
