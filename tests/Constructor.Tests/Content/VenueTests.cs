@@ -81,6 +81,7 @@ namespace Constructor.Tests.Content
             info.GetObject("Goal").GetObject("Iterations").Value = 3;
             var buffs = tradition.CreateUserCompo(CompoPlugReg.Get<HolidayBuffs>());
             InputRefType.SetUserInput(buffs.GetCollection().CreateUserCompo(CompoPlugReg.Get<HolidayBuffs.Value>()).GetObject("Value"), "12345 <<< Festive");
+            tradition.CreateUserCompo(CompoPlugReg.Get<HolidayWalkbys>());
 
             var resources = BuildAndExport();
 
@@ -95,6 +96,7 @@ namespace Constructor.Tests.Content
             Assert.Equal(new[] { "DOES_NOT_CARE", "DOES_NOT_CARE" }, Child(tuning, "preference").Elements().Select(p => Value(p, "preference")));
             Assert.Equal(new[] { "TODDLER", "BABY" }, Child(tuning, "preference").Descendants("E").Where(e => e.Attribute("n") == null).Select(e => e.Value));
             Assert.Equal("12345", Child(tuning, "holiday_buffs").Value);
+            Assert.NotNull(Child(tuning, "additional_walkbys"));
             Assert.Equal("Gift Giving", strings[BitConverter.ToUInt32(SimData(resources, tradition), 228)]);
         }
     }

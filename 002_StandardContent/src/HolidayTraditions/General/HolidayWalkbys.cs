@@ -29,9 +29,8 @@ namespace StandardContent.HolidayTraditions.General
 
         protected override TunableTuple GetMainTuple(IScriptParams args)
         {
-            // Assumes args is the running ExportScript; any other IScriptParams makes the cast
-            // throw.
-            return ((ExportScript)args).Tuning.Get<TunableTuple>("additional_walkbys");
+            // args is the export's ExportScriptParams, as for the other schedules.
+            return ((ExportScriptParams)args).Tun.Get<TunableTuple>("additional_walkbys");
         }
     }
 }
