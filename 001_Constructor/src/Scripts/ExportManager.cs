@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Constructor.Components.SpecialComponents;
 using Constructor.Elements;
+using Constructor.ImageTools;
 using Constructor.Interfaces;
 using Constructor.NodeBases;
 using Constructor.Projects;
@@ -52,6 +54,7 @@ namespace Constructor.Scripts
                 }
 
                 STBLManager.I.QueueStringTable(export);
+                export.QueueCustomImages();
                 export.package.Save(fileName);
                 PythonScriptManager.Current.Save(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             }
@@ -79,6 +82,21 @@ namespace Constructor.Scripts
                 else if (component.Plug is ILegacyExportableTuningCompo legacy)
                 {
                     legacy.GetExportScript(component, parameters)?.Invoke(component, tuning, simDataHandler, parameters);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The images imported into the project, each a PNG resource under the key its file name
+        /// holds.
+        /// </summary>
+        private void QueueCustomImages()
+        {
+            foreach (var file in Directory.GetFiles(Project.GetDirectoryName(Project.I.Id, CustomImageManager.CustomImagesDirectory), "*.png"))
+            {
+                using (var stream = File.OpenRead(file))
+                {
+                    QueueTGIResource(stream, 0x2F7D0004, ulong.Parse(ImageSelectorItem.CreateFromPath(file).InstanceKey, NumberStyles.HexNumber));
                 }
             }
         }

@@ -68,6 +68,8 @@ namespace Constructor.Tests.Scripts
             var snippet = element.CreateUserCompo(CompoPlugReg.Get<IsSnippetComponentPlug>()).GetObject("Number");
             snippet.Value = 2;
             BuildManager.StartBuild();
+            // An imported custom image goes into the package under the key its file name holds.
+            File.WriteAllBytes(Path.Combine(Project.GetDirectoryName(Project.I.Id, "CustomImages"), "Feather 00000000000000ab.png"), new byte[] { 0x89, 0x50 });
 
             ExportManager.Export("Hat.package");
 
@@ -75,7 +77,8 @@ namespace Constructor.Tests.Scripts
             var strings = ContentTest.ReadStringTable(resources[(0x220557DA, 0x80000000, FNVHasher.FNV64("Ann_Export", false) & 0xFFFFFFFFFFFFFF)]);
             var clones = element.ChildNodes.OfType<GeneratedElement>().ToList();
             Assert.Equal(2, clones.Count);
-            Assert.Equal(7, resources.Count);
+            Assert.Equal(8, resources.Count);
+            Assert.Equal(new byte[] { 0x89, 0x50 }, resources[(0x2F7D0004, 0, 0xAB)]);
             foreach (var instance in clones.Select(x => FNVHasher.FNV64($"Ann_Export_Hat/{x.Key}")).Prepend(FNVHasher.FNV64("Ann_Export_Hat")))
             {
                 var tuning = XElement.Load(new MemoryStream(resources[(0x6017E896, 0, instance)]));
@@ -95,7 +98,7 @@ namespace Constructor.Tests.Scripts
             BuildManager.StartBuild();
             ExportManager.Export("Hat.package");
             Assert.True(clones[1].IsRemoved);
-            Assert.Equal(5, ContentTest.ReadPackage("Hat.package").Count);
+            Assert.Equal(6, ContentTest.ReadPackage("Hat.package").Count);
         }
     }
 }
