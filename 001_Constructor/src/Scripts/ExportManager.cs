@@ -60,7 +60,6 @@ namespace Constructor.Scripts
             }
             finally
             {
-                PythonScriptManager.Current.Cleanup();
                 Current = null;
             }
 

@@ -44,8 +44,13 @@ namespace Constructor.Scripts
             }
         }
 
+        /// <summary>
+        /// Starts the module of a new export. The generators of the last export are cleared only
+        /// now, so that until then the Python window shows the module that export wrote.
+        /// </summary>
         internal static void Reset()
         {
+            Current.Cleanup();
             Current = new PythonScriptManager();
         }
 
