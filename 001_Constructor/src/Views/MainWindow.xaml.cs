@@ -1,7 +1,9 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Constructor.Projects;
+using Constructor.Scripts;
 using Constructor.ViewModels;
 
 namespace Constructor.Views
@@ -20,6 +22,12 @@ namespace Constructor.Views
             DataContext = viewModel;
             viewModel.CallOpenNewElementWindow += () =>
                 new NewElementWindow { Owner = this, DataContext = new NewElementViewModel() }.ShowDialog();
+            // The errors an export logs are the user's to see.
+            ExportManager.Exported += errors =>
+            {
+                if (errors.Count > 0)
+                    MessageBox.Show(this, string.Join(Environment.NewLine, errors), "Export");
+            };
         }
 
         private void CloseDock_Click(object sender, RoutedEventArgs e)
