@@ -11,11 +11,6 @@ namespace Constructor.Scripts
     {
         public Component Compo { get; set; }
 
-        /// <summary>
-        /// The parameter the script was invoked with, handed down from the parent's build.
-        /// </summary>
-        public object Parameter { get; set; }
-
         protected abstract void Run();
 
         /// <summary>
@@ -26,10 +21,9 @@ namespace Constructor.Scripts
             Run();
         }
 
-        public void Invoke(Component compo, object parameter = null)
+        public void Invoke(Component compo)
         {
             Compo = compo;
-            Parameter = parameter;
             Run();
         }
 

@@ -20,7 +20,7 @@ namespace Constructor.Scripts
 				var plug = (ILegacyBuildableCompo)component.Plug;
 				var buildScript = plug.GetBuildScript(component, parameter);
 
-				buildScript.Invoke(component, parameter);
+				buildScript.Invoke(component);
 				RootComponentBuilder.FinishBuild(component, parameter);
 			}
 		}

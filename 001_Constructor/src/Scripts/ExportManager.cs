@@ -80,7 +80,7 @@ namespace Constructor.Scripts
                 }
                 else if (component.Plug is ILegacyExportableTuningCompo legacy)
                 {
-                    legacy.GetExportScript(component, parameters)?.Invoke(component, tuning, simDataHandler, parameters);
+                    legacy.GetExportScript(component, parameters)?.Invoke(component, tuning, simDataHandler);
                 }
             }
         }

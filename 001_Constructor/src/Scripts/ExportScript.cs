@@ -17,19 +17,13 @@ namespace Constructor.Scripts
 
         public SimDataHandler SimDataHandler { get; set; }
 
-        /// <summary>
-        /// The parameter the script was invoked with, handed down from the parent's export.
-        /// </summary>
-        public object Parameter { get; set; }
-
         protected abstract void Run();
 
-        public void Invoke(Component compo, TuningPart tuning, SimDataHandler simDataHandler, object parameter = null)
+        public void Invoke(Component compo, TuningPart tuning, SimDataHandler simDataHandler)
         {
             Compo = compo;
             Tuning = tuning;
             SimDataHandler = simDataHandler;
-            Parameter = parameter;
             Run();
         }
 

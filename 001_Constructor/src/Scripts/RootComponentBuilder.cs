@@ -35,7 +35,7 @@ namespace Constructor.Scripts
 
                 while (queue.TryDequeue(out var component))
                 {
-                    (component.Plug as ILegacyBuildableCompo)?.GetBuildScript(component, parameter).Invoke(component, parameter);
+                    (component.Plug as ILegacyBuildableCompo)?.GetBuildScript(component, parameter).Invoke(component);
                     FinishBuild(component, parameter);
                 }
             }
