@@ -23,8 +23,6 @@ namespace Constructor.Utilities
         public static Element GenerateElement(this ObjectProp prop, Action<Element, ObjectProp> setupBeforeBuild)
             => NewRefType.GenerateElement(prop, setupBeforeBuild);
 
-        public static Element GenerateElement(this IHasProps node, string id) => NewRefType.GenerateElement(node.GetObject(id));
-
         public static IEnumerable<string> GetExportStrings(this ObjectProp prop) => RefPlug.GetExportStrings(prop);
 
         public static string GenerateLabel(this ObjectProp prop) => RefPlug.GenerateLabel(prop);
