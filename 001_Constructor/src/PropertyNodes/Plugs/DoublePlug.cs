@@ -12,7 +12,7 @@ namespace Constructor.PropertyNodes.Plugs
         public string GetTunableValue(ObjectProp property)
         {
             // Written with a decimal point whatever the culture; a null Value gives null.
-            return System.Convert.ToString(property.Value, CultureInfo.InvariantCulture).StripAt(" <<<");
+            return (property.Value as System.IConvertible)?.ToString(CultureInfo.InvariantCulture).StripAt(" <<<");
         }
 
         protected override object GetWrappedContent(ObjectProp property)
