@@ -66,8 +66,8 @@ namespace Constructor.Tests
         /// <summary>
         /// The root's class, instance type and module: "c i m".
         /// </summary>
-        protected static string TypeOf(XElement tuning)
-            => $"{tuning.Attribute("c")?.Value} {tuning.Attribute("i")?.Value} {tuning.Attribute("m")?.Value}";
+        protected static (string, string, string) Header(XElement tuning)
+            => ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m"));
 
         /// <summary>
         /// The SimData resource that the package holds for an element.

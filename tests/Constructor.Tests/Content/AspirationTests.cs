@@ -31,9 +31,6 @@ namespace Constructor.Tests.Content
         private static string Text(Dictionary<(uint Type, uint Group, ulong Instance), byte[]> resources, string key)
             => Strings(resources)[Convert.ToUInt32(key, 16)];
 
-        private static void AssertRoot(XElement tuning, string c, string i, string m)
-            => Assert.Equal((c, i, m), ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m")));
-
         /// <summary>
         /// Adds an entry to the "Values" list of a component, its "Value" reference set to a game id.
         /// </summary>
@@ -59,7 +56,7 @@ namespace Constructor.Tests.Content
             var sim = SimData(resources, objective);
             var strings = Strings(resources);
 
-            AssertRoot(tuning, "Objective", "objective", "event_testing.objective_tuning");
+            Assert.Equal(("Objective", "objective", "event_testing.objective_tuning"), Header(tuning));
             Assert.Equal("Walk the dog", Text(resources, Value(tuning, "display_text")));
             Assert.Equal("150", Value(tuning, "satisfaction_points"));
             Assert.Equal("NET_WORTH", tuning.Descendants("E").Single(e => (string)e.Attribute("n") == "context").Value);
@@ -83,7 +80,7 @@ namespace Constructor.Tests.Content
             var sim = SimData(resources, set);
             var strings = Strings(resources);
 
-            AssertRoot(tuning, "Aspiration", "aspiration", "aspirations.aspiration_tuning");
+            Assert.Equal(("Aspiration", "aspiration", "aspirations.aspiration_tuning"), Header(tuning));
             Assert.Equal("1234", Value(tuning, "objectives"));
             Assert.Equal("3", Nested(tuning, "number_required"));
             Assert.Equal("Dog Walker", strings[BitConverter.ToUInt32(sim, 100)]);
@@ -108,8 +105,8 @@ namespace Constructor.Tests.Content
             var careerSim = SimData(resources, career);
             var assignmentTuning = Tuning(resources, assignment);
 
-            AssertRoot(careerTuning, "AspirationCareer", "aspiration", "aspirations.aspiration_tuning");
-            AssertRoot(assignmentTuning, "AspirationAssignment", "aspiration", "aspirations.aspiration_tuning");
+            Assert.Equal(("AspirationCareer", "aspiration", "aspirations.aspiration_tuning"), Header(careerTuning));
+            Assert.Equal(("AspirationAssignment", "aspiration", "aspirations.aspiration_tuning"), Header(assignmentTuning));
             Assert.Equal(new[] { "11", "12" }, careerTuning.Elements("L").Single().Elements("T").Select(e => e.Value));
             Assert.Equal("complete_subset", careerTuning.Elements("V").Single(e => (string)e.Attribute("n") == "objective_completion_type").Attribute("t").Value);
             Assert.Equal((11ul, 12ul), (BitConverter.ToUInt64(careerSim, 112), BitConverter.ToUInt64(careerSim, 120)));
@@ -135,7 +132,7 @@ namespace Constructor.Tests.Content
             var setKey = ulong.Parse((string)setTuning.Attribute("s"));
             var finalSlam = RefPlug.GetReferencedElement(sets.GetObject("FinalScreenSlam"));
 
-            AssertRoot(tuning, "AspirationTrack", "aspiration_track", "aspirations.aspiration_tuning");
+            Assert.Equal(("AspirationTrack", "aspiration_track", "aspirations.aspiration_tuning"), Header(tuning));
             Assert.Equal("Dog Friend", Text(resources, Value(tuning, "display_text")));
             Assert.Equal(new[] { "LEVEL_1", "31", "LEVEL_2", setKey.ToString() }, tuning.Elements("L").Single().Elements().SelectMany(u => u.Elements()).Select(e => e.Value));
             Assert.Equal("41", Value(tuning, "reward"));
@@ -156,7 +153,7 @@ namespace Constructor.Tests.Content
             var tuning = Tuning(resources, category);
             var sim = SimData(resources, category);
 
-            AssertRoot(tuning, "AspirationCategory", "aspiration_category", "aspirations.aspiration_tuning");
+            Assert.Equal(("AspirationCategory", "aspiration_category", "aspirations.aspiration_tuning"), Header(tuning));
             Assert.Equal("2f7d0004:00000000:30f0846c783606f9", Value(tuning, "icon"));
             Assert.Equal("Pet Lovers", Strings(resources)[BitConverter.ToUInt32(sim, 64)]);
             Assert.Equal((0x30f0846c783606f9ul, 0x2f7d0004u, 0u), (BitConverter.ToUInt64(sim, 72), BitConverter.ToUInt32(sim, 80), BitConverter.ToUInt32(sim, 84)));
@@ -177,8 +174,8 @@ namespace Constructor.Tests.Content
             var tuning = Tuning(resources, whims);
             var idle = Tuning(resources, objectiveless);
 
-            AssertRoot(tuning, "AspirationWhimSet", "aspiration", "whims.whim_set");
-            AssertRoot(idle, "ObjectivelessWhimSet", "aspiration", "whims.whim_set");
+            Assert.Equal(("AspirationWhimSet", "aspiration", "whims.whim_set"), Header(tuning));
+            Assert.Equal(("ObjectivelessWhimSet", "aspiration", "whims.whim_set"), Header(idle));
             Assert.Equal("51", Nested(tuning, "goal"));
             Assert.Equal("(From Dogs)", Text(resources, Value(tuning, "whim_reason")));
             Assert.Equal("5", Value(tuning, "chained_priority"));

@@ -40,12 +40,12 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, career);
-            Assert.Equal("Career career careers.career_tuning", TypeOf(tuning));
+            Assert.Equal(("Career", "career", "careers.career_tuning"), Header(tuning));
             Assert.Equal(Key(track).ToString(), tuning.XPathSelectElement("T[@n='start_track']").Value);
             Assert.Equal(Key(track), BitConverter.ToUInt64(SimData(resources, career), 80));
             var levelElements = track.ChildNodes.OfType<Element>().Where(x => x.Plug is CareerLevel).ToList();
             Assert.Equal(levelElements.Select(x => Key(x).ToString()), Tuning(resources, track).XPathSelectElements("L[@n='career_levels']/T").Select(x => x.Value));
-            Assert.All(levelElements, x => Assert.Equal("CareerLevel career_level careers.career_tuning", TypeOf(Tuning(resources, x))));
+            Assert.All(levelElements, x => Assert.Equal(("CareerLevel", "career_level", "careers.career_tuning"), Header(Tuning(resources, x))));
 
             // The track's SimData: the level vector at 104 points 64 bytes on, to the three references.
             var data = SimData(resources, track);
@@ -85,7 +85,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, level);
-            Assert.Equal("CareerLevel career_level careers.career_tuning", TypeOf(tuning));
+            Assert.Equal(("CareerLevel", "career_level", "careers.career_tuning"), Header(tuning));
             Assert.Equal("20", tuning.XPathSelectElement("V[@n='pay_type'][@t='simoleons_per_hour']/T").Value);
             Assert.Equal("23", tuning.XPathSelectElement("U[@n='wakeup_time']/T[@n='hour']").Value);
             Assert.Equal("True", tuning.XPathSelectElement("U[@n='work_schedule']/L/U/U[@n='days_available']/T[@n='6 SATURDAY']").Value);
@@ -111,7 +111,7 @@ namespace Constructor.Tests.Content
             var careerTuning = Tuning(resources, career);
             Assert.Equal(("True", Key(careerEvent).ToString()), (careerTuning.XPathSelectElement("T[@n='is_active']").Value, careerTuning.XPathSelectElement("L[@n='career_events']/T").Value));
             var tuning = Tuning(resources, careerEvent);
-            Assert.Equal("CareerEvent career_event careers.career_event", TypeOf(tuning));
+            Assert.Equal(("CareerEvent", "career_event", "careers.career_event"), Header(tuning));
             var level = tuning.XPathSelectElement("L[@n='tests']/L/V[@t='career_test']/U/V/U");
             Assert.Equal((Key(career).ToString(), "3"), (level.XPathSelectElement("V[@n='career']/T").Value, level.XPathSelectElement("V[@n='user_level']/U//T[@n='lower_bound']").Value));
             var generated = careerEvent.ChildNodes.OfType<Element>().ToList();
@@ -129,7 +129,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, gig);
-            Assert.Equal("RabbitholeGig career_gig careers.rabbithole_career_gig", TypeOf(tuning));
+            Assert.Equal(("RabbitholeGig", "career_gig", "careers.rabbithole_career_gig"), Header(tuning));
             Assert.Equal("120", tuning.XPathSelectElement("V[@n='gig_pay']/U/T[@n='value']").Value);
             Assert.Equal("Bartender", Strings(resources)[Convert.ToUInt32(tuning.XPathSelectElement("V[@n='_display_data']/U/V[@n='instance_display_name']/T").Value, 16)]);
             Assert.Equal(16, SimData(resources, gig).Length);
@@ -148,7 +148,7 @@ namespace Constructor.Tests.Content
 
             var tuning = Tuning(BuildAndExport(), node);
 
-            Assert.Equal("PickerDramaNode drama_node drama_scheduler.picker_drama_node", TypeOf(tuning));
+            Assert.Equal(("PickerDramaNode", "drama_node", "drama_scheduler.picker_drama_node"), Header(tuning));
             Assert.Equal("12345", tuning.XPathSelectElement("V[@n='behavior'][@t='schedule_career_gig']/U/T[@n='career_gig']").Value);
             Assert.Equal("OddJob_High", tuning.XPathSelectElement("V[@n='scoring']/U/E[@n='bucket']").Value);
             Assert.Null(tuning.XPathSelectElement("L[@n='visibility_tests']"));
@@ -170,7 +170,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, interaction);
-            Assert.Equal("CareerSuperInteraction interaction careers.career_interactions", TypeOf(tuning));
+            Assert.Equal(("CareerSuperInteraction", "interaction", "careers.career_interactions"), Header(tuning));
             Assert.Equal("0xD42D0317", tuning.XPathSelectElement("V[@n='_cancelable_by_user'][@t='require_confirmation']/U/V[@n='text']/T").Value);
             var adventure = tuning.XPathSelectElement("L[@n='basic_extras']/V[@t='adventure']/U");
             Assert.Equal("Career_Starter", adventure.XPathSelectElement("L[@n='_initial_moments']/U/E").Value);

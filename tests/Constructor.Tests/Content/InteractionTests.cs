@@ -30,9 +30,6 @@ namespace Constructor.Tests.Content
 {
     public class InteractionTests : ContentTest
     {
-        internal static (string, string, string) Header(XElement tuning)
-            => ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m"));
-
         /// <summary>
         /// The values of the tunables of that name, anywhere in the tuning.
         /// </summary>

@@ -42,7 +42,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, loot);
-            Assert.Equal("LootActions action interactions.utils.loot", TypeOf(tuning));
+            Assert.Equal(("LootActions", "action", "interactions.utils.loot"), Header(tuning));
             Assert.Equal("12345", tuning.XPathSelectElement("L[@n='loot_actions']/V[@t='trait_add']/U/T[@n='trait']").Value);
             var statistic = tuning.XPathSelectElement("L[@n='loot_actions']/V/V[@t='statistic_change']/U");
             Assert.Equal(("16650", "25", "40"), (statistic.XPathSelectElement("T[@n='stat']").Value, statistic.XPathSelectElement("T[@n='amount']").Value, statistic.XPathSelectElement("U[@n='chance']/T").Value));
@@ -63,7 +63,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, reward);
-            Assert.Equal("HouseholdReward reward rewards.reward", TypeOf(tuning));
+            Assert.Equal(("HouseholdReward", "reward", "rewards.reward"), Header(tuning));
             Assert.Equal("500", tuning.XPathSelectElement("L[@n='rewards']/V[@t='specific_reward']/V[@t='money']//T[@n='value']").Value);
             Assert.Equal("True", tuning.XPathSelectElement("T[@n='deliver_with_mail']").Value);
             var data = SimData(resources, reward);
@@ -83,7 +83,7 @@ namespace Constructor.Tests.Content
             var tuning = Tuning(resources, lotTrait);
             var generated = lotTrait.ChildNodes.OfType<Element>().ToList();
             var loots = generated.Where(x => x.Plug is Loot).ToDictionary(x => Tuning(resources, x).XPathSelectElement("L/V").Attribute("t").Value, x => Key(x).ToString());
-            Assert.Equal("ZoneModifier zone_modifier zone_modifier.zone_modifier", TypeOf(tuning));
+            Assert.Equal(("ZoneModifier", "zone_modifier", "zone_modifier.zone_modifier"), Header(tuning));
             Assert.Equal(loots["buff"], tuning.XPathSelectElement("L[@n='enter_lot_loot']/T").Value);
             Assert.Equal(loots["buff_removal"], tuning.XPathSelectElement("L[@n='exit_lot_loot']/T").Value);
             var ui = Tuning(resources, generated.Single(x => x.Plug is LotTraitUI));
@@ -103,7 +103,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, ui);
-            Assert.Equal("ZoneModifierDisplayInfo user_interface_info zone_modifier.zone_modifier_display_info", TypeOf(tuning));
+            Assert.Equal(("ZoneModifierDisplayInfo", "user_interface_info", "zone_modifier.zone_modifier_display_info"), Header(tuning));
             var data = SimData(resources, ui);
             var strings = Strings(resources);
             Assert.Equal(("Quiet UI", "Nobody shouts here."), (strings[BitConverter.ToUInt32(data, 0x58)], strings[BitConverter.ToUInt32(data, 0x40)]));
@@ -121,7 +121,7 @@ namespace Constructor.Tests.Content
             var tuning = Tuning(resources, policy);
             var generated = policy.ChildNodes.OfType<Element>().ToList();
             var statistic = generated.Single(x => x.Plug is StandardContent.Statistics.Statistic);
-            Assert.Equal("StreetCivicPolicy snippet civic_policies.street_civic_policy", TypeOf(tuning));
+            Assert.Equal(("StreetCivicPolicy", "snippet", "civic_policies.street_civic_policy"), Header(tuning));
             Assert.Equal(Key(generated.Single(x => x.Plug is CivicPolicyResidentLootElement)).ToString(), tuning.XPathSelectElement("L[@n='civic_policy_effects']/T").Value);
             Assert.Equal(Key(statistic).ToString(), tuning.XPathSelectElement("T[@n='vote_count_statistic']").Value);
             Assert.Equal("99", Tuning(resources, statistic).XPathSelectElement("T[@n='max_value_tuning']").Value);
@@ -137,7 +137,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, effect);
-            Assert.Equal("StreetResidentSimLootEffect snippet civic_policies.street_civic_policy_effect", TypeOf(tuning));
+            Assert.Equal(("StreetResidentSimLootEffect", "snippet", "civic_policies.street_civic_policy_effect"), Header(tuning));
             Assert.Equal(Key(effect.ChildNodes.OfType<Element>().Single(x => x.Plug is Loot)).ToString(), tuning.XPathSelectElement("L[@n='enact_loot']/T").Value);
             Assert.Empty(tuning.XPathSelectElements("L[@n='repeal_loot']/T"));
         }
@@ -154,7 +154,7 @@ namespace Constructor.Tests.Content
             var resources = BuildAndExport();
 
             var tuning = Tuning(resources, rule);
-            Assert.Equal("ClubInteractionGroup club_interaction_group clubs.club_tuning", TypeOf(tuning));
+            Assert.Equal(("ClubInteractionGroup", "club_interaction_group", "clubs.club_tuning"), Header(tuning));
             Assert.Equal("HOBBIES", tuning.XPathSelectElement("T[@n='category']").Value);
             var data = SimData(resources, rule);
             Assert.Equal((7u, (byte)1), (BitConverter.ToUInt32(data, 64), data[89]));

@@ -36,9 +36,6 @@ namespace Constructor.Tests.Content
 
         internal static XElement Child(XElement tuning, string name) => tuning.Elements().Single(e => (string)e.Attribute("n") == name);
 
-        internal static (string, string, string) Header(XElement tuning)
-            => ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m"));
-
         [Fact]
         public void SituationWithNewJobExportsItsJobRoleStateAndFilterByInstanceId()
         {
