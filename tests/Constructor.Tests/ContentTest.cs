@@ -64,7 +64,7 @@ namespace Constructor.Tests
         protected static ulong Key(Element element) => ((TuningPlug)element.Plug).GetTuningInstanceKey(element);
 
         /// <summary>
-        /// The root's class, instance type and module: "c i m".
+        /// The root's class, instance type and module (c, i, m).
         /// </summary>
         protected static (string, string, string) Header(XElement tuning)
             => ((string)tuning.Attribute("c"), (string)tuning.Attribute("i"), (string)tuning.Attribute("m"));
