@@ -17,8 +17,7 @@ using StandardContent.TestConditions;
 namespace StandardContent.Broadcasters.Effects
 {
     /// <summary>
-    /// Registered for Broadcaster elements in two product types, so the effect is offered under
-    /// either one.
+    /// Registered once for Broadcaster elements, at the default priority.
     /// </summary>
     [AcceptedByElement(typeof(Broadcaster), 0)]
     public class LootEffect : StandardCompoPlug, ILegacyExportableTuningCompo
