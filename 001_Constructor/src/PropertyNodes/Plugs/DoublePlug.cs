@@ -17,7 +17,7 @@ namespace Constructor.PropertyNodes.Plugs
 
         protected override object GetWrappedContent(ObjectProp property)
         {
-            return new TextControl() { DataContext = property, };
+            return new DoubleControl() { DataContext = property, };
         }
 
         public override string GetSetCode(ObjectProp prop)
