@@ -250,11 +250,11 @@ namespace Constructor.PropertyNodes.Plugs.References
             {
                 options.Add(OptionPlugItem.Create("None", (uint)RefTypes.None));
             }
-            // ExistingElementsOnly removes New and Existing here, and also Game Reference below.
-            // With that mode only None can remain, and only when DefaultType is None.
-            if (plug.OptionIdToKeyDictionary != null && Mode != TypeMode.ExistingElementsOnly)
+            // ExistingElementsOnly removes New here, and also Game Reference below.
+            // With that mode only Existing (when plug options exist) and None can remain.
+            if (plug.OptionIdToKeyDictionary != null)
             {
-                if (Mode != TypeMode.NoNewElements)
+                if (Mode != TypeMode.NoNewElements && Mode != TypeMode.ExistingElementsOnly)
                 {
                     options.Add(OptionPlugItem.Create("New Element", (uint)RefTypes.New));
                 }
