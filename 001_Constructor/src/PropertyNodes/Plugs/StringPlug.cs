@@ -64,9 +64,8 @@ namespace Constructor.PropertyNodes.Plugs
         public override string GetSetCode(ObjectProp prop)
         {
             if (prop.UserValue == null) return null;
-            // The text is wrapped in quotes without escaping, so embedded quotes pass through as
-            // is.
-            return $"\"{prop.UserValue}\"";
+            // The text is wrapped in quotes, with embedded backslashes and quotes escaped.
+            return $"\"{prop.UserValue.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"")}\"";
         }
 
         public override object DefaultValue { get; set; }
