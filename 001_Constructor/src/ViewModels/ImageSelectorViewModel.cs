@@ -42,7 +42,7 @@ namespace Constructor.ViewModels
                 OnPropertyChanged(nameof(BaseDirectory));
                 // Only immediate subfolders are listed, by their last path segment, and each
                 // becomes a choice for SelectedDirectory.
-                Directories = Directory.GetDirectories(BaseDirectory).Select(Path.GetFileNameWithoutExtension).ToList();
+                Directories = Directory.GetDirectories(BaseDirectory).Select(Path.GetFileName).ToList();
             }
         }
 
@@ -178,6 +178,7 @@ namespace Constructor.ViewModels
                 if (string.Equals(selectedDirectory, value, StringComparison.Ordinal)) return;
                 selectedDirectory = value;
                 OnPropertyChanged(nameof(SelectedDirectory));
+                if (selectedDirectory == null) return;
                 // The directory is combined with BaseDirectory, so BaseDirectory must be set
                 // first; only .png files in that folder are listed, not subfolders.
                 Images = Directory.GetFiles(Path.Combine(BaseDirectory, selectedDirectory), "*.png").Select(ImageSelectorItem.CreateFromPath).ToList();
@@ -247,8 +248,9 @@ namespace Constructor.ViewModels
 
             DeleteImage = new RelayCommand(() =>
             {
-                // No can-execute check is given here, so SelectedCustomImage must be non-null when
-                // this runs.
+                // No can-execute check is given here, so nothing is done when SelectedCustomImage
+                // is null.
+                if (SelectedCustomImage == null) return;
                 CustomImageManager.DeleteImage(SelectedCustomImage.Path, SelectedCustomImage.InstanceKey);
                 // The file is deleted first and the list entry removed after, so the list never
                 // shows an image whose file remains.
@@ -268,12 +270,13 @@ namespace Constructor.ViewModels
 
             SelectCustomImage = new RelayCommand(() => 
             {
+                if (SelectedCustomImage == null) return;
                 Property.Value = new ImagePropValue() { InstanceKeyString = SelectedCustomImage.Value, DisplayPath = SelectedCustomImage.Path };
             });
 
-            // This controller filters the custom images by name and value until a stock folder is
-            // chosen, at which point SelectedDirectory replaces it.
-            SearchController = new SourceController
+            // This controller filters the custom images by name and value; SelectedDirectory builds
+            // a separate one for each stock folder.
+            CustomSearchController = new SourceController
             {
                 CollectionView = CustomImageChoicesSource,
                 GetSearchStrings = obj =>
@@ -286,7 +289,7 @@ namespace Constructor.ViewModels
                     };
                 }
             };
-            SearchController.ApplyFilters();
+            CustomSearchController.ApplyFilters();
 
             // Default to no effect so an import without a chosen effect is left plain.
             SelectedEffect = Effects[0];
