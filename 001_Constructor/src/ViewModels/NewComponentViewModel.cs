@@ -28,7 +28,7 @@ namespace Constructor.ViewModels
             // Creation needs only a selected plug; an empty Label is allowed and then left off the
             // new component.
             CreateComponent = new RelayCommand(CreateComponent_Execute, () => SelectedPlug != null);
-            MoreInfo = new RelayCommand(MoreInfo_Execute);
+            MoreInfo = new RelayCommand(MoreInfo_Execute, () => SelectedPlug != null);
         }
 
         public RelayCommand CreateComponent { get; }

@@ -44,7 +44,7 @@ namespace Constructor.ViewModels
         {
             // Unlike component creation, an element needs a non-empty label as well as a plug.
             CreateElement = new RelayCommand(CreateElement_Execute, () => !string.IsNullOrEmpty(Label) && SelectedPlug != null);
-            MoreInfo = new RelayCommand(MoreInfo_Execute);
+            MoreInfo = new RelayCommand(MoreInfo_Execute, () => SelectedPlug != null);
             PlugGroupsView = CollectionViewSource.GetDefaultView(PlugGroups);
             PlugGroupsView.SortDescriptions.Add(new SortDescription("Name", ListSortDirection.Ascending));
             PlugGroupsView.SortDescriptions.Add(new SortDescription(nameof(NewElementPlugGroup.Label), ListSortDirection.Ascending));
