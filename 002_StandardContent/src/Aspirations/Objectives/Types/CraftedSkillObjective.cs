@@ -54,9 +54,9 @@ namespace StandardContent.Aspirations.Objectives.Types
                 // The quality threshold is written under the "enabled" branch of
                 // quality_threshold, with the comparison taken from QualityComparison.
                 ThresholdUtil.HandleVariantExport(testTunable, "quality_threshold", PropGetter.GetObject(Compo, "Quality"), PropGetter.GetObject(Compo, "QualityComparison"), "enabled");
-                // Completion is set on testTunable here, while the tag and event objectives set it
-                // on Tuning, so the two land in different tuples.
-                testTunable.SetVariant<TunableTuple>("objective_completion_type", "iterations").Set<TunableBasic>("iterations_required_to_pass", PropGetter.GetObject(Compo, "Iterations"));
+                // Completion is set on Tuning here, as the tag and event objectives set it,
+                // so it lands in the objective tuple.
+                Tuning.SetVariant<TunableTuple>("objective_completion_type", "iterations").Set<TunableBasic>("iterations_required_to_pass", PropGetter.GetObject(Compo, "Iterations"));
             }
         }
     }
