@@ -107,7 +107,7 @@ namespace StandardContent.Aspirations.Objectives.Types
                 // bit counts once. For example, 3 means three different Sims.
                 if (PropGetter.GetValueAsBool(Compo, "NewOnly"))
                 {
-                    Tuning.Set<TunableVariant>("objective_completion_type", "unique_targets").Set<TunableBasic>("unique_targets_required_to_pass", PropGetter.GetObject(Compo, "NumberOfRelationships"));
+                    Tuning.SetVariant<TunableTuple>("objective_completion_type", "unique_targets").Set<TunableBasic>("unique_targets_required_to_pass", PropGetter.GetObject(Compo, "NumberOfRelationships"));
                     testTunable.Set<TunableBasic>("num_relations", "1");
                     testTunable.Get<TunableList>("target_sim").Add<TunableEnum>("TargetSim");
                     testTunable.Set<TunableEnum>("test_event", "AddRelationshipBit");
