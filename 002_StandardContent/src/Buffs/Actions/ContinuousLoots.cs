@@ -389,9 +389,6 @@ namespace StandardContent.Buffs.Actions
             {
                 schema.Add(BuffReferenceHandler.OnSetupSchema());
                 schema.Add(TestConditionListUtil.CreateSchemaItem<TestConditionSetReference>("TestConditionSets", "At least one test condition set must pass to take effect. Only one set is required to pass, but all conditions within that set must pass."));
-                // The handler's schema items are added a second time here, so the same keys are
-                // added twice.
-                schema.Add(BuffReferenceHandler.OnSetupSchema());
                 schema.Add("Cooldown", new IntegarPlug
                 {
                     Label = "Cooldown",
