@@ -206,7 +206,7 @@ namespace StandardContent.Careers.Levels.General
             return new KeyValuePair<ulong[], ulong[]>(new ulong[1]
             {
               12835UL
-            }, new ulong[1]{ 12842UL });
+            }, new ulong[2]{ 12842UL, 12848UL });
           case Emotions.Sad:
             return new KeyValuePair<ulong[], ulong[]>(new ulong[2]
             {
