@@ -18,7 +18,7 @@
         using Constructor.HelpPages;
         using Constructor.Interfaces;
 
-        [AcceptedByElement(typeof(Situations.RoleStates.RoleState))]
+        [AcceptedByElement(typeof(Commodity))]
         public class CommodityCategories : StandardCompoPlug, ILegacyExportableTuningCompo
         {
             #region Public
