@@ -168,10 +168,10 @@ namespace StandardContent.Commodities.States.Generators
 
                     // This steps back to the last buff's value, because the loop already moved
                     // Current one step past it.
-                    BuffGeneratorInfo.Current -= BuffGeneratorInfo.IncreaseBy;
+                    var lastValue = BuffGeneratorInfo.Current - BuffGeneratorInfo.IncreaseBy;
                     // The closing state goes in the next free slot at the last value plus the
                     // length: with the last buff at 480 and a length of 120, it lands at 600.
-                    GetStateComponent(i).GetObject("Value").SetGenValue(BuffGeneratorInfo.Current + BuffGeneratorInfo.LengthOfLastValue);
+                    GetStateComponent(i).GetObject("Value").SetGenValue(lastValue + BuffGeneratorInfo.LengthOfLastValue);
                 }
 
                 private IHasProps GetStateComponent(int slot)
