@@ -929,7 +929,7 @@ namespace StandardContent.Interactions.Social.Templates
 
                 // Compares the TargetSim's Fitness against the Actor's with GREATER_OR_EQUAL, so a
                 // tie in Fitness counts as passing this test.
-                var relativeStat = potentialOutcomes.Get<TunableList>("tests").Add<TunableList>()
+                var relativeStat = tunableTuple.Get<TunableList>("tests").Add<TunableList>()
                     .Add<TunableVariant>("relative_statistic").Get<TunableTuple>("relative_statistic");
                 relativeStat.Set<TunableEnum>("comparison", "GREATER_OR_EQUAL");
                 relativeStat.Set<TunableEnum>("source", "TargetSim");
