@@ -264,7 +264,7 @@ namespace StandardContent.Interactions.Social.Templates
                     .AddVariant<TunableTuple>("club_test");
                 broadcasterTest.Set<TunableVariant>("affordance_rule", "enabled")
                     .Set<TunableVariant>("enabled", "is_encouraged");
-                broadcaster1.Set<TunableVariant>("club", "use_any_club");
+                broadcasterTest.Set<TunableVariant>("club", "use_any_club");
                 var broadcaster2 = bList.Add<TunableTuple>();
                 broadcaster2.Set<TunableBasic>("item", "76132");
                 var broadcasterTest2List = broadcaster2.Get<TunableList>("test");
