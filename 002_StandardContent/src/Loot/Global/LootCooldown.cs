@@ -113,8 +113,8 @@ namespace StandardContent.Loot.Global
 
 				CompoCloner.CloneProp(Compo.GetObjectProp("Commodity"), statComponent, "Statistic");
 
-				// The test passes when the commodity is greater than or equal to the cooldown.
-				statComponent.SetProp("Comparison", TestNumericalComparisonType.GreaterThanOrEqualTo);
+				// The test passes when the commodity has run down, that is once the cooldown has expired.
+				statComponent.SetProp("Comparison", TestNumericalComparisonType.LessThanOrEqualTo);
 			}
 		}
 	}
