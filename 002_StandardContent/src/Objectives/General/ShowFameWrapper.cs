@@ -70,8 +70,8 @@ namespace StandardContent.Objectives.General
 				// list holds the single variant.
 				if (listTunable.ChildTunables.Any())
 				{
-					// The loop adds to the same ChildTunables collection it walks over.
-					foreach (Tunable childTunable in listTunable.ChildTunables)
+					// The loop walks a copy of ChildTunables, so adding to the list does not disturb it.
+					foreach (Tunable childTunable in listTunable.ChildTunables.ToList())
 					{
 						listTunable.Add<TunableVariant>("sim_info_gameplay_options");
 					}
