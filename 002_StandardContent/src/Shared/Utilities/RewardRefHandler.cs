@@ -189,9 +189,12 @@ namespace StandardContent.Shared.Utilities
 
         private void TuneMoneyReward(ObjectProp property, Element element)
         {
-            // This path does not return, so the checks below still run after it.
+            // This path returns, so the checks below do not run after it.
             if (ChanceOfNoMoney)
+            {
                 TuneMoneyWithChanceOfNone(property, element);
+                return;
+            }
 
             var minValue = PropGetter.GetValueAsInt64(property, "MinMoney");
             // A MinMoney of zero means no money payout, and MaxMoney is then never read.
