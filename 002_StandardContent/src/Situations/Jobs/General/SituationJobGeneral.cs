@@ -34,7 +34,7 @@ namespace StandardContent.Situations.Jobs.General
             args.Tun.Set<TunableEnum>("sim_auto_invite_allow_priority", "BACKGROUND_LOW");
 
             // Handles optional tunable, or tunable that may have been added by other components
-            if (args.Tun.IsTunableSet("no_show_action"))
+            if (!args.Tun.IsTunableSet("no_show_action"))
                 args.Tun.Set<TunableEnum>("no_show_action", "END_SITUATION");
         }
     }
@@ -86,8 +86,8 @@ namespace StandardContent.Situations.Jobs.General
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("If for some reason the Sim doesn't show up, another Sim will be sent in their place.");
 
         /// <summary>
-        /// IsWalkByJob overwrites no_show_action with END_SITUATION when the field is already set.
-        /// If both components are attached, the export order decides which action remains.
+        /// IsWalkByJob writes END_SITUATION to no_show_action only when the field is not already set.
+        /// If both components are attached, REPLACE_THEM remains whatever the export order.
         /// </summary>
         public void OnExport(ExportScriptParams args, object parameter)
         {
