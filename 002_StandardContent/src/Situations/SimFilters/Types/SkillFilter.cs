@@ -69,10 +69,10 @@ namespace StandardContent.Situations.SimFilters.Types
                 if (Compo.GetValueAsInt32("MinLevel") != 0)
                     testTunable.Set<TunableBasic>("min_value", Compo.GetObject("MinLevel"));
 
-                // Written under "max_level" only when the value differs from 10. For example, 7
-                // writes max_level=7.
+                // Written under "max_value" only when the value differs from 10. For example, 7
+                // writes max_value=7.
                 if (Compo.GetValueAsInt32("MaxLevel") != 10)
-                    testTunable.Set<TunableBasic>("max_level", Compo.GetObject("MaxLevel"));
+                    testTunable.Set<TunableBasic>("max_value", Compo.GetObject("MaxLevel"));
                 
                 SimFilterUtil.HandleInvertedPropertyExport(this, testTunable);
             }
