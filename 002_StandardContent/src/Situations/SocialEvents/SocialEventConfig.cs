@@ -79,7 +79,7 @@ namespace StandardContent.Situations.SocialEvents
                     .Set<TunableVariant>("icon", "enabled")
                     .SetVariant<TunableTuple>(
                         "enabled",
-                        " resource_key")
+                        "resource_key")
                     .Set<TunableBasic>("key", "2f7d0004:00000000:4f27caa127291bd5");
 
                 dialog.SetVariant<TunableBasic>("text", "single", "0xE8A540E3");
