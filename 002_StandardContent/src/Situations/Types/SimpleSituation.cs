@@ -58,9 +58,8 @@ namespace StandardContent.Situations.Types
         {
             protected override void Run()
             {
-                // Adds a single tuple to _phases and passes it to every phase export. All phases
-                // therefore write into that same tuple.
-                var phasesPart = Tuning.Get<TunableList>("_phases").Add<TunableTuple>();
+                // Passes the _phases list to every phase export. Each phase adds its own tuple to it.
+                var phasesPart = Tuning.Get<TunableList>("_phases");
                 PropertyMethods.ExportCollectionCompos(Compo, "Phases", null, null, phasesPart);
             }
         }
@@ -87,7 +86,7 @@ namespace StandardContent.Situations.Types
             {
                 return new ValueExportScript
                 {
-                    TupleTunable = (TunableTuple)parameter
+                    TupleTunable = ((TunableList)parameter).Add<TunableTuple>()
                 };
             }
 
@@ -108,7 +107,7 @@ namespace StandardContent.Situations.Types
             }
 
             /// <summary>
-            /// Writes into the tuple that SimpleSituation hands over as the export parameter. That
+            /// Writes into the phase tuple that GetExportScript sets from the export parameter. That
             /// tuple must be set before Run is called.
             /// </summary>
             public class ValueExportScript : ExportScript
