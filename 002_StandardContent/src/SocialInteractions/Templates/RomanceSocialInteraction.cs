@@ -294,13 +294,15 @@ namespace StandardContent.SocialInteractions.Templates
                     .Set<TunableBasic>("stop_processing", "True");
 
                 // A single club test: the affordance rule must be encouraged in any club.
-                jealousyClubBroadcaster
+                TunableTuple jealousyClubTestVariant = jealousyClubBroadcaster
                     .Get<TunableList>("test")
-                    .Add<TunableList>().AddVariant<TunableTuple>("club_test")
+                    .Add<TunableList>().AddVariant<TunableTuple>("club_test");
+
+                jealousyClubTestVariant
                     .Set<TunableVariant>("affordance_rule", "enabled")
                     .Set<TunableVariant>("enabled", "is_encouraged");
 
-                jealousyClubBroadcaster.Set<TunableVariant>("club", "use_any_club");
+                jealousyClubTestVariant.Set<TunableVariant>("club", "use_any_club");
 
                 // Item 76132 gets its own test list with two separate inner lists. One checks
                 // "is_not_encouraged" and the other checks "Not Member", each for any club.
