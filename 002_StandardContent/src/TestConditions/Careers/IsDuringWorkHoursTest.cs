@@ -51,7 +51,7 @@ public class IsDuringWorkHoursTest : StandardCompoPlug, ILegacyExportableTuningC
 			// Only non-default choices are written. A box left at its default adds no key to the
 			// tuple.
 			if (Compo.GetValueAsBool("IgnoreTimeOff"))
-                testTunable.Set<TunableBasic>("fail_if_taking_day_off_during_work", "True");
+                testTunable.Set<TunableBasic>("fail_if_taking_day_off_during_work", "False");
 			// Checked is the default and writes nothing. Only unchecked writes is_during_work as
 			// False.
 			if (!Compo.GetValueAsBool("IsDuringWorkHours"))
