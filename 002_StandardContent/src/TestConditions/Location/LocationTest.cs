@@ -212,19 +212,26 @@ namespace StandardContent.TestConditions.Location
             }
 
             /// <summary>
-            /// Runs for every export, even when no venue is chosen, so is_venue_type is always
-            /// enabled with whatever reference string is stored.
+            /// Runs for every export; is_venue_type is enabled only when a venue reference is
+            /// stored, otherwise nothing is written.
             /// </summary>
             private void TuneVenue ( TunableTuple locationTestsTunable )
             {
+                var venueRef = PropGetter.GetRefString(
+                    Compo ,
+                    "Venue"
+                );
+
+                if ( string.IsNullOrEmpty( venueRef ) )
+                {
+                    return;
+                }
+
                 var venue = locationTestsTunable.SetVariant<TunableTuple>( "is_venue_type" , "enabled" );
 
                 venue.Set<TunableBasic>(
                     "venue_type" ,
-                    PropGetter.GetRefString(
-                        Compo ,
-                        "Venue"
-                    )
+                    venueRef
                 );
             }
         }
