@@ -133,10 +133,10 @@ namespace StandardContent.TestConditions.Location
 
             protected override void OnSetup ( PropSchema schema )
             {
-                // Unlike the whitelist item, this reference is created with typeof(Buff), while
-                // its presets still come from the Region directory.
+                // Like the whitelist item, this reference takes its presets from the Region
+                // directory.
                 schema.Add(
-                    new RefSchemaItemCreator( "Value" , typeof ( Buff ) )
+                    new RefSchemaItemCreator( "Value" )
                     {
                         DefaultType = RefTypes.Input ,
                         PresetDirs = { "Region" }
