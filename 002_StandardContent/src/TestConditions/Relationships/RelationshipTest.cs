@@ -107,7 +107,7 @@ namespace StandardContent.TestConditions.Relationships
                 // relationships" behaviour described in the notice.
                 if (numRelations > 0)
                 {
-                    testTunable.Set<TunableTuple>("num_relations", numRelations.ToString());
+                    testTunable.Set("num_relations", numRelations.ToString());
                 }
                 // The bounds are stored as doubles but exported as integers, so a fractional bound
                 // does not keep its fraction on export.
