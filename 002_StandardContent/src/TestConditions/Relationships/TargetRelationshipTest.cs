@@ -38,9 +38,9 @@ namespace StandardContent.TestConditions.Relationships
             var participantSubject = ParticipantUtil.CreateParticipantSchemaItem(null, "Participant", "Participant", "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions).");
             // The target participant defaults to "TargetSim" instead of being empty.
             var participantTarget = ParticipantUtil.CreateParticipantSchemaItem("TargetSim", "TargetParticipant", "Target Participant", "The participant to apply the component to. If this is left empty, the game will decide (usually \"Actor\", but there are exceptions).");
-            // Both participant items are hidden from editing but still take part in export.
-            participantSubject.Plug.IsHidden = true;
-            participantTarget.Plug.IsHidden = true;
+            // Both participant items are shown for editing and take part in export.
+            participantSubject.Plug.IsHidden = false;
+            participantTarget.Plug.IsHidden = false;
             schema.Add(participantSubject);
             schema.Add(participantTarget);
 
