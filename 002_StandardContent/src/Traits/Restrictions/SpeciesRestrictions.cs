@@ -34,11 +34,11 @@ namespace StandardContent.Traits.Restrictions
             List<string> _string = new List<string>();
             List<long> _enum = new List<long>();
 
-            // The string list and the value list grow together; the values 1, 2 and 4 are single
-            // bits, one per species.
+            // The string list and the value list grow together; each value is the species'
+            // enum value.
             if (args.Compo.GetValueAsBool("AllowHuman")) { _string.Add("HUMAN"); _enum.Add(1); }
-            if (args.Compo.GetValueAsBool("AllowCat")) { _string.Add("CAT"); _enum.Add(2); }
-            if (args.Compo.GetValueAsBool("AllowDog")) { _string.Add("DOG"); _enum.Add(4); }
+            if (args.Compo.GetValueAsBool("AllowCat")) { _string.Add("CAT"); _enum.Add(3); }
+            if (args.Compo.GetValueAsBool("AllowDog")) { _string.Add("DOG"); _enum.Add(2); }
             // With no species checked, the export writes nothing instead of an empty list.
             if (!_string.Any()) return;
 
@@ -50,7 +50,7 @@ namespace StandardContent.Traits.Restrictions
             }
 
             // Writes at offset 372's field 328 with a capacity of 3, matching the three species
-            // options; for example, human plus dog gives the values 1 and 4.
+            // options; for example, human plus dog gives the values 1 and 2.
             args.SimDataHandler.WriteList(328, _enum, 3, true);
         }
     }
