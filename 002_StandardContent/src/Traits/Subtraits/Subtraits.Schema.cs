@@ -489,7 +489,7 @@ namespace StandardContent.Traits.Subtraits
                             DescriptionProp = PropGetter.GetObject(buffProp, "Description"),
                             RemoverBuff = PropGetter.GetObject(Compo.GetParentCompo().GetParentCompo(), "RemoverBuff"),
                             IsHidden = PropGetter.GetValueAsBool(Compo, "IsHidden"),
-                            NameOverride = PropGetter.GetValueAsString(Compo, "NameOverride") ?? "",
+                            NameOverride = PropGetter.GetValueAsString(Compo, "NameOverride"),
                             IconOverride = $"{PropGetter.GetValueAsObject(Compo, "IconOverride")}",
                             AdditionalCoreBuff = PropGetter.GetObject(Compo, "AdditionalCoreBuff")
                         };
@@ -952,7 +952,7 @@ namespace StandardContent.Traits.Subtraits
                 /// <summary>
                 /// In exclusive groups every Value's trait gets a RemoveTraitAction, including this
                 /// one, before this trait is added. With three values the removes take owner
-                /// indexes 0, 1 and 2, and the add takes property itself.
+                /// indexes 1, 2 and 3, and the add takes property itself.
                 /// </summary>
                 private void SetupAddLoot(ObjectProp property, Element element)
                 {
@@ -962,7 +962,7 @@ namespace StandardContent.Traits.Subtraits
                         // The index gives each remove action its own owner slot under the same
                         // property, so rebuilding reuses the slots instead of piling up new
                         // actions.
-                        int valueIndex = 0;
+                        int valueIndex = 1;
                         foreach (
                             var valueCompo in
                                 CompoFinderUtil.GetAllCompos(
