@@ -150,7 +150,8 @@ namespace StandardContent.Traits.Subtraits {
                     Component nameComponent = CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<InteractionName>());
                     nameComponent.SetGenValue("Name", PropGetter.GetValueAsObject(Compo, "OnName"));
                     nameComponent.SetGenValue("TargetName", PropGetter.GetValueAsObject(Compo, "OnName"));
-                    CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<InteractionPieMenuCategory>()).SetGenValue(PropGetter.GetObject(Compo, "PieMenuCategory"));
+                    CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<InteractionPieMenuCategory>()).SetGenValue(PropGetter.GetObject(
+                        !string.IsNullOrEmpty(PropGetter.GetValueAsString(Compo, "GroupName")) ? Compo : Compo.GetParentCompo(), "PieMenuCategory"));
                     Component compoToTrigger = CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<TraitPickerTraits>());
                     int index = 0;
                     foreach (Component traitCompo in CompoFinderUtil.GetAllCompos(PropGetter.GetCollection(Compo, "Values"), true, null)) {
