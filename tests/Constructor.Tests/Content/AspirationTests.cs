@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.XPath;
 using Constructor.Components;
 using Constructor.Elements;
 using Constructor.PropertyNodes.Plugs.References;
@@ -63,6 +64,20 @@ namespace Constructor.Tests.Content
             Assert.Equal("Walk the dog", strings[BitConverter.ToUInt32(sim, 64)]);
             Assert.Equal(150, BitConverter.ToInt32(sim, 68));
             Assert.Equal("Any dog", strings[BitConverter.ToUInt32(sim, 72)]);
+        }
+
+        [Fact]
+        public void ObjectiveTypesWriteTheirCompletionCountOnTheObjective()
+        {
+            var crafted = Create<Objective>("Paint");
+            crafted.CreateUserCompo(CompoPlugReg.Get<CraftedSkillObjective>()).GetObject("Iterations").Value = 3;
+            var friends = Create<Objective>("Befriend");
+            friends.CreateUserCompo(CompoPlugReg.Get<RelationshipNewObjective>()).GetObject("NumberOfRelationships").Value = 2;
+
+            var resources = BuildAndExport();
+
+            Assert.Equal("3", Tuning(resources, crafted).XPathSelectElement("V[@n='objective_completion_type'][@t='iterations']/U/T[@n='iterations_required_to_pass']").Value);
+            Assert.Equal("2", Tuning(resources, friends).XPathSelectElement("V[@n='objective_completion_type'][@t='unique_targets']/U/T[@n='unique_targets_required_to_pass']").Value);
         }
 
         [Fact]

@@ -81,6 +81,7 @@ namespace Constructor.Tests.Content
             time.GetObject("Hour").Value = 1;
             time.GetObject("Saturday").Value = true;
             level.CreateUserCompo(CompoPlugReg.Get<CareerSimoleonsPerHour>()).GetObject("Value").Value = 20;
+            level.CreateUserCompo(CompoPlugReg.Get<CareerEmotionModifiers>()).GetObject("IdealEmotion").Value = (uint)CareerEmotionModifiers.Emotions.Embarrassed;
 
             var resources = BuildAndExport();
 
@@ -89,6 +90,10 @@ namespace Constructor.Tests.Content
             Assert.Equal("20", tuning.XPathSelectElement("V[@n='pay_type'][@t='simoleons_per_hour']/T").Value);
             Assert.Equal("23", tuning.XPathSelectElement("U[@n='wakeup_time']/T[@n='hour']").Value);
             Assert.Equal("True", tuning.XPathSelectElement("U[@n='work_schedule']/L/U/U[@n='days_available']/T[@n='6 SATURDAY']").Value);
+            // The ideal emotion's strongest buffs leave the penalty tiers for its "very" bonus tier (2 × (4 + 4)).
+            var tiers = tuning.XPathSelectElements("U[@n='performance_metrics']/L[@n='tested_metrics']/U").ToLookup(t => t.Element("T").Value, t => t.Descendants("L").Last().Elements().Select(e => e.Value));
+            Assert.Equal(new[] { "12842", "12848" }, tiers["16"].Single());
+            Assert.DoesNotContain("12848", tiers["-12"].Single());
             var data = SimData(resources, level);
             Assert.Equal("Intern", Strings(resources)[BitConverter.ToUInt32(data, 300)]);
             Assert.Equal((1, 8f, 20), (BitConverter.ToInt32(data, 368), BitConverter.ToSingle(data, 340), BitConverter.ToInt32(data, 384)));

@@ -7,6 +7,7 @@ using Constructor.Registry;
 using Constructor.Utilities;
 using StandardContent.Commodities;
 using StandardContent.Commodities.States;
+using StandardContent.Commodities.States.Generators;
 using StandardContent.Statistics;
 using StandardContent.Statistics.General;
 using Xunit;
@@ -38,6 +39,22 @@ namespace Constructor.Tests.Content
             Assert.Null(stateTuples[0].Element("U"));
             var buffKey = stateTuples[1].Descendants().Single(e => (string)e.Attribute("n") == "buff_type").Value;
             Assert.Contains(resources.Keys, k => k.Type == FNVHasher.FNV32("buff", false) && k.Instance.ToString() == buffKey);
+        }
+
+        [Fact]
+        public void BuffStateGeneratorGivesEveryBuffAndClosingStateItsOwnValue()
+        {
+            var commodity = Create<Commodity>("Hat Mood");
+            var generator = commodity.CreateUserCompo(CompoPlugReg.Get<BuffStateGenerator>());
+            generator.GetObject("LengthOfLastValue").Value = 120;
+            var buffs = generator.GetCollection("Values");
+            foreach (var buff in new[] { "1001", "1002" })
+                InputRefType.SetUserInput(buffs.CreateUserCompo(buffs.GetAcceptedComponentPlugs().Single()).GetObject("Value"), buff);
+
+            var tuning = Tuning(BuildAndExport(), commodity);
+
+            // Each list entry's buff follows the last one by "Increase By" (240), and its closing state follows it by 120.
+            Assert.Equal(new[] { "0", "120", "240", "360" }, tuning.Elements().Single(e => (string)e.Attribute("n") == "states").Elements().Select(s => Value(s, "value")));
         }
 
         [Fact]

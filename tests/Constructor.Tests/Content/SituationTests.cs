@@ -3,9 +3,11 @@ using System.Linq;
 using System.Xml.Linq;
 using Constructor.Components;
 using Constructor.Elements;
+using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
 using Constructor.Registry;
 using Constructor.Utilities;
+using StandardContent.Careers.Base;
 using StandardContent.Shared;
 using StandardContent.Situations.Base;
 using StandardContent.Situations.Base.Types;
@@ -16,6 +18,7 @@ using StandardContent.Situations.GoalSet;
 using StandardContent.Situations.GoalSet.General;
 using StandardContent.Situations.Jobs;
 using StandardContent.Situations.Jobs.General;
+using StandardContent.Situations.Jobs.SpecialCases;
 using StandardContent.Situations.RoleStates;
 using StandardContent.Situations.RoleStates.General;
 using StandardContent.Situations.SimFilters;
@@ -107,7 +110,21 @@ namespace Constructor.Tests.Content
             Assert.Equal("250", Value(tuning, "hire_cost"));
             Assert.DoesNotContain(tuning.Elements(), e => (string)e.Attribute("n") == "can_be_hired");
             Assert.Equal(new[] { "Spawn_Walkby" }, Child(tuning, "sim_spawner_tags").Elements().Select(e => e.Value));
+            Assert.Equal("END_SITUATION", Value(tuning, "no_show_action"));
             Assert.Equal(("Medium", "Category_Party"), (Value(tuning, "outfit_change_priority"), Value(tuning, "outfit_change_reason")));
+        }
+
+        [Fact]
+        public void CareerTooltipOfAJobOffersAndNamesAnExistingCareer()
+        {
+            var career = Create<Career>("Clerk");
+            var job = Create<SituationJob>("Cashier");
+            var reference = job.CreateUserCompo(CompoPlugReg.Get<SituationJobCareerTooltip>()).GetObject("Career");
+            var types = (OptionPlug)reference.GetObject(RefPlugConfig.ReferenceTypePropertyId).Plug;
+            Assert.Equal(new[] { (uint)RefTypes.Existing }, types.Options.Select(o => o.Value));
+            InteractionTests.SetRef(reference, RefTypes.Existing, career);
+
+            Assert.Equal(Key(career).ToString(), Value(Tuning(BuildAndExport(), job), "career_type"));
         }
 
         [Fact]
