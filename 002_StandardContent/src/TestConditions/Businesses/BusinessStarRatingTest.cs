@@ -46,15 +46,15 @@ public class BusinessStarRatingTest : StandardCompoPlug, ILegacyExportableTuning
 		protected override void Run(TunableTuple testTunable)
 		{
 			// star_rating is set to its test variant, and the bounds go inside that variant.
-			var tnb = testTunable.SetVariant<TunableTuple>("star_rating", "test");
+			var starRating = testTunable.SetVariant<TunableTuple>("star_rating", "test");
 			var lowerBound = Compo.GetValueAsInt32("LowerBound");
 			// Bounds are written only when they narrow the 0 to 5 range. With 0 and 5, the test
 			// tuple stays empty. With 2 and 4, it gets lower_bound 2 and upper_bound 4.
 			if (lowerBound > 0)
-				tnb.Set<TunableBasic>("lower_bound", lowerBound.ToString());
+				starRating.Set<TunableBasic>("lower_bound", lowerBound.ToString());
 			var upperBound = Compo.GetValueAsInt32("UpperBound");
 			if (upperBound < 5)
-				tnb.Set<TunableBasic>("upper_bound", upperBound.ToString());
+				starRating.Set<TunableBasic>("upper_bound", upperBound.ToString());
 		}
 	}
 }

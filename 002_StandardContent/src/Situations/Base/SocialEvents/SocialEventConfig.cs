@@ -72,18 +72,18 @@ namespace StandardContent.Situations.Base.SocialEvents
             
             // Travel is allowed, and it is shown through an enabled dialog whose icon, text and
             // title follow.
-            var pzz = tun.SetVariant<TunableTuple>(@"travel_request_behavior", "allow")
+            var travelDialog = tun.SetVariant<TunableTuple>(@"travel_request_behavior", "allow")
                 .SetVariant<TunableTuple>("dialog", "enabled");
                 
             {
-                pzz
+                travelDialog
                     .Set<TunableVariant>(@"icon", "enabled")
                     .SetVariant<TunableTuple>("enabled", "resource_key")
                     .Set(@"key", @"2f7d0004:00000000:4f27caa127291bd5");
 
-                pzz.SetVariant<TunableBasic>("text", @"single", @"0xE8A540E3");
+                travelDialog.SetVariant<TunableBasic>("text", @"single", @"0xE8A540E3");
 
-                pzz.SetVariant<TunableBasic>("title", "enabled", @"0xFECDCF71");
+                travelDialog.SetVariant<TunableBasic>("title", "enabled", @"0xFECDCF71");
             }
         }
     }

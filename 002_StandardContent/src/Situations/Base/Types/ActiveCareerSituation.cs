@@ -38,19 +38,19 @@ namespace StandardContent.Situations.Base.Types
             t.Get<TunableList>(@"tags").Add<TunableEnum>("Situation_ActiveCareer");
             
             // The travel dialog uses the participant as its icon rather than a fixed image.
-            var alloww = t.Get<TunableTuple>("travel_request_behavior");
+            var travelRequest = t.Get<TunableTuple>("travel_request_behavior");
             {
-                var sfls = alloww.Set<TunableVariant>(("dialog"), "enabled")
+                var dialog = travelRequest.Set<TunableVariant>("dialog", "enabled")
                     .Get<TunableTuple>("enabled");
                 {
-                    sfls.Set<TunableVariant>("icon", "enabled")
+                    dialog.Set<TunableVariant>("icon", "enabled")
                         .Set<TunableVariant>("enabled", "participant");
 
-                    sfls.Set<TunableVariant>("text", "single")
+                    dialog.Set<TunableVariant>("text", "single")
                         .Set<TunableBasic>("single", "0xA19B9708");
                     
 
-                        sfls.Set<TunableVariant>("title", "enabled")
+                        dialog.Set<TunableVariant>("title", "enabled")
                             .Set<TunableBasic>("enabled", @"0x3EC9A8F6");
                 }
             }

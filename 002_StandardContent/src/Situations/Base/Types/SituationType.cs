@@ -52,12 +52,12 @@ namespace StandardContent.Situations.Base.Types {
             var phases = args.Tun.Get<TunableList>("_phases");
             // Phases are exported in list order, one tuple each, with its own job_list of job and
             // role pairs.
-            foreach (var optennary in args.Compo.GetComposInCollection("Phases", true)) {
+            foreach (var phaseCompo in args.Compo.GetComposInCollection("Phases", true)) {
                 var phase = phases.Add<TunableTuple>();
                 // Duration is an end point, the time left when the phase ends. Example: end points
                 // 240, 120, 0 in a 360 situation give three phases of 120 each.
-                phase.Set<TunableBasic>("duration", optennary.GetObject("Duration", true));
-                foreach (var job in optennary.GetComposInCollection("Jobs", true)) {
+                phase.Set<TunableBasic>("duration", phaseCompo.GetObject("Duration", true));
+                foreach (var job in phaseCompo.GetComposInCollection("Jobs", true)) {
                     var jobList = phase.Get<TunableList>("job_list").Add<TunableTuple>();
                     jobList.Set<TunableBasic>("job", job.GetObject("Value", true));
                     jobList.Set<TunableBasic>("role", job.GetObject("Role", true));
