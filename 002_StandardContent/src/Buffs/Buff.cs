@@ -34,7 +34,7 @@ namespace StandardContent.Buffs
             SimDataHandler simDataHandler = new SimDataHandler("SimData/Buff.data");
             // Set before the components export, so a component writing "visible" later replaces
             // this default of False.
-            tuning.Set<TunableBasic>("visible", "False", new bool?());
+            tuning.Set<TunableBasic>("visible", "False");
             ExportManager.ExportComponents(element, tuning, simDataHandler, null);
             // The SimData resource shares the tuning instance key; its group is the FNV-24 hash of
             // the instance type.

@@ -40,7 +40,7 @@ namespace StandardContent.Buffs.SpecialCases
             return new Constructor.Scripts.StandardExportScripts.RelayExportScript(script =>
             {
                 // Selects the "proximity_tests" variant; the sets are written into its list.
-                TunableList tunableTestCons = script.Tuning.SetVariant<TunableList>("proximity_detection_tests", "proximity_tests", null, new bool?());       
+                TunableList tunableTestCons = script.Tuning.SetVariant<TunableList>("proximity_detection_tests", "proximity_tests", null);       
                 // Participant left unset in a test defaults to TargetSim.
                 PropertyMethods.ExportCollectionCompos(component, "Values", tunableTestCons, null, new TestConExportParams(tunableTestCons) { AutoParticipant = "TargetSim" });
             });

@@ -32,7 +32,7 @@ namespace StandardContent.HolidayTraditions.General
     {
       // Each list entry is a Value referencing a Buff element; auto-build lets entries be built
       // together with this component.
-      schema.Add("Values", (PropPlugBase) ListPlug.Create((Type) typeof (HolidayBuffs.Value), (Type) typeof (StandardContent.Buffs.Buff), new ListPlugBuildOptions()
+      schema.Add("Values", ListPlug.Create(typeof (HolidayBuffs.Value), typeof (StandardContent.Buffs.Buff), new ListPlugBuildOptions()
       {
         ShouldAutoBuild = true
       }));
@@ -42,20 +42,20 @@ namespace StandardContent.HolidayTraditions.General
       string id = "Reason";
       TextPlug textPlug = new TextPlug("Reason");
       textPlug.HelpInfo = HelpInfo.CreateSimple("The text that will be displayed under the buff name, for example \"(From Holiday Tradition)\"");
-      propSchema.Add(new PropSchemaItem(id, (PropPlugBase) textPlug));
+      propSchema.Add(new PropSchemaItem(id, textPlug));
     }
 
     public ExportScript GetExportScript(Component component, object parameter = null)
     {
       // Each entry exports itself into the same tuning, so all of them append to one holiday_buffs
       // list before the reason variant is set.
-      return (ExportScript) new RelayExportScript((Action<ExportScript>) (script =>
+      return new RelayExportScript(script =>
      {
       PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null);
       // The reason is written as an enabled variant; how an empty text is handled is left to
       // SetVariant.
       script.Tuning.SetVariant<TunableBasic>("holiday_buff_reason", component.GetObject("Reason", true), "enabled");
-     }));
+     });
     }
 
     public class Value : ListValueComponentPlug, ILegacyExportableTuningCompo
@@ -70,14 +70,14 @@ namespace StandardContent.HolidayTraditions.General
 
       public override BuildScript GetBuildScript(Component component, object parameter)
       {
-        return (BuildScript) new RelayBuildScript((Action<BuildScript>) (script => this.RefHandler.OnBuild((IScriptParams) script)));
+        return new RelayBuildScript(script => this.RefHandler.OnBuild(script));
       }
 
       public ExportScript GetExportScript(Component component, object parameter = null)
       {
         // AddRange appends rather than replaces, which is why several entries can add to the same
         // holiday_buffs list.
-        return (ExportScript) new RelayExportScript((Action<ExportScript>) (script => script.Tuning.Get<TunableList>("holiday_buffs").AddRange<TunableBasic>(RefPlug.GetExportStrings(component.GetObject("Value", true)))));
+        return new RelayExportScript(script => script.Tuning.Get<TunableList>("holiday_buffs").AddRange<TunableBasic>(RefPlug.GetExportStrings(component.GetObject("Value", true))));
       }
 
       protected override string GenerateLabel(Component component) => this.RefHandler.GenerateLabel(component);

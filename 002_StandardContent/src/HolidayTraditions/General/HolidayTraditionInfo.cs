@@ -39,8 +39,8 @@ namespace StandardContent.HolidayTraditions.General
 
     protected override void OnSetup(PropSchema schema)
     {
-      schema.Add("Name", (PropPlugBase) new TextPlug("Name"));
-      schema.Add("Description", (PropPlugBase) new TextPlug("Description")
+      schema.Add("Name", new TextPlug("Name"));
+      schema.Add("Description", new TextPlug("Description")
       {
         IsMultiLine = true
       });
@@ -48,7 +48,7 @@ namespace StandardContent.HolidayTraditions.General
       string id = "Icon";
       ImagePlug imagePlug = new ImagePlug();
       imagePlug.Label = ("Icon");
-      propSchema.Add(id, (PropPlugBase) imagePlug);
+      propSchema.Add(id, imagePlug);
       schema.Add(this.RefHandler.OnSetupSchema());
     }
 
@@ -56,24 +56,24 @@ namespace StandardContent.HolidayTraditions.General
     {
       // When the goal is built, its SituationGoalInfo is filled from this tradition, so the goal
       // shows the same name, tooltip and icon.
-      return (BuildScript) new RelayBuildScript((Action<BuildScript>) (script => this.RefHandler.OnBuild((IScriptParams) script, (Action<Property, Element>) ((property, element) =>
+      return new RelayBuildScript(script => this.RefHandler.OnBuild(script, (property, element) =>
      {
-      Component unownedCompo = CompoCreatorUtil.GetUnownedCompo((IHasCompos) element, false, (CompoPlugBase) CompoPlugReg.Get<SituationGoalInfo>());
+      Component unownedCompo = CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<SituationGoalInfo>());
       unownedCompo.SetGenValue("Name", component.GetValueAsObject("Name", true));
       // The tradition's Description becomes the goal's Tooltip; the two fields have different
       // names on each side.
       unownedCompo.SetGenValue("Tooltip", component.GetValueAsObject("Description", true));
       unownedCompo.SetGenValue("Icon", component.GetValueAsObject("Icon", true));
-     }))));
+     }));
     }
 
     public ExportScript GetExportScript(Component component, object parameter = null)
     {
-      return (ExportScript) new RelayExportScript((Action<ExportScript>) (script =>
+      return new RelayExportScript(script =>
      {
       // Display fields go in the optional display mixin; each is written as its own enabled
       // variant.
-      TunableTuple variant = script.Tuning.SetVariant<TunableTuple>("_display_data", "optional_display_mixin", (string) null);
+      TunableTuple variant = script.Tuning.SetVariant<TunableTuple>("_display_data", "optional_display_mixin");
       variant.SetVariant<TunableBasic>("instance_display_description", script.Compo.GetObject("Description", true), "enabled_display_description");
       variant.SetVariant<TunableBasic>("instance_display_icon", script.Compo.GetObject("Icon", true), "enabled_display_icon");
       variant.SetVariant<TunableBasic>("instance_display_name", script.Compo.GetObject("Name", true), "enabled_display_name");
@@ -86,7 +86,7 @@ namespace StandardContent.HolidayTraditions.General
       // type throws here.
       ObjectProp value = (ObjectProp) script.Compo.GetObject("Icon", true);
       script.SimDataHandler.WriteTGI(240, value.GetPlug<ImagePlug>().GetTunableValue(value));
-     }));
+     });
     }
   }
 }

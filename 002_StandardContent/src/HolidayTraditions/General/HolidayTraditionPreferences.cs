@@ -40,12 +40,12 @@ namespace StandardContent.HolidayTraditions.General
     {
       // The list mixes four entry kinds: a custom one with its own test set and three fixed age
       // presets.
-      schema.Add("Values", (PropPlugBase) ListPlug.Create(new CompoPlugBase[4]
+      schema.Add("Values", ListPlug.Create(new CompoPlugBase[4]
       {
-        (CompoPlugBase) CompoPlugReg.Get<HolidayTraditionPreferences.Value>(),
-        (CompoPlugBase) CompoPlugReg.Get<HolidayTraditionPreferences.ChildPref>(),
-        (CompoPlugBase) CompoPlugReg.Get<HolidayTraditionPreferences.ToddlerPref>(),
-        (CompoPlugBase) CompoPlugReg.Get<HolidayTraditionPreferences.BabyPref>()
+        CompoPlugReg.Get<HolidayTraditionPreferences.Value>(),
+        CompoPlugReg.Get<HolidayTraditionPreferences.ChildPref>(),
+        CompoPlugReg.Get<HolidayTraditionPreferences.ToddlerPref>(),
+        CompoPlugReg.Get<HolidayTraditionPreferences.BabyPref>()
       }, new ListPlugBuildOptions()
       {
         Label = "Values",
@@ -55,7 +55,7 @@ namespace StandardContent.HolidayTraditions.General
 
     public ExportScript GetExportScript(Component component, object parameter = null)
     {
-      return (ExportScript) new RelayExportScript((Action<ExportScript>) (script => PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null)));
+      return new RelayExportScript(script => PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null));
     }
 
     public class Value : ListValueComponentPlug, ILegacyExportableTuningCompo
@@ -74,7 +74,7 @@ namespace StandardContent.HolidayTraditions.General
 
       protected override void OnSetup(PropSchema schema)
       {
-        schema.Add("PreferenceType", (PropPlugBase) OptionPlug.CreateFromEnum("Preference Type", typeof (HolidayTraditionPreferences.Value.PreferenceTypes), 0U));
+        schema.Add("PreferenceType", OptionPlug.CreateFromEnum("Preference Type", typeof (HolidayTraditionPreferences.Value.PreferenceTypes), 0U));
         // The referenced test set must be a HolidayTestConditionSet, because Run casts the
         // referenced element's plug to that type.
         schema.Add((ISchemaItemFactory) new RefSchemaItemCreator("Value", typeof (HolidayTestConditionSet))
@@ -86,12 +86,12 @@ namespace StandardContent.HolidayTraditions.General
         string id = "Reason";
         TextPlug textPlug = new TextPlug("Reason");
         textPlug.HelpInfo = HelpInfo.CreateSimple("The text that will be displayed under goal name, for example \"(From Custom Trait)\"");
-        propSchema.Add(new PropSchemaItem(id, (PropPlugBase) textPlug));
+        propSchema.Add(new PropSchemaItem(id, textPlug));
       }
 
       public ExportScript GetExportScript(Component component, object parameter = null)
       {
-        return (ExportScript) new HolidayTraditionPreferences.Value.PreferenceExportScript();
+        return new HolidayTraditionPreferences.Value.PreferenceExportScript();
       }
 
       public class PreferenceExportScript : ExportScript
@@ -100,8 +100,8 @@ namespace StandardContent.HolidayTraditions.General
         {
           // Each entry adds one tuple to the preference list, so entries keep their list order in
           // the export.
-          TunableTuple newVariant = this.Tuning.Get<TunableList>("preference").Add<TunableTuple>((string) null);
-          newVariant.Set<TunableEnum>("preference", this.GetPreferenceType(), new bool?());
+          TunableTuple newVariant = this.Tuning.Get<TunableList>("preference").Add<TunableTuple>();
+          newVariant.Set<TunableEnum>("preference", this.GetPreferenceType());
           newVariant.SetVariant<TunableBasic>("reason", this.Compo.GetObject("Reason", true), "enabled");
           this.Compo.GetParentElement();
           // A missing or unset test set reference is not checked here, so the cast below needs a
@@ -141,17 +141,17 @@ namespace StandardContent.HolidayTraditions.General
     {
       public ExportScript GetExportScript(Component component, object parameter = null)
       {
-        return (ExportScript) new RelayExportScript((Action<ExportScript>) (script =>
+        return new RelayExportScript(script =>
        {
-        TunableTuple newVariant = script.Tuning.Get<TunableList>("preference").Add<TunableTuple>((string) null);
-        newVariant.Set<TunableEnum>("preference", this.GetPreferenceType(script), new bool?());
+        TunableTuple newVariant = script.Tuning.Get<TunableList>("preference").Add<TunableTuple>();
+        newVariant.Set<TunableEnum>("preference", this.GetPreferenceType(script));
         // A null Reason leaves out the reason variant entirely, which is how BabyPref exports with
         // no reason text.
         if (this.Reason != null)
           newVariant.SetVariant<TunableBasic>("reason", "enabled", this.Reason);
         TunableList tunableList = newVariant.Get<TunableList>("tests");
         this.AddTests(script, tunableList);
-       }));
+       });
       }
 
       public abstract string Reason { get; }
@@ -161,11 +161,11 @@ namespace StandardContent.HolidayTraditions.General
       /// <summary>
       /// A null label lets the base class fall back to its own label, here the preset's Label.
       /// </summary>
-      protected override string GenerateLabel(Component component) => (string) null;
+      protected override string GenerateLabel(Component component) => null;
 
       protected override void OnSetup(PropSchema schema)
       {
-        schema.Add("PreferenceType", (PropPlugBase) OptionPlug.CreateFromEnum("Preference Type", typeof (HolidayTraditionPreferences.StandardPref.PreferenceTypes), 0U));
+        schema.Add("PreferenceType", OptionPlug.CreateFromEnum("Preference Type", typeof (HolidayTraditionPreferences.StandardPref.PreferenceTypes), 0U));
       }
 
       /// <summary>
@@ -207,7 +207,7 @@ namespace StandardContent.HolidayTraditions.General
       protected override void AddTests(ExportScript script, TunableList testsTunable)
       {
         // Adds one sim_info test whose specified ages list holds only CHILD.
-        testsTunable.AddVariant<TunableTuple>("sim_info", (string) null).SetVariant<TunableList>("ages", "specified", (string) null, new bool?()).Add<TunableEnum>("CHILD");
+        testsTunable.AddVariant<TunableTuple>("sim_info").SetVariant<TunableList>("ages", "specified").Add<TunableEnum>("CHILD");
       }
     }
 
@@ -219,7 +219,7 @@ namespace StandardContent.HolidayTraditions.General
 
       protected override void AddTests(ExportScript script, TunableList testsTunable)
       {
-        testsTunable.AddVariant<TunableTuple>("sim_info", (string) null).SetVariant<TunableList>("ages", "specified", (string) null, new bool?()).Add<TunableEnum>("TODDLER");
+        testsTunable.AddVariant<TunableTuple>("sim_info").SetVariant<TunableList>("ages", "specified").Add<TunableEnum>("TODDLER");
       }
     }
 
@@ -234,7 +234,7 @@ namespace StandardContent.HolidayTraditions.General
 
       protected override void AddTests(ExportScript script, TunableList testsTunable)
       {
-        testsTunable.AddVariant<TunableTuple>("sim_info", (string) null).SetVariant<TunableList>("ages", "specified", (string) null, new bool?()).Add<TunableEnum>("BABY");
+        testsTunable.AddVariant<TunableTuple>("sim_info").SetVariant<TunableList>("ages", "specified").Add<TunableEnum>("BABY");
       }
     }
   }

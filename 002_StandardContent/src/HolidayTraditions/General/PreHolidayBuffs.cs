@@ -31,7 +31,7 @@ namespace StandardContent.HolidayTraditions.General
     {
       // Each entry is a Value referencing a Buff; auto-build builds the entries together with this
       // component.
-      schema.Add("Values", (PropPlugBase) ListPlug.Create((Type) typeof (PreHolidayBuffs.Value), (Type) typeof (StandardContent.Buffs.Buff), new ListPlugBuildOptions()
+      schema.Add("Values", ListPlug.Create(typeof (PreHolidayBuffs.Value), typeof (StandardContent.Buffs.Buff), new ListPlugBuildOptions()
       {
         ShouldAutoBuild = true
       }));
@@ -40,18 +40,18 @@ namespace StandardContent.HolidayTraditions.General
       string id = "Reason";
       TextPlug textPlug = new TextPlug("Reason");
       textPlug.HelpInfo = HelpInfo.CreateSimple("The text that will be displayed under the buff name, for example \"(From Holiday Tradition)\"");
-      propSchema.Add(new PropSchemaItem(id, (PropPlugBase) textPlug));
+      propSchema.Add(new PropSchemaItem(id, textPlug));
     }
 
     public ExportScript GetExportScript(Component component, object parameter = null)
     {
       // Entries append to pre_holiday_buffs first, then the shared reason is set as an enabled
       // variant.
-      return (ExportScript) new RelayExportScript((Action<ExportScript>) (script =>
+      return new RelayExportScript(script =>
      {
       PropertyMethods.ExportCollectionCompos(component, "Values", script.Tuning, null);
       script.Tuning.SetVariant<TunableBasic>("pre_holiday_buff_reason", component.GetObject("Reason", true), "enabled");
-     }));
+     });
     }
 
     public class Value : ListValueComponentPlug, ILegacyExportableTuningCompo
@@ -66,14 +66,14 @@ namespace StandardContent.HolidayTraditions.General
 
       public override BuildScript GetBuildScript(Component component, object parameter)
       {
-        return (BuildScript) new RelayBuildScript((Action<BuildScript>) (script => this.RefHandler.OnBuild((IScriptParams) script)));
+        return new RelayBuildScript(script => this.RefHandler.OnBuild(script));
       }
 
       public ExportScript GetExportScript(Component component, object parameter = null)
       {
         // AddRange appends, so every entry adds to the same pre_holiday_buffs list instead of
         // replacing earlier ones.
-        return (ExportScript) new RelayExportScript((Action<ExportScript>) (script => script.Tuning.Get<TunableList>("pre_holiday_buffs").AddRange<TunableBasic>(RefPlug.GetExportStrings(component.GetObject("Value", true)))));
+        return new RelayExportScript(script => script.Tuning.Get<TunableList>("pre_holiday_buffs").AddRange<TunableBasic>(RefPlug.GetExportStrings(component.GetObject("Value", true))));
       }
 
       protected override string GenerateLabel(Component component) => this.RefHandler.GenerateLabel(component);

@@ -43,7 +43,7 @@ namespace StandardContent.Aspirations.Tracks.General
     {
       return new RelayExportScript(script =>
         {
-          script.Tuning.Set("reward", PropGetter.GetObject((IHasProps) script.Compo, "Value", true));
+          script.Tuning.Set("reward", PropGetter.GetObject(script.Compo, "Value", true));
           // Written after the tuning, from the same "Value" property, so both outputs name the
           // same reward.
           script.SimDataHandler.Write(208, PropGetter.GetRefInt(script.Compo, "Value"));

@@ -30,7 +30,7 @@ namespace StandardContent.Careers.Base.General
         {
             // Selects the "company" variant of career_location and adds each name to its
             // company_names list.
-            TunableList element = ((TunableList)args.Tun.SetVariant<TunableList>("career_location", "company", null, new bool?())).Get<TunableList>("company_names");
+            TunableList element = args.Tun.SetVariant<TunableList>("career_location", "company", null).Get<TunableList>("company_names");
             // Names are written in list order; duplicates are kept as they are.
             foreach (Component component in CompoFinderUtil.GetComposInCollection(args.Compo, "Values", true))
             {

@@ -21,23 +21,23 @@ namespace StandardContent.Careers.Levels.General
   {
     public override string Label { get; } = "Career Emotion Modifiers";
 
-    public ExportScript GetExportScript(Component component, object parameter) => (ExportScript) new BaseExportScript();
+    public ExportScript GetExportScript(Component component, object parameter) => new BaseExportScript();
 
     protected override void OnSetup(PropSchema schema)
     {
-      schema.Add("IdealEmotion", (PropPlugBase) OptionPlug.CreateFromEnum("Ideal Emotion", typeof (Emotions), 0U), (PropSchemaItemCollection) null);
-      schema.Add("StandardModifier", (PropPlugBase) new IntegarPlug()
+      schema.Add("IdealEmotion", OptionPlug.CreateFromEnum("Ideal Emotion", typeof (Emotions), 0U));
+      schema.Add("StandardModifier", new IntegarPlug()
       {
         Label = "Standard Emotion Modifier",
         DefaultValue = 4,
         HelpInfo = HelpInfo.CreateSimple("The modifier for when Sims are in any positive emotion or the ideal negative emotion. This is doubled for Sims in the \"Very\" state of emotions.")
-      }, (PropSchemaItemCollection) null);
-      schema.Add("IdealModifier", (PropPlugBase) new IntegarPlug()
+      });
+      schema.Add("IdealModifier", new IntegarPlug()
       {
         Label = "Ideal Emotion Modifier",
         DefaultValue = 4,
         HelpInfo = HelpInfo.CreateSimple("The modifier for when Sims are in the ideal emotion. This is doubled for Sims in the \"Very\" state of emotions.")
-      }, (PropSchemaItemCollection) null);
+      });
     }
 
     public enum Emotions : uint
@@ -65,7 +65,7 @@ namespace StandardContent.Careers.Levels.General
       {
         // The option stores the Emotions value as a uint. The numeric checks below (8 to 14)
         // compare against that value, so reordering the enum changes which ids are skipped.
-        uint emotion = (uint) PropGetter.GetValueAsObject((IHasProps) Compo, "IdealEmotion");
+        uint emotion = (uint) PropGetter.GetValueAsObject(Compo, "IdealEmotion");
         // The ideal mood is written before performance_metrics is filled, but the two are
         // independent. For None, GetIdealMoodId yields null, so ideal_mood is set from a null
         // string.
@@ -74,7 +74,7 @@ namespace StandardContent.Careers.Levels.General
         // positive pair, then the ideal pair. Each tuple carries its own buff whitelist.
         TunableList testedMetrics = Tuning.Get<TunableTuple>("performance_metrics").Get<TunableList>("tested_metrics");
         TunableTuple tuple1 = testedMetrics.Add<TunableTuple>();
-        tuple1.Set<TunableBasic>("performance_mod", "-12", new bool?());
+        tuple1.Set<TunableBasic>("performance_mod", "-12");
         TunableList enabled1 = tuple1.Get<TunableList>("tests").Add<TunableList>().Add<TunableVariant>("buff").Get<TunableTuple>("buff").Set<TunableVariant>("whitelist", "enabled").Get<TunableList>("enabled");
         // Every penalty id is skipped when its emotion value matches the chosen ideal emotion. For
         // Angry (8), the ids it excludes are the same ones GetIdealEmotionDictionary later lists
@@ -88,7 +88,7 @@ namespace StandardContent.Careers.Levels.General
         // The -8 tier follows the same exclusion rule. Sad (12) removes two ids here, matching its
         // "very" list.
         TunableTuple tuple2 = testedMetrics.Add<TunableTuple>();
-        tuple2.Set<TunableBasic>("performance_mod", "-8", new bool?());
+        tuple2.Set<TunableBasic>("performance_mod", "-8");
         TunableList enabled2 = tuple2.Get<TunableList>("tests").Add<TunableList>().Add<TunableVariant>("buff").Get<TunableTuple>("buff").Set<TunableVariant>("whitelist", "enabled").Get<TunableList>("enabled");
         if (emotion != 8U)
           enabled2.Add<TunableBasic>("12827");
@@ -107,7 +107,7 @@ namespace StandardContent.Careers.Levels.General
         // The -4 tier holds the plain negative ids. Bored (9) and Dazed (10) are excluded only
         // here, because they have no "very" ids.
         TunableTuple tuple3 = testedMetrics.Add<TunableTuple>();
-        tuple3.Set<TunableBasic>("performance_mod", "-4", new bool?());
+        tuple3.Set<TunableBasic>("performance_mod", "-4");
         TunableList enabled3 = tuple3.Get<TunableList>("tests").Add<TunableList>().Add<TunableVariant>("buff").Get<TunableTuple>("buff").Set<TunableVariant>("whitelist", "enabled").Get<TunableList>("enabled");
         if (emotion != 8U)
           enabled3.Add<TunableBasic>("12831");
@@ -145,7 +145,7 @@ namespace StandardContent.Careers.Levels.General
       /// </summary>
       private KeyValuePair<ulong[], ulong[]> GetIdealEmotionDictionary()
       {
-        switch ((Emotions) PropGetter.GetValueAsObject((IHasProps) Compo, "IdealEmotion"))
+        switch ((Emotions) PropGetter.GetValueAsObject(Compo, "IdealEmotion"))
         {
           case Emotions.Happy:
             return new KeyValuePair<ulong[], ulong[]>(new ulong[1]
@@ -199,9 +199,9 @@ namespace StandardContent.Careers.Levels.General
               27320UL
             });
           case Emotions.Bored:
-            return new KeyValuePair<ulong[], ulong[]>(new ulong[1]{ 12829UL }, (ulong[]) null);
+            return new KeyValuePair<ulong[], ulong[]>(new ulong[1]{ 12829UL }, null);
           case Emotions.Dazed:
-            return new KeyValuePair<ulong[], ulong[]>(new ulong[1]{ 12855UL }, (ulong[]) null);
+            return new KeyValuePair<ulong[], ulong[]>(new ulong[1]{ 12855UL }, null);
           case Emotions.Embarrassed:
             return new KeyValuePair<ulong[], ulong[]>(new ulong[1]
             {
@@ -239,38 +239,38 @@ namespace StandardContent.Careers.Levels.General
         switch (value)
         {
           case 8:
-            return new ulong?(14632UL);
+            return 14632UL;
           case 9:
-            return new ulong?(14633UL);
+            return 14633UL;
           case 10:
-            return new ulong?(14644UL);
+            return 14644UL;
           case 11:
-            return new ulong?(14635UL);
+            return 14635UL;
           case 12:
-            return new ulong?(14643UL);
+            return 14643UL;
           case 13:
-            return new ulong?(14645UL);
+            return 14645UL;
           case 14:
-            return new ulong?(14646UL);
+            return 14646UL;
           default:
             switch (value)
             {
               case 1:
-                return new ulong?(14640UL);
+                return 14640UL;
               case 2:
-                return new ulong?(14634UL);
+                return 14634UL;
               case 3:
-                return new ulong?(14636UL);
+                return 14636UL;
               case 4:
-                return new ulong?(14638UL);
+                return 14638UL;
               case 5:
-                return new ulong?(14639UL);
+                return 14639UL;
               case 6:
-                return new ulong?(14641UL);
+                return 14641UL;
               case 7:
-                return new ulong?(14642UL);
+                return 14642UL;
               default:
-                return new ulong?();
+                return null;
             }
         }
       }
@@ -282,18 +282,18 @@ namespace StandardContent.Careers.Levels.General
       private void TuneIdealModifier(TunableList mainTunableList)
       {
         KeyValuePair<ulong[], ulong[]> idealEmotionDictionary = GetIdealEmotionDictionary();
-        int standardModifier = PropGetter.GetValueAsInt32((IHasProps) Compo, "StandardModifier");
-        int idealModifier = PropGetter.GetValueAsInt32((IHasProps) Compo, "IdealModifier");
+        int standardModifier = PropGetter.GetValueAsInt32(Compo, "StandardModifier");
+        int idealModifier = PropGetter.GetValueAsInt32(Compo, "IdealModifier");
         int veryIdealModifier = idealModifier * 2;
-        uint idealEmotion = (uint) PropGetter.GetValueAsObject((IHasProps) Compo, "IdealEmotion");
+        uint idealEmotion = (uint) PropGetter.GetValueAsObject(Compo, "IdealEmotion");
         // A negative ideal (8 to 14) earns no standard positive bonus elsewhere, so the standard
         // modifier is folded in here. With standard 4 and ideal 4, a negative ideal gives 8 and
         // 16. A positive ideal gives 4 and 8, on top of the separate standard 4 and 8.
-        if (((IEnumerable<uint>) new uint[7]
+        if (new uint[7]
         {
           8U, 9U, 10U, 11U,
           12U, 13U, 14U
-        }).Contains<uint>(idealEmotion))
+        }.Contains(idealEmotion))
         {
           idealModifier += standardModifier;
           veryIdealModifier += standardModifier * 2;
@@ -322,7 +322,7 @@ namespace StandardContent.Careers.Levels.General
       /// </summary>
       private void TuneStandardPositiveModifiers(TunableList tunableList1)
       {
-        int standardModifier = PropGetter.GetValueAsInt32((IHasProps) Compo, "StandardModifier");
+        int standardModifier = PropGetter.GetValueAsInt32(Compo, "StandardModifier");
         TunableTuple standardTuple = tunableList1.Add<TunableTuple>();
         standardTuple.Set<TunableBasic>("performance_mod", standardModifier.ToString());
         TunableList enabled1 = standardTuple.Get<TunableList>("tests").Add<TunableList>().Add<TunableVariant>("buff").Get<TunableTuple>("buff").Set<TunableVariant>("whitelist", "enabled").Get<TunableList>("enabled");

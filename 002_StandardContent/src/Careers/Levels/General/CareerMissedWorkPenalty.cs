@@ -22,16 +22,16 @@ namespace StandardContent.Careers.Levels.General
     /// The penalty goes into the performance_metrics tuple that CareerEmotionModifiers also fills.
     /// The two components share that tuple, but each writes different fields.
     /// </summary>
-    public ExportScript GetExportScript(Component component, object parameter) => (ExportScript) new RelayExportScript((System.Action<ExportScript>) (script => script.Tuning.Get<TunableTuple>("performance_metrics").Set<TunableBasic>("missed_work_penalty", PropGetter.GetObject(script.Compo, "Value"))));
+    public ExportScript GetExportScript(Component component, object parameter) => new RelayExportScript(script => script.Tuning.Get<TunableTuple>("performance_metrics").Set<TunableBasic>("missed_work_penalty", PropGetter.GetObject(script.Compo, "Value")));
 
     /// <summary>
     /// Plain integer with a default of 15. It is exported unchanged, with no range check, so zero
     /// or negative values pass through.
     /// </summary>
-    protected override void OnSetup(PropSchema schema) => schema.Add("Value", (PropPlugBase) new IntegarPlug()
+    protected override void OnSetup(PropSchema schema) => schema.Add("Value", new IntegarPlug()
     {
       Label = "Value",
       DefaultValue = 15
-    }, (PropSchemaItemCollection) null);
+    });
   }
 }

@@ -26,15 +26,15 @@ namespace StandardContent.Careers.Levels.General
     /// When the referenced objective set is generated, its objectives component is created, not
     /// owned, and expanded so the user sees the generator immediately.
     /// </summary>
-    public override BuildScript GetBuildScript(Component component, object parameter) => (BuildScript) new RelayBuildScript((System.Action<BuildScript>) (script => ElementMethods.GenerateElement((IHasProps) component, "Value", (System.Action<ObjectProp, Element>) ((property, element) => CompoCreatorUtil.GetUnownedCompo((IHasCompos) element, false, (CompoPlugBase) CompoPlugReg.Get<ObjectiveSetObjectives>()).IsGeneratorExpanded = true))));
+    public override BuildScript GetBuildScript(Component component, object parameter) => new RelayBuildScript(script => ElementMethods.GenerateElement(component, "Value", (property, element) => CompoCreatorUtil.GetUnownedCompo(element, false, CompoPlugReg.Get<ObjectiveSetObjectives>()).IsGeneratorExpanded = true));
 
-    public ExportScript GetExportScript(Component component, object parameter) => (ExportScript) new RelayExportScript((System.Action<ExportScript>) (script =>
+    public ExportScript GetExportScript(Component component, object parameter) => new RelayExportScript(script =>
     {
       // The same reference goes to two places: the aspiration tuning field and SimData slot 264.
       // The ref int is the reference's id form, so both must stay pointing at one element.
       script.Tuning.Set<TunableBasic>("aspiration", PropGetter.GetObject(script.Compo, "Value"));
       script.SimDataHandler.Write(264, PropGetter.GetRefInt(script.Compo, "Value"));
-    }));
+    });
 
     /// <summary>
     /// The reference is restricted to CareerObjectiveSetElement, so any other objective-set type

@@ -40,13 +40,13 @@ namespace StandardContent.Careers.Levels.General
     /// Building goes through the handler so that a reward element can be generated from this
     /// component's settings.
     /// </summary>
-    public override BuildScript GetBuildScript(Component component, object parameter) => (BuildScript) new RelayBuildScript((System.Action<BuildScript>) (script => this.RefHandler.OnBuild(script)));
+    public override BuildScript GetBuildScript(Component component, object parameter) => new RelayBuildScript(script => this.RefHandler.OnBuild(script));
 
     /// <summary>
     /// Export copies the referenced reward object straight into promotion_reward. It does not touch
     /// SimData.
     /// </summary>
-    public ExportScript GetExportScript(Component component, object parameter) => (ExportScript) new RelayExportScript((System.Action<ExportScript>) (script => script.Tuning.Set<TunableBasic>("promotion_reward", PropGetter.GetObject(script.Compo, "Value"))));
+    public ExportScript GetExportScript(Component component, object parameter) => new RelayExportScript(script => script.Tuning.Set<TunableBasic>("promotion_reward", PropGetter.GetObject(script.Compo, "Value")));
 
     protected override void OnSetup(PropSchema schema) => schema.Add(this.RefHandler.OnSetupSchema());
   }

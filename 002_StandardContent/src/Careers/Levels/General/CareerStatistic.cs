@@ -26,15 +26,15 @@ namespace StandardContent.Careers.Levels.General
     /// This is an owned creation, unlike the objective set, so the floor is seeded in the generated
     /// element.
     /// </summary>
-    public override BuildScript GetBuildScript(Component component, object parameter) => (BuildScript) new RelayBuildScript((System.Action<BuildScript>) (script => ElementMethods.GenerateElement((IHasProps) component, "Value", (System.Action<ObjectProp, Element>) ((property, element) => PropGetter.SetGenValue((IHasProps) CompoCreatorUtil.GetUnownedCompo((IHasCompos) element, true, (CompoPlugBase) CompoPlugReg.Get<StatisticMinValue>()), "MinValue", (object) -100)))));
+    public override BuildScript GetBuildScript(Component component, object parameter) => new RelayBuildScript(script => ElementMethods.GenerateElement(component, "Value", (property, element) => PropGetter.SetGenValue(CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<StatisticMinValue>()), "MinValue", -100)));
 
-    public ExportScript GetExportScript(Component component, object parameter) => (ExportScript) new RelayExportScript((System.Action<ExportScript>) (script =>
+    public ExportScript GetExportScript(Component component, object parameter) => new RelayExportScript(script =>
     {
       // Written both as tuning performance_stat and as SimData slot 288. Both come from the same
       // Value reference, so they cannot disagree.
       script.Tuning.Set<TunableBasic>("performance_stat", PropGetter.GetObject(script.Compo, "Value"));
       script.SimDataHandler.Write(288, PropGetter.GetRefInt(script.Compo, "Value"));
-    }));
+    });
 
     /// <summary>
     /// Any Statistic element can be referenced here.

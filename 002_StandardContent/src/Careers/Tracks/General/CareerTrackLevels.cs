@@ -30,16 +30,16 @@ namespace StandardContent.Careers.Tracks.General
 	[AcceptedByElement(typeof(CareerTrack))]
 	public class CareerTrackLevels : StandardCompoPlug, ILegacyExportableTuningCompo
     {
-		public override BuildScript GetBuildScript(Component component, object parameter) => (BuildScript) new RelayBuildScript((Action<BuildScript>) (script =>
+		public override BuildScript GetBuildScript(Component component, object parameter) => new RelayBuildScript(script =>
 		{
 			// The generated performance statistic gets a minimum value of -100.
 			Constructor.Scripts.StandardMethods.ElementMethods.GenerateElement(
 				script.Compo, "Statistic",
-				(Action<ObjectProp, Element>) ((property, element) =>
+				(property, element) =>
 				{
 					var generalMinValue = CompoCreatorUtil.GetUnownedCompo(element, true, CompoPlugReg.Get<StatisticMinValue>());
 					PropGetter.SetGenValue(generalMinValue, "MinValue", -100);
-				}));
+				});
 			// A single LevelData instance is passed to every entry's build, and each build
 			// increments it, so levels are numbered in order from StartLevel.
 			var elementData = new LevelData
@@ -48,7 +48,7 @@ namespace StandardContent.Careers.Tracks.General
 			};
 			Constructor.Scripts.StandardMethods.PropertyMethods.BuildCollectionCompos(script.Compo, "Values",
 				elementData);
-		}));
+		});
 
 		public ExportScript GetExportScript(Component component, object parameter = null)
 		{
