@@ -248,15 +248,12 @@ namespace Constructor.ViewModels
 
             DeleteImage = new RelayCommand(() =>
             {
-                // No can-execute check is given here, so nothing is done when SelectedCustomImage
-                // is null.
-                if (SelectedCustomImage == null) return;
                 CustomImageManager.DeleteImage(SelectedCustomImage.Path, SelectedCustomImage.InstanceKey);
                 // The file is deleted first and the list entry removed after, so the list never
                 // shows an image whose file remains.
                 CustomImages.Remove(SelectedCustomImage);
                 SelectedImage = null;
-            });
+            }, () => SelectedCustomImage != null);
 
             ImportImage = new RelayCommand(() =>
             {
@@ -270,9 +267,8 @@ namespace Constructor.ViewModels
 
             SelectCustomImage = new RelayCommand(() => 
             {
-                if (SelectedCustomImage == null) return;
                 Property.Value = new ImagePropValue() { InstanceKeyString = SelectedCustomImage.Value, DisplayPath = SelectedCustomImage.Path };
-            });
+            }, () => SelectedCustomImage != null);
 
             // This controller filters the custom images by name and value; SelectedDirectory builds
             // a separate one for each stock folder.
