@@ -16,5 +16,13 @@ namespace Constructor.Utilities
             // Keeps letters and digits only, and passes null through.
             return str == null ? null : new string(Array.FindAll(str.ToCharArray(), char.IsLetterOrDigit));
         }
+
+        public static string ToCodeLiteral(this string str)
+        {
+            // A quoted C# string literal with backslashes, quotes and line breaks escaped; null
+            // gives the null keyword.
+            if (str == null) return "null";
+            return "\"" + str.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
+        }
     }
 }

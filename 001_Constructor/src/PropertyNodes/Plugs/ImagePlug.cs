@@ -27,15 +27,9 @@ namespace Constructor.PropertyNodes.Plugs
             // Image values carry both a display path and a key, so they are written as an object
             // initializer; other values fall through to a quoted string.
             if (prop.UserValue is ImagePropValue data)
-                return "new ImagePropertyValue{Path=" + QuoteLiteral(data.DisplayPath) + ",Value=" + QuoteLiteral(data.InstanceKeyString) + "}";
+                return "new ImagePropertyValue{Path=" + data.DisplayPath.ToCodeLiteral() + ",Value=" + data.InstanceKeyString.ToCodeLiteral() + "}";
 
             return $"\"{prop.Value}\"";
-        }
-
-        private static string QuoteLiteral(string s)
-        {
-            if (s == null) return "null";
-            return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
         }
 
         protected override object GetWrappedContent(ObjectProp property)

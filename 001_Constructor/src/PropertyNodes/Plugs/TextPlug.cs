@@ -52,7 +52,7 @@ namespace Constructor.PropertyNodes.Plugs
         public override string GetSetCode(ObjectProp prop)
         {
             if (prop.UserValue == null) return null;
-            return "\"" + prop.UserValue.ToString().Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
+            return prop.UserValue.ToString().ToCodeLiteral();
         }
 
         public override object DefaultValue { get; set; }
