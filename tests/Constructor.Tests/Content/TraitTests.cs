@@ -8,6 +8,7 @@ using Constructor.Utilities;
 using StandardContent.Traits;
 using StandardContent.Traits.General;
 using StandardContent.Traits.SpecialCases;
+using StandardContent.Traits.Subtraits;
 using Xunit;
 
 namespace Constructor.Tests.Content
@@ -42,6 +43,25 @@ namespace Constructor.Tests.Content
             var nameKey = BitConverter.ToUInt32(SimData(resources, loaded), 188);
             Assert.Equal($"0x{nameKey:X}", tuning.Elements("T").Single(t => (string)t.Attribute("n") == "display_name").Value);
             Assert.Equal("Hat Lover", Strings(resources)[nameKey]);
+        }
+
+        [Fact]
+        public void SubtraitsRemoveLootRemovesTheSubtraitsOfEveryGroup()
+        {
+            var subtraits = Create<Trait>("Moody").CreateUserCompo(CompoPlugReg.Get<Subtraits>());
+            var groups = subtraits.GetCollection("Groups");
+            foreach (var name in new[] { "Calm", "Wild" })
+            {
+                var values = groups.CreateUserCompo(groups.GetAcceptedComponentPlugs().Single()).GetCollection("Values");
+                values.CreateUserCompo(values.GetAcceptedComponentPlugs().Single()).GetObject("Name").Value = name;
+            }
+
+            var resources = BuildAndExport();
+            var removed = Tuning(resources, subtraits.GetObject("RemoveLoot").GetReferencedElement()).Descendants("T")
+                .Where(t => (string)t.Attribute("n") == "specific_trait").Select(t => t.Value);
+            var subtraitKeys = groups.ChildNodes.OfType<Component>()
+                .Select(g => Key(g.GetCollection("Values").ChildNodes.OfType<Component>().Single().GetObject("Value").GetReferencedElement()).ToString());
+            Assert.Equal(subtraitKeys.OrderBy(k => k), removed.OrderBy(k => k));
         }
     }
 }

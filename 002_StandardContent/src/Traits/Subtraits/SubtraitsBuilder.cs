@@ -72,11 +72,10 @@ namespace StandardContent.Traits.Subtraits {
         /// </summary>
         private void BuildRemoveLoot(ObjectProp prop) {
             prop.GenerateElement((removalLootElement) => {
+                // The index runs on across groups, so each subtrait of every group keeps its own
+                // owner key; a group with no traits adds nothing.
+                int index = 0;
                 foreach (Component groupCompo in CompoFinderUtil.GetComposInCollection(Compo, "Groups", true)) {
-                    // The index restarts at zero for each group, so owner keys repeat across
-                    // groups; distinct actions rely on prop and index alone, and a group with no
-                    // traits adds nothing.
-                    int index = 0;
                     foreach (Component traitCompo in CompoFinderUtil.GetAllCompos(PropGetter.GetCollection(groupCompo, "Values"), true, null)) {
                         Component removeTraitCompo = CompoCreatorUtil.GetOwnedCompo(removalLootElement, new CompoOwner(prop, index), 
                             false, CompoPlugReg.Get<RemoveTraitAction>());
