@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using Constructor.Components;
+using Constructor.Components.SpecialComponents;
 using Constructor.Elements;
 using Constructor.PropertyNodes.Plugs;
 using Constructor.PropertyNodes.Plugs.References;
@@ -189,18 +190,24 @@ namespace Constructor.Tests.Content
         public void SituationGoalSetListsItsNewGoalsWithWeightAndChainsToItself()
         {
             var set = Create<SituationGoalSet>("Party Goals");
-            var entry = set.CreateUserCompo(CompoPlugReg.Get<GoalSetGoals>()).GetCollection("Values").CreateUserCompo(CompoPlugReg.Get<GoalSetGoals.Value>());
+            var goals = set.CreateUserCompo(CompoPlugReg.Get<GoalSetGoals>()).GetCollection("Values");
+            var entry = goals.CreateUserCompo(CompoPlugReg.Get<GoalSetGoals.Value>());
             entry.GetObject("Value").GetObject("Name").Value = "Dance";
             entry.GetObject("Value").GetObject("Score").Value = 20;
             entry.GetObject("Weight").Value = 3;
+            var snippetRow = goals.CreateUserCompo(CompoPlugReg.Get<GoalSetGoals.Value>());
             set.CreateUserCompo(CompoPlugReg.Get<RepeatingGoalSet>());
 
+            BuildAndExport();
+            // A row whose new goal is a snippet of two copies lists both copies.
+            NewRefType.GetOwnedElement(snippetRow.GetObject("Value")).CreateUserCompo(CompoPlugReg.Get<IsSnippetComponentPlug>()).GetObject("Number").Value = 2L;
             var resources = BuildAndExport();
 
             var goal = NewRefType.GetOwnedElement(entry.GetObject("Value"));
             var tuning = Tuning(resources, set);
             Assert.Equal(("SituationGoalSet", "situation_goal_set", "situations.situation_goal_set"), Header(tuning));
             Assert.Equal((Key(goal).ToString(), "3"), (Value(tuning, "goal"), Value(tuning, "weight")));
+            Assert.Equal(3, Child(tuning, "goals").Elements().Select(e => e.Value).Distinct().Count());
             Assert.Equal(Key(set).ToString(), Child(tuning, "chained_goal_sets").Value);
             var goalTuning = Tuning(resources, goal);
             Assert.Equal("20", Value(goalTuning, "_score"));

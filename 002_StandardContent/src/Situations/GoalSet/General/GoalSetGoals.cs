@@ -72,11 +72,6 @@ namespace StandardContent.Situations.GoalSet.General {
 			);
 
 			foreach (var valueCompo in valueCompos) {
-				// A new tuple is appended to "goals" for every row, so rows and exported entries
-				// stay one to one, in list order.
-				var tupleTun = args.Tun.Get<TunableList>("goals")
-					.Add<TunableTuple>(null);
-
 				var resourceKeys = RefPlug.GetExportStrings(
 					prop: PropGetter.GetObject(
 						parent: valueCompo,
@@ -85,6 +80,10 @@ namespace StandardContent.Situations.GoalSet.General {
 					)
 				);
 				foreach (var key in resourceKeys) {
+					// A new tuple is appended to "goals" for every goal the row refers to, in list
+					// order; a row that refers to none adds nothing.
+					var tupleTun = args.Tun.Get<TunableList>("goals")
+						.Add<TunableTuple>(null);
 
 					// Goal
 					tupleTun.Set<TunableBasic>("goal", key);
