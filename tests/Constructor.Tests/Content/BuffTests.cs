@@ -12,12 +12,15 @@ using Constructor.Utilities;
 using StandardContent.Actions.Loot;
 using StandardContent.Actions.Loot.Buffs;
 using StandardContent.Buffs;
+using StandardContent.Buffs.Actions;
 using StandardContent.Buffs.General;
 using StandardContent.Buffs.SpecialCases;
 using StandardContent.GlobalModifiers;
 using StandardContent.TestConditions;
 using StandardContent.TestConditions.Buffs;
 using StandardContent.TestConditions.Careers;
+using StandardContent.Traits;
+using StandardContent.Traits.General;
 using Xunit;
 
 namespace Constructor.Tests.Content
@@ -114,6 +117,21 @@ namespace Constructor.Tests.Content
 
             Assert.Same(ElementPlugReg.Get<Loot>(), loaded.Plug);
             Assert.NotNull(loaded.GetFirstCompo(CompoPlugReg.Get<AddBuffAction>()));
+        }
+
+        [Fact]
+        public void CoreBuffSocialInteractionLetsTheSimKnowTheTraitFromItsFirstBuild()
+        {
+            var trait = Create<Trait>("Nosy");
+            BuildAndExport();
+            var coreBuff = NewRefType.GetOwnedElement(trait.GetFirstCompo(CompoPlugReg.Get<CoreBuffs>()).GetCollection("Values").ChildNodes.OfType<Component>().Single().GetObject("Value"));
+            var socials = coreBuff.CreateUserCompo(CompoPlugReg.Get<BuffSocialInteractions>());
+            var row = socials.GetCollection("Values").CreateUserCompo(CompoPlugReg.Get<BuffSocialInteractions.Value>());
+
+            var resources = BuildAndExport();
+            var loot = socials.GetObject("LearnAncestorTraitLoot").GetReferencedElement();
+            Assert.Contains(Tuning(resources, loot).Descendants("T"), t => t.Value == Key(trait).ToString());
+            Assert.Contains(Tuning(resources, NewRefType.GetOwnedElement(row.GetObject("Value"))).Descendants("T"), t => t.Value == Key(loot).ToString());
         }
     }
 }

@@ -80,10 +80,6 @@ namespace StandardContent.Buffs.Actions
 		{
 			protected override void Run()
 			{
-				// The rows are built before the ancestor loot, so during this pass they read the
-				// reference to that loot as it stood before this build.
-				Compo.BuildCollectionCompos("Values");
-
 				if (Compo.GetValueAsBool("LearnAncestorTrait"))
 				{
 					var ancestor = GetAncestorTrait();
@@ -100,6 +96,9 @@ namespace StandardContent.Buffs.Actions
 						});
 					}
 				}
+
+				// The rows are built after the ancestor loot, so each reads this build's loot.
+				Compo.BuildCollectionCompos("Values");
 			}
 
 			/// <summary>
