@@ -21,6 +21,7 @@ using StandardContent.Careers.Levels.General;
 using StandardContent.Careers.Levels.PayTypes;
 using StandardContent.Careers.Tracks;
 using StandardContent.Careers.Tracks.General;
+using StandardContent.Interactions.Super.Outcomes;
 using Xunit;
 
 namespace Constructor.Tests.Content
@@ -181,6 +182,20 @@ namespace Constructor.Tests.Content
             Assert.Equal("Career_Starter", adventure.XPathSelectElement("L[@n='_initial_moments']/U/E").Value);
             var dialog = adventure.XPathSelectElement("L[@n='_adventure_moments']/U[E='Career_ChanceCard01']/U/V/U/V[@n='_visibility']/U");
             Assert.Equal("A patient calls", Strings(resources)[Convert.ToUInt32(dialog.XPathSelectElement("V[@n='title']/T").Value, 16)]);
+        }
+
+        [Fact]
+        public void PaidTimeOffPhoneInteractionTestsAndOffersCareers()
+        {
+            var career = Create<Career>("Clerk");
+            var pto = career.CreateUserCompo(CompoPlugReg.Get<CareerPTO>());
+
+            var resources = BuildAndExport();
+
+            var phone = NewRefType.GetOwnedElement(pto.GetObject("PhoneInteraction"));
+            Assert.Equal(Key(career).ToString(), Tuning(resources, phone).XPathSelectElement("L[@n='test_globals']/V/U/V/U/V/T[@n='specific_career']").Value);
+            var reference = phone.GetFirstCompo(CompoPlugReg.Get<TakePTOInteraction>()).GetObject("Career");
+            Assert.Contains(ElementPlugReg.Get<Career>(), ((ElementReferencePlug)reference.GetObject(RefPlugConfig.ElementPropertyId).Plug).ElementPlugs);
         }
     }
 }

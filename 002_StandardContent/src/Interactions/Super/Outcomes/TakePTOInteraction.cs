@@ -34,12 +34,12 @@ namespace StandardContent.Interactions.Super.Outcomes
         }
 
         /// <summary>
-        /// Career and Loot are both typed as Loot references; both are auto-built, and Loot is
+        /// Career is a career reference and Loot a loot reference; both are auto-built, and Loot is
         /// hidden, so users set only Career and the icon.
         /// </summary>
         protected override void OnSetup(PropSchema schema)
         {
-            schema.Add(new RefSchemaItemCreator("Career", typeof(Loot))
+            schema.Add(new RefSchemaItemCreator("Career", typeof(StandardContent.Careers.Base.Career))
             {
                 Label = "Career",
                 ShouldAutoBuild = true
