@@ -187,6 +187,22 @@ namespace Constructor.Tests.Content
         }
 
         [Fact]
+        public void MultipleSimsInEmotionGoalWritesTheOptionsThatAreTicked()
+        {
+            var goal = Create<SituationGoal>("Happy Party");
+            var emotion = goal.CreateUserCompo(CompoPlugReg.Get<MultipleSimsInEmotionGoal>());
+            InputRefType.SetUserInput(emotion.GetObject("Emotion"), "14640 <<< Happy");
+            emotion.GetObject("GiveGoalEvenIfItWouldAutoPass").Value = true;
+
+            var tuning = Tuning(BuildAndExport(), goal);
+
+            Assert.Equal("SituationGoalMultipleSimsInMood", Header(tuning).Item1);
+            Assert.Equal(("14640", "2"), (Value(tuning, "mood"), Value(tuning, "sim_count")));
+            Assert.Equal("True", Value(tuning, "give_goal_even_if_it_would_auto_pass"));
+            Assert.DoesNotContain(tuning.Elements(), e => (string)e.Attribute("n") == "_select_sims_outside_of_situation");
+        }
+
+        [Fact]
         public void SituationGoalSetListsItsNewGoalsWithWeightAndChainsToItself()
         {
             var set = Create<SituationGoalSet>("Party Goals");

@@ -37,8 +37,6 @@ namespace StandardContent.SituationGoals.Types
             // once.
             schema.Add("SimCount", new IntegarPlug { Label = "Sim Count", Minimum = 1, DefaultValue = 2 });
             schema.Add("AcceptSimsOutsideSituation", BooleanPlug.CreateSimple("Allow Sims Outside Situation", false));
-            // This flag has no effect on export here; only the emotion, count and outside-Sims
-            // option are written.
             schema.Add("GiveGoalEvenIfItWouldAutoPass", new BooleanPlug { Label = "Give the goal even if it would auto pass (recommended if this is the only goal in a goal set, and otherwise would leave no goal to complete)" });
         }
 
@@ -58,6 +56,11 @@ namespace StandardContent.SituationGoals.Types
                     // Set on the goal tuning, not inside "_goal_test", because it controls which
                     // Sims are considered at all.
                     this.Tuning.Set<TunableBasic>("_select_sims_outside_of_situation", "True");
+                }
+
+                if (this.Compo.GetBoolValue("GiveGoalEvenIfItWouldAutoPass"))
+                {
+                    this.Tuning.Set<TunableBasic>("give_goal_even_if_it_would_auto_pass", "True");
                 }
             }
         }

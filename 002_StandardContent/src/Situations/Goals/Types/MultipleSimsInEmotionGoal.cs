@@ -28,9 +28,12 @@ public class MultipleSimsInEmotionGoal : SituationGoalType, IExportableTuningCom
     tuple.Set<TunableBasic>("mood", PropGetter.GetObject(args.Compo, "Emotion"));
     tuple.Set<TunableBasic>("sim_count", PropGetter.GetObject(args.Compo, "SimCount"));
 
-    // Written only when enabled, so the default stays in place otherwise.
+    // Each option is written only when enabled, so the default stays in place otherwise.
     if (PropGetter.GetValueAsBool(args.Compo, "AcceptSimsOutsideSituation")) {
       args.Tun.Set<TunableBasic>("_select_sims_outside_of_situation", "True");
+    }
+    if (PropGetter.GetValueAsBool(args.Compo, "GiveGoalEvenIfItWouldAutoPass")) {
+      args.Tun.Set<TunableBasic>("give_goal_even_if_it_would_auto_pass", "True");
     }
   }
 
@@ -39,7 +42,6 @@ public class MultipleSimsInEmotionGoal : SituationGoalType, IExportableTuningCom
     // Defaults to 2, because one Sim alone is hardly a group.
     schema.Add("SimCount", new IntegarPlug { Label = "Sim Count", Minimum = 1, DefaultValue = 2 });
     schema.Add("AcceptSimsOutsideSituation", new BooleanPlug("Allow Sims Outside Situation", false));
-    // Defined in the schema, but OnExport writes nothing for it.
     schema.Add("GiveGoalEvenIfItWouldAutoPass", new BooleanPlug { Label = "Give the goal even if it would auto pass (recommended if this is the only goal in a goal set, and otherwise would leave no goal to complete)" });
   }
 }
