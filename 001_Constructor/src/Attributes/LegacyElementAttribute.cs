@@ -16,8 +16,8 @@ namespace Constructor.Attributes
 
 		public override void Execute(Type type)
 		{
-			// The key is hashed from the type's current full name; OldPath is not read here.
-			ElementPlugReg.LegacyBinaryKeys.Add(FNVHasher.FNV32(type.FullName), type);
+			// The key is hashed from the old path, which files saved under that path hold.
+			ElementPlugReg.LegacyBinaryKeys.Add(FNVHasher.FNV32(OldPath), type);
 		}
 	}
 }

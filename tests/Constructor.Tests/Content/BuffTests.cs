@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.Elements;
 using Constructor.NodeBases;
@@ -117,6 +118,19 @@ namespace Constructor.Tests.Content
 
             Assert.Same(ElementPlugReg.Get<Loot>(), loaded.Plug);
             Assert.NotNull(loaded.GetFirstCompo(CompoPlugReg.Get<AddBuffAction>()));
+        }
+
+        [Fact]
+        public void BuffSavedUnderAnOldElementPathLoads()
+        {
+            new LegacyElementAttribute("StandardContent.Moods.Buff").Execute(typeof(Buff));
+            Create<Buff>("Old Buff");
+            Project.I.InvokeAutosave();
+            var file = Path.Combine(Project.GetDirectoryName(Project.I.Id, null), "Project.dat");
+            string Key(string name) => Convert.ToHexString(BitConverter.GetBytes(FNVHasher.FNV32(name)));
+            File.WriteAllBytes(file, Convert.FromHexString(Convert.ToHexString(File.ReadAllBytes(file)).Replace(Key(typeof(Buff).FullName), Key("StandardContent.Moods.Buff"))));
+
+            Assert.Same(ElementPlugReg.Get<Buff>(), Project.Load(Project.I.Id).ChildNodes.OfType<RootElement>().Single().Plug);
         }
 
         [Fact]
