@@ -73,11 +73,15 @@ namespace Constructor.Tests.Content
             crafted.CreateUserCompo(CompoPlugReg.Get<CraftedSkillObjective>()).GetObject("Iterations").Value = 3;
             var friends = Create<Objective>("Befriend");
             friends.CreateUserCompo(CompoPlugReg.Get<RelationshipNewObjective>()).GetObject("NumberOfRelationships").Value = 2;
+            var played = Create<Objective>("Play");
+            Assert.Contains(CompoPlugReg.Get<TotalTimePlayedObjective>(), played.GetAcceptedComponentPlugs());
+            played.CreateUserCompo(CompoPlugReg.Get<TotalTimePlayedObjective>());
 
             var resources = BuildAndExport();
 
             Assert.Equal("3", Tuning(resources, crafted).XPathSelectElement("V[@n='objective_completion_type'][@t='iterations']/U/T[@n='iterations_required_to_pass']").Value);
             Assert.Equal("2", Tuning(resources, friends).XPathSelectElement("V[@n='objective_completion_type'][@t='unique_targets']/U/T[@n='unique_targets_required_to_pass']").Value);
+            Assert.Equal("30", Tuning(resources, played).XPathSelectElement("V[@n='objective_test'][@t='total_time_played']/U/U[@n='threshold']/T[@n='value']").Value);
         }
 
         [Fact]

@@ -14,6 +14,7 @@ namespace StandardContent.Objectives.Types
     /// <summary>
     /// Handles the total time played objective script.
     /// </summary>
+    [AcceptedByElement(typeof(Objective))]
     public class TotalTimePlayedObjective : StandardCompoPlug, IExportableTuningCompo
     {
         #region Classes

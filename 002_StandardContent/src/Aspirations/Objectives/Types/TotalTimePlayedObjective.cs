@@ -1,3 +1,4 @@
+using Constructor.Attributes;
 using Constructor.Components;
 using Constructor.HelpPages;
 using Constructor.Interfaces;
@@ -13,6 +14,7 @@ namespace StandardContent.Aspirations.Objectives.Types
     /// <summary>
     /// Objective type that passes after a number of Sim-minutes of play.
     /// </summary>
+    [AcceptedByElement(typeof(Objective))]
     public class TotalTimePlayedObjective : StandardCompoPlug, ILegacyExportableTuningCompo
     {
         public override HelpInfo CompoHelp { get; } = HelpInfo.CreateSimple("The objective will pass if a certain amount of Sim-minutes have passed since the game was started.");
