@@ -65,12 +65,12 @@ namespace StandardContent.Objectives.Types
                 // Completion follows the test result instead of counting iterations.
                 base.Tuning.Set<TunableVariant>("objective_completion_type", "use_test_result");
 
-                // The threshold tuple is built from the Comparison and Value properties.
+                // The threshold tuple is built from the Value and Comparison properties.
                 ThresholdUtil.HandleTupleExport(
                     testTunable,
                     "threshold",
-                    base.Compo.GetObjectProp("Comparison"),
-                    base.Compo.GetObjectProp("Value"));
+                    base.Compo.GetObjectProp("Value"),
+                    base.Compo.GetObjectProp("Comparison"));
             }
             #endregion
         }
