@@ -153,7 +153,8 @@ namespace Constructor.Components
         }
 
         /// <summary>
-        /// The property object itself is passed as the generated value; nothing is cloned here.
+        /// The property is cloned into the component's value property through the ObjectProp
+        /// overload of SetGenValue.
         /// </summary>
         public static Component GetUnownedCompo(this IHasCompos node, CompoPlugBase plug, ObjectProp propToCloneFrom, bool canBeDisabled = false,
             string valuePropId = "Value")

@@ -166,8 +166,8 @@ namespace StandardContent.Shared.Utilities
                     PropGetter.SetGenValue(component, "SecondaryIconParticipant", "Actor");
             }
 
-            // The optional flag is passed in the reuse-existing position used by the other
-            // GetUnownedCompo calls.
+            // The optional flag goes in as can-be-disabled, so an optional household reward is one
+            // that the user may switch off.
             if (IsHouseholdReward)
                 CompoCreatorUtil.GetUnownedCompo(element, IsOptionalHouseholdReward, CompoPlugReg.Get<HouseholdReward>());
         }
