@@ -81,7 +81,7 @@ namespace StandardContent.Situations.GoalSet.General {
 				);
 				foreach (var key in resourceKeys) {
 					// A new tuple is appended to "goals" for every goal the row refers to, in list
-					// order; a row that refers to none adds nothing.
+					// order; a row whose reference gives no export string adds nothing.
 					var tupleTun = args.Tun.Get<TunableList>("goals")
 						.Add<TunableTuple>(null);
 
