@@ -103,34 +103,26 @@ namespace Constructor.Tests.Content
         }
 
         [Fact]
-        public void ProjectSavedUnderTheOldLootNamespaceLoads()
+        public void ProjectSavedUnderOldNamesLoads()
         {
+            // An element path named by a legacy element attribute, beside the old loot namespace.
+            new LegacyElementAttribute("StandardContent.Moods.Buff").Execute(typeof(Buff));
             Create<Loot>("Old Loot").CreateUserCompo(CompoPlugReg.Get<AddBuffAction>());
+            Create<Buff>("Old Buff");
             Project.I.InvokeAutosave();
             var file = Path.Combine(Project.GetDirectoryName(Project.I.Id, null), "Project.dat");
             var text = Convert.ToHexString(File.ReadAllBytes(file));
             string Key(string name, bool highBit) => Convert.ToHexString(BitConverter.GetBytes(FNVHasher.FNV32(name, highBit)));
             text = text.Replace(Key(typeof(Loot).FullName, true), Key("StandardContent.Loot.Loot", true))
-                .Replace(Key(typeof(AddBuffAction).FullName, false), Key("StandardContent.Loot.Buffs.AddBuffAction", false));
+                .Replace(Key(typeof(AddBuffAction).FullName, false), Key("StandardContent.Loot.Buffs.AddBuffAction", false))
+                .Replace(Key(typeof(Buff).FullName, true), Key("StandardContent.Moods.Buff", true));
             File.WriteAllBytes(file, Convert.FromHexString(text));
 
-            var loaded = Project.Load(Project.I.Id).ChildNodes.OfType<RootElement>().Single();
+            var loaded = Project.Load(Project.I.Id).ChildNodes.OfType<RootElement>().ToList();
 
-            Assert.Same(ElementPlugReg.Get<Loot>(), loaded.Plug);
-            Assert.NotNull(loaded.GetFirstCompo(CompoPlugReg.Get<AddBuffAction>()));
-        }
-
-        [Fact]
-        public void BuffSavedUnderAnOldElementPathLoads()
-        {
-            new LegacyElementAttribute("StandardContent.Moods.Buff").Execute(typeof(Buff));
-            Create<Buff>("Old Buff");
-            Project.I.InvokeAutosave();
-            var file = Path.Combine(Project.GetDirectoryName(Project.I.Id, null), "Project.dat");
-            string Key(string name) => Convert.ToHexString(BitConverter.GetBytes(FNVHasher.FNV32(name)));
-            File.WriteAllBytes(file, Convert.FromHexString(Convert.ToHexString(File.ReadAllBytes(file)).Replace(Key(typeof(Buff).FullName), Key("StandardContent.Moods.Buff"))));
-
-            Assert.Same(ElementPlugReg.Get<Buff>(), Project.Load(Project.I.Id).ChildNodes.OfType<RootElement>().Single().Plug);
+            Assert.Same(ElementPlugReg.Get<Loot>(), loaded[0].Plug);
+            Assert.NotNull(loaded[0].GetFirstCompo(CompoPlugReg.Get<AddBuffAction>()));
+            Assert.Same(ElementPlugReg.Get<Buff>(), loaded[1].Plug);
         }
 
         [Fact]
